@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback run for an NPC talk event; it takes no arguments.
+/// </summary>
+public delegate void NpcTalkDelegate();

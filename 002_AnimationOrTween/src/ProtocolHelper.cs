@@ -1,0 +1,228 @@
+using System;
+using TaltaNex;
+using TaltaNex.Communion;
+
+/// <summary>
+/// Maps message codes to the classes the messaging layer decodes into.
+/// </summary>
+public class ProtocolHelper : JRCom_MessageRecognizer
+{   
+    /// <summary>
+    /// Returns the type used to decode a message with the given code. Codes that appear here only
+    /// as request types also resolve, so a peer sending those codes gets a request object. Any code
+    /// not listed throws, so each new message type must be added here before the server sends it.
+    /// </summary>
+    public System.Type recognizClassByCode(int messageCode)
+	{
+		// Case order does not matter; each code is unique, and a duplicate label would fail to
+		// compile.
+		switch (messageCode) {
+		case 220001:
+			return typeof(GetUserRelationResp);
+		case 220002:
+			return typeof(GetRecommandUserResp);
+		case 220003:
+			return typeof(GetBuddyListResp);
+		case 220004:
+			return typeof(InviteBuddyResp);
+		case 220005:
+			return typeof(HandleInviteBuddyResp);
+		case 220006:
+			return typeof(DelBuddyResp);
+		case 220007:
+			return typeof(GetBuddyMsgResp);
+		case 220008:
+			return typeof(SendBuddyMsgResp);
+		case 220009:
+			return typeof(GetUserInfoResp);
+		case 220010:
+			return typeof(SetUserInfoResp);
+		case 220011:
+			return typeof(SearchUserResp);
+		case 220017:
+			return typeof(GetSystemMsgResp);
+		case 221028:
+			return typeof(GetContinueLoginResp);
+		case 221029:
+			return typeof(GetContinueLoginAwardResp);
+		case 298001:
+			return typeof(GetZoneServerResp);
+		case 221600:
+			return typeof(LoginGameResp);
+		case 221601:
+			return typeof(CreateRoleResp);
+		case 221605:
+			return typeof(GetAnnouncementResp);
+		case 221030:
+			return typeof(GetTaskResp);
+		case 221031:
+			return typeof(SubmitTaskAwardResp);
+		case 221032:
+			return typeof(GetDailyTaskResp);
+		case 221033:
+			return typeof(SubmitDailyTaskAwardResp);
+		case 221034:
+			return typeof(GetGardenResp);
+		case 221035:
+			return typeof(UnlockGardenResp);
+		case 221036:
+			return typeof(UseGardenMagicResp);
+		case 221037:
+			return typeof(AwardPlayerSlotExpResp);
+		case 221038:
+			return typeof(PlantHavestResp);
+		case 221039:
+			return typeof(StealPlantHavestResp);
+		case 221040:
+			return typeof(GetGardenLogResp);
+		case 221041:
+			return typeof(GetPlayerGoldOreResp);
+		case 221042:
+			return typeof(ExploitGoldOreResp);
+		case 221043:
+			return typeof(FinishCdResp);
+		case 221044:
+			return typeof(UpgradeGoldAltarResp);
+		case 221050:
+			return typeof(OpenGoldOreResp);
+		case 221045:
+			return typeof(GetPlayerAltarResp);
+		case 221046:
+			return typeof(GetBlessResp);
+		case 221048:
+			return typeof(GetDailyTaskAwardResp);
+		case 221049:
+			return typeof(QuickFinishDailyTaskResp);
+		case 221047:
+			return typeof(AcceptTaskResp);
+		case 221101:
+			return typeof(GetRepositoryMagicResp);
+		case 221102:
+			return typeof(GetRepositoryMaterialResp);
+		case 221103:
+			return typeof(UnlockGridResp);
+		case 221104:
+			return typeof(OpenGiftPackageResp);
+		case 221105:
+			return typeof(UseRepoMagicResp);
+		case 221106:
+			return typeof(ExchangeGoodsResp);
+		case 221107:
+			return typeof(GetTempRepositoryResp);
+		case 221108:
+			return typeof(ReceiveTempGoodsResp);
+		case 221109:
+			return typeof(QuickTradeResp);
+		case 221110:
+			return typeof(GetElvesHouseListResp);
+		case 221111:
+			return typeof(SkillStudyResp);
+		case 221112:
+			return typeof(UpgradeSkillResp);
+		case 221113:
+			return typeof(RefreshPlantQualityResp);
+		case 221114:
+			return typeof(RefreshPlantAptitudeResp);
+		case 221115:
+			return typeof(EvolutionPlantResp);
+		case 221116:
+			return typeof(GetProductResp);
+		case 221117:
+			return typeof(PurchaseProductResp);
+		case 201039:
+			return typeof(PullScrollMsgResp);
+		case 220018:
+			return typeof(GetBuddyMsgNotifyResp);
+		case 221118:
+			return typeof(QuickPurchaseResp);
+		case 221602:
+			return typeof(CollectPlantsResp);
+		case 221119:
+			return typeof(GetHeroesListResp);
+		case 221120:
+			return typeof(GetCombatPowerDarenListResp);
+		case 221121:
+			return typeof(GetPlayerLevelListResp);
+		case 221122:
+			return typeof(GetHonorIntegrationListResp);
+		case 221127:
+			return typeof(GetActivitiesInfoResp);
+		case 221128:
+			return typeof(ModifyPlayerPlantNameResp);
+		case 221123:
+			return typeof(GetVIPInfoResp);
+		case 221124:
+			return typeof(ReceivePrizeResp);
+		case 221125:
+			return typeof(PurchaseVIPResp);
+		case 221027:
+			return typeof(GetPlantHandbookResp);
+		case 222001:
+			return typeof(GetPlayerInstancesProcessResp);
+		case 222002:
+			return typeof(ResetPlayerArrayResp);
+		case 222003:
+			return typeof(PKNPCResp);
+		case 222005:
+			return typeof(PurchaseRemainLotteryPrizeResp);
+		case 222006:
+			return typeof(GetHistoryPKSimpleInfoResp);
+		case 222007:
+			return typeof(GetHistoryPKDetailInfoResp);
+		case 222008:
+			return typeof(ExplorePlantResp);
+		case 222009:
+			return typeof(CapturePlantResp);
+		case 222011:
+			return typeof(PKPvPResp);
+		case 222010:
+			return typeof(GetPvPListResp);
+		case 200099:
+			return typeof(ExchangeAppTokenResp);
+		case 205002:
+			return typeof(GetMailListResp);
+		case 221604:
+			return typeof(GetPlayerInfoResp);
+		case 221603:
+			return typeof(TimingOperateResp);
+		// Request and response codes in this block differ only in the leading digits, for example
+		// 121606 and 221606, and both sides of each pair are registered.
+		case 121606:
+			return typeof(GetRechargeOrderIdReq);
+		case 221606:
+			return typeof(GetRechargeOrderIdResp);
+		case 188401:
+			return typeof(PayReq);
+		case 288401:
+			return typeof(PayResp);
+		case 188403:
+			return typeof(AliPayReq);
+		case 288403:
+			return typeof(AliPayResp);
+		case 188404:
+			return typeof(DangLePayReq);
+		case 288404:
+			return typeof(DangLePayResp);
+		case 123001:
+			return typeof(GetPlayerChatInfoReq);
+		case 223001:
+			return typeof(GetPlayerChatInfoResp);
+		case 121607:
+			return typeof(GetPlayerGameInitialInfoReq);
+		case 221607:
+			return typeof(GetPlayerGameInitialInfoResp);
+		case 121608:
+			return typeof(GetChargeListReq);
+		case 221608:
+			return typeof(GetChargeListResp);
+		case 121609:
+			return typeof(GetDownLeOrderIdReq);
+		case 221609:
+			return typeof(GetDownLeOrderIdResp);
+		// An unknown code is treated as fatal rather than skipped, so the caller must handle the
+		// exception or the message stream stops.
+		default:
+			throw new Exception("can't get class for code "+messageCode);
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty script with no behaviour.
+/// </summary>
+public class wwwtest : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}
