@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using bbproto;
-using pbmessage;
 
 //store battle data
 public class BattleProcess

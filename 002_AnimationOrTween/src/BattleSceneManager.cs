@@ -69,7 +69,7 @@ public class BattleSceneManager : MonoBehaviour {
 				CurrectInstanceInfo.getInstance().InstanceInfo.instance_id,
 				CurrectInstanceInfo.getInstance().StageInfo.stage_id,
 				CurrectInstanceInfo.getInstance().Mode,
-				BattleConfig.NpcTalkPosition.BeforeBattle,
+				UserTaskData.talkType_start,
 				new NpcTalkDelegate(onBeginTalkEnd))){
 					StartCoroutine(battleProcess());
 				}
@@ -209,7 +209,7 @@ public class BattleSceneManager : MonoBehaviour {
 			yield return StartCoroutine(currectAction.skillAttack());
 		}
 		else{
-			if(npcInfo.getAttackType() == (int)BattleConfig.AttackType.MeleeAttach){
+			if(npcInfo.getAttackType() == BattleConfig.NPC_ATTACK_TYPE_MELEE){
 				yield return StartCoroutine(currectAction.meleeAttack());
 			}
 			else{

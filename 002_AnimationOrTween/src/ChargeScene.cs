@@ -76,16 +76,16 @@ public class ChargeScene : MonoBehaviour
 			int rechargeStatus = PlatformFunction.getInstance().getRechargeStatus();
 			switch (rechargeStatus)
 			{
-			case (int)PlatformFunction.RechargeStatus.RS_Recharge_Success:
+			case PlatformConfig.RECHANGE_SUCCESS:
 				Waiting.HideWaiting();
 				m_WaitingPlatformRecharge = false;
 				Toast.showToast(StringInfo.getString(StringInfo.STR_CHARGE_REQ_SUC), ToastConfig.ToastShowLength.longLen);
 				break;
-			case (int)PlatformFunction.RechargeStatus.RS_Recharge_Cancel:
+			case PlatformConfig.RECHANGE_CANCEL:
 				Waiting.HideWaiting();
 				m_WaitingPlatformRecharge = false;
 				break;
-			case (int)PlatformFunction.RechargeStatus.RS_Recharge_Failed:
+			case PlatformConfig.RECHANGE_FAIL:
 				Waiting.HideWaiting();
 				m_WaitingPlatformRecharge = false;
 				Toast.showToast(StringInfo.getString(StringInfo.STR_CHARGE_FAILED), ToastConfig.ToastShowLength.longLen);

@@ -1,17 +1,10 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using TaltaNex.DataPool.Factory;
-using TaltaNexLib.DataAdapter;
-using TaltaNexLib.MD5Helper;
 using TaltaNex.Communion;
-using TaltaNex.Module.Message;
-using TaltaNex.Module;
-using TaltaNex.Forward;
 
 
 
-using TaltaNex.DataPool.Factory.Constant;
 
 /// <summary>
 /// Friends screen with four tabs, each with its own list root in mParent: 0 friends, 1 search

@@ -31,4 +31,8 @@ public class Globe
     public static string WAREHOUSE_PURCHASE_GRIDS = "purchase_grids";
 
     public static string APPID = "YOUR_APP_ID";
+
+    // TaskInfo.taskType: 1 is the main line (SubmitTaskAwardReq); QuickTradeReq.goodsType: 4 magic, 5 material (Warehouse).
+    public const int TASK_TYPE_MAIN = 1, TASK_TYPE_BRANCH = 2, TASK_TYPE_FRESHMAN = 3;
+    public enum GOODS_TYPE { GOODS_TYPE_PLANT = 6 }
 }

@@ -40,7 +40,7 @@ public class MainMenuSceneManager : MonoBehaviour
 			}else{
 				GuideManager.getInstance().ShowGuild(cameraList, false);
 			}
-		}else if(state == GuideManager.GuideState.GuidingExit)
+		}else if(state == GuideManager.GuideState.Guiding)
 		{
 			GuideManager.getInstance().AddStep(cameraList);
 		}

@@ -83,7 +83,7 @@ public class MainMenuUI : MonoBehaviour {
                                              / (float)UserData.getInstance().getPlayerInfo().maxphysical;
 
         // Any state other than open draws the VIP badge gray.
-        if (UserData.getInstance().getPlayerInfo().vipEnable != (int)DataConfig.VIP_STATE.STATE_OPEN) {
+        if (UserData.getInstance().getPlayerInfo().vipEnable != DataConfig.PLAYER_VIP_ENABLE) {
             UI_VIPSprite.color = Color.gray;
         } else {
             UI_VIPSprite.color = Color.white;

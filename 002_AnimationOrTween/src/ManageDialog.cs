@@ -271,24 +271,24 @@ public class ManageDialog : MonoBehaviour
         byte status = info.taskStatus;
 
         // In-progress tasks skip conversation; unaccepted use talk set 1, done tasks use set 2.
-        if (status == Globe.TASK_DOING)
+        if (status == UserTaskData.taskStatus_doing)
         {
-            currentTaskState = Globe.TASK_DOING;
+            currentTaskState = UserTaskData.taskStatus_doing;
             displayTaskDetail();
 
             npcPortraitScript.SetIconById(Globe.ICON_TYPE.ICON_TYPE_NPC_PORTRAIT, defaultNpcPortraitId);
         }
         else
         {
-            if (status == Globe.TASK_UNACCEPT)
+            if (status == UserTaskData.taskStatus_unAccept)
             {
-                currentTaskState = Globe.TASK_UNACCEPT;
+                currentTaskState = UserTaskData.taskStatus_unAccept;
                 talkList = PersistenceGameData.getInstance().getTaskDetailById(info.taskId,1);
 
             }
-            else if (status == Globe.TASK_DONE)
+            else if (status == UserTaskData.taskStatus_unSubmit)
             {
-                currentTaskState = Globe.TASK_DONE;
+                currentTaskState = UserTaskData.taskStatus_unSubmit;
                 talkList = PersistenceGameData.getInstance().getTaskDetailById(info.taskId, 2);
             }
 
@@ -375,7 +375,7 @@ public class ManageDialog : MonoBehaviour
         taskDesLabelScript.text = currentTaskInfo.taskDesc;
         displayReward(currentTaskInfo.prize);
 
-        if (currentTaskState == Globe.TASK_DOING)
+        if (currentTaskState == UserTaskData.taskStatus_doing)
         {
             currentTaskAchieve = PersistenceGameData.getInstance().getAchieveByTaskId(currentTaskInfo.taskId);
 
@@ -409,12 +409,12 @@ public class ManageDialog : MonoBehaviour
             UILabel buttonLabelScript = optionButtonTransform.GetComponentInChildren<UILabel>();
             UIButtonMessage buttonMessage = optionButtonTransform.GetComponent<UIButtonMessage>();
 
-            if (currentTaskState == Globe.TASK_UNACCEPT)
+            if (currentTaskState == UserTaskData.taskStatus_unAccept)
             {
                 buttonLabelScript.text = StringInfo.getString(StringInfo.STR_ACCEPT);
                 buttonMessage.functionName = "OnTaskStartClicked";
             }
-            else if (currentTaskState == Globe.TASK_DONE)
+            else if (currentTaskState == UserTaskData.taskStatus_unSubmit)
             {
                 buttonLabelScript.text = StringInfo.getString(StringInfo.STR_SUBMIT);
                 buttonMessage.functionName = "OnTaskEndClicked";

@@ -72,7 +72,7 @@ public class ManageElfBall : MonoBehaviour {
 	private void observeDataState()
 	{
 		DataConfig.DATA_STATE dataState = WarehouseMagicData.getInstance().getDataStat();
-		if (dataState == DataConfig.DATA_STATE.STATE_READY) {
+		if (dataState == DataConfig.DATA_STATE.CLEAN) {
 
 			if(isWaiting){
 				Waiting.HideWaiting();

@@ -3,7 +3,7 @@ using System;
 using UnityEngine;
 using TaltaNex.Resource;
 using System.Collections.Generic;
-using BattleConfig;
+using static BattleConfig;
 
 /// <summary>
 /// Loads a model by id and shows it through its own camera, optionally fitted inside a UI

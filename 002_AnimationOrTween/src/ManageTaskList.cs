@@ -95,15 +95,15 @@ public class ManageTaskList : MonoBehaviour
 
             nameLabel.text = taskListInfo[i].taskName;
 
-            if (status == Globe.TASK_UNACCEPT)
+            if (status == UserTaskData.taskStatus_unAccept)
             {
                 stateLabel.text = string.Empty;
             }
-            else if (status == Globe.TASK_DOING)
+            else if (status == UserTaskData.taskStatus_doing)
             {
                 stateLabel.text = StringInfo.getString(StringInfo.STR_TASK_ING);
             }
-            else if (status == Globe.TASK_DONE)
+            else if (status == UserTaskData.taskStatus_unSubmit)
             {
                 stateLabel.text = StringInfo.getString(StringInfo.STR_TASK_DONE);
             }

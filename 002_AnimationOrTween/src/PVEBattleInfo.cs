@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using pbmessage;
 
 /// <summary>
 /// Singleton holding the last PVE battle response for its loot and plant level lists.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using pbmessage;
 
 //store pvp battle data
 public class PVPBattleInfo

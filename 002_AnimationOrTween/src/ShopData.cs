@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using TaltaNex;
-using TaltaNex.Network;
 
 /// <summary>
 /// Holds shop listings per tab in memory. Each tab tracks its current page and its maximum page.
@@ -60,7 +59,7 @@ public class ShopData
 	/// </summary>
 	public void addInfoById(UIShopLayer.SHOP_TYPE type, ProductInfo info)
 	{
-		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_HOT) 
+		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_PACKAGE) 
 		{
 			getInstance().addPackage(info);
 		}
@@ -158,7 +157,7 @@ public class ShopData
 	
 	public void setCurrentPage( UIShopLayer.SHOP_TYPE type ,int page )
 	{
-		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_HOT) 
+		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_PACKAGE) 
 		{
 			m_packagePage = page;
 		}
@@ -178,7 +177,7 @@ public class ShopData
 
 	public void setMaxPage(UIShopLayer.SHOP_TYPE type, int maxPage )
 	{
-		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_HOT) 
+		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_PACKAGE) 
 		{
 			m_packageMaxPage = maxPage;
 		}
@@ -200,7 +199,7 @@ public class ShopData
 	/// </summary>
 	public bool isNeedUpdate(UIShopLayer.SHOP_TYPE type)
 	{
-		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_HOT) 
+		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_PACKAGE) 
 		{
 			return isNeedUpdateByPageAndMaxPage(m_packagePage, m_packageMaxPage);
 		}
@@ -224,7 +223,7 @@ public class ShopData
 	/// </summary>
 	public int getCurrentPage(UIShopLayer.SHOP_TYPE type)
 	{
-		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_HOT) 
+		if(type == UIShopLayer.SHOP_TYPE.SHOP_TYPE_PACKAGE) 
 		{
 			return m_packagePage;
 		}

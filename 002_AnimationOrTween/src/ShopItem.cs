@@ -38,15 +38,15 @@ public class ShopItem : MonoBehaviour
     /// </summary>
     public void SetPayType(int payType)
     {
-        if (payType == (int)Globe.MONEY_TYPE.MONEY_TYPE_COIN)
+        if (payType == DataConfig.BALANCE_TYPE_COIN)
         {
             m_payType.spriteName = Globe.COIN_PIC_NAME;
         }
-        else if (payType == (int)Globe.MONEY_TYPE.MONEY_TYPE_DIAMOND)
+        else if (payType == DataConfig.BALANCE_TYPE_DIAMOND)
         {
             m_payType.spriteName = Globe.DIAMOND_PIC_NAME;
         }
-        else if(payType == (int)Globe.MONEY_TYPE.MONEY_TYPE_HONOR)
+        else if(payType == DataConfig.BALANCE_TYPE_HORNOR)
         {
         	m_payType.spriteName = Globe.HONOR_PIC_NAME;	
         }

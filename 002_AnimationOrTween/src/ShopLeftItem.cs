@@ -19,15 +19,15 @@ public class ShopLeftItem : MonoBehaviour
     /// </summary>
     public void SetPayType(int payType)
     {
-        if (payType == (int)Globe.MONEY_TYPE.MONEY_TYPE_DIAMOND)
+        if (payType == DataConfig.BALANCE_TYPE_DIAMOND)
         {
             mPayTypeSprite.spriteName = Globe.DIAMOND_PIC_NAME;
         }
-        else if (payType == (int)Globe.MONEY_TYPE.MONEY_TYPE_COIN)
+        else if (payType == DataConfig.BALANCE_TYPE_COIN)
         {
             mPayTypeSprite.spriteName = Globe.COIN_PIC_NAME;
         }
-        else if(payType == (int)Globe.MONEY_TYPE.MONEY_TYPE_HONOR)
+        else if(payType == DataConfig.BALANCE_TYPE_HORNOR)
         {
         	mPayTypeSprite.spriteName = Globe.HONOR_PIC_NAME;	
         }

@@ -286,37 +286,37 @@ public class UIResourceUpdateLayer : MonoBehaviour
 
     private void ResStageChange(JRResourceUpdate.ResourceUpdateState state)
     {
-        if (state == JRResourceUpdate.ResourceUpdateState.resource_begin)//开始更新
+        if (state == JRResourceUpdate.ResourceUpdateState.BeginUpdate)//开始更新
         {
             UI_ResProgress.gameObject.SetActiveRecursively(true);
             UI_ResProgress.sliderValue = 0.0f;
             UI_ResProgressLabel.text = "0%";
             UI_Message.text = StringInfo.getString(StringInfo.STR_RESOURCE_BEGIN_UPDATE);
         }
-        else if (state == JRResourceUpdate.ResourceUpdateState.resource_update)//更新中
+        else if (state == JRResourceUpdate.ResourceUpdateState.Updating)//更新中
         {
             UI_Message.text = StringInfo.getString(StringInfo.STR_RESOURCE_UPDATING);
             UI_ResProgressLabel.text = "0%";
         }
-        else if (state == JRResourceUpdate.ResourceUpdateState.resource_complete)    //开始安装
+        else if (state == JRResourceUpdate.ResourceUpdateState.EndUpdate)    //开始安装
         {
         }
     }
     
     private void ApkUpdateStageChange(JRApkUpdate.APKUpdateState state)
     {
-        if (state == JRApkUpdate.APKUpdateState.apk_begin)      //开始更新
+        if (state == JRApkUpdate.APKUpdateState.BeginUpdate)      //开始更新
         {
             UI_ResProgress.gameObject.SetActiveRecursively(true);
             UI_ResProgress.sliderValue = 0.0f;
             UI_Message.text = StringInfo.getString(StringInfo.STR_APK_BEGIN_UPDATE);
             UI_ResProgressLabel.text = "0%";
         }
-        else if (state == JRApkUpdate.APKUpdateState.apk_update)      //更新中
+        else if (state == JRApkUpdate.APKUpdateState.Updating)      //更新中
         {
             UI_Message.text = StringInfo.getString(StringInfo.STR_APK_UPDATING);
         }
-        else if (state == JRApkUpdate.APKUpdateState.apk_complete)    //开始安装
+        else if (state == JRApkUpdate.APKUpdateState.EndUpdate)    //开始安装
         {
         }
     }

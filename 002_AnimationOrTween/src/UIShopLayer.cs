@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using TaltaNex.Communion;
-using ToastConfig;
+using static ToastConfig;
 
 /// <summary>
 /// Paged shop list for one product category, with a quantity slider and a purchase request; the
@@ -57,15 +57,15 @@ public class UIShopLayer : MonoBehaviour
 
     private void SetBalance(BalanceInfo balance)
     {
-        if (balance.balanceType == (int)Globe.MONEY_TYPE.MONEY_TYPE_COIN)
+        if (balance.balanceType == DataConfig.BALANCE_TYPE_COIN)
         {
             this.m_iconNum.text = CommonFunc.getMoneyShowText(balance.balance);
         }
-        else if (balance.balanceType == (int)Globe.MONEY_TYPE.MONEY_TYPE_DIAMOND)
+        else if (balance.balanceType == DataConfig.BALANCE_TYPE_DIAMOND)
         {
             m_diamondNum.text = CommonFunc.getMoneyShowText(balance.balance);
         }
-        else if(balance.balanceType == (int)Globe.MONEY_TYPE.MONEY_TYPE_HONOR)
+        else if(balance.balanceType == DataConfig.BALANCE_TYPE_HORNOR)
         {
         	m_honorNum.text = CommonFunc.getMoneyShowText(balance.balance);	
         }

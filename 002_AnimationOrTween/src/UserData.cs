@@ -1,5 +1,4 @@
 using UnityEngine;
-using TaltaNex.Network;
 
 /// <summary>
 /// Keeps the signed-in account, session and zone in memory for the current run.

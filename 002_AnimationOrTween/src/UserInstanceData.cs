@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using TaltaNex.Communion;
-using com.soltevex.PersistentData;
 using UnityEngine;
 
 public class UserInstanceData : AutoUpdateBase

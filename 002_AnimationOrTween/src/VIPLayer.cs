@@ -184,7 +184,7 @@ public class VIPLayer : MonoBehaviour {
 					// the waiting overlay up until that dialog's OK runs DataError.
 					if(getVIPInfoResp.playerVIPInfo.VIPCardInfoList.Count > 0)
 					{
-					    MagicInfo magicInfo1 = PersistenceGameData.getInstance().getMagicById(getVIPInfoResp.playerVIPInfo.VIPCardInfoList[0].magicId);
+					    cap_magic magicInfo1 = PersistenceGameData.getInstance().getMagicById(getVIPInfoResp.playerVIPInfo.VIPCardInfoList[0].magicId);
 					    if(magicInfo1 == null)
 						{
 					        DataErrorDialog();
@@ -197,7 +197,7 @@ public class VIPLayer : MonoBehaviour {
 					}
 					if(getVIPInfoResp.playerVIPInfo.VIPCardInfoList.Count > 1)
 					{
-					    MagicInfo magicInfo2 = PersistenceGameData.getInstance().getMagicById(getVIPInfoResp.playerVIPInfo.VIPCardInfoList[1].magicId);
+					    cap_magic magicInfo2 = PersistenceGameData.getInstance().getMagicById(getVIPInfoResp.playerVIPInfo.VIPCardInfoList[1].magicId);
 					    if(magicInfo2 == null)
 					    {
 					        DataErrorDialog();
@@ -210,7 +210,7 @@ public class VIPLayer : MonoBehaviour {
 					}
 					if(getVIPInfoResp.playerVIPInfo.VIPCardInfoList.Count > 2)
 					{
-					    MagicInfo magicInfo3 = PersistenceGameData.getInstance().getMagicById(getVIPInfoResp.playerVIPInfo.VIPCardInfoList[2].magicId);
+					    cap_magic magicInfo3 = PersistenceGameData.getInstance().getMagicById(getVIPInfoResp.playerVIPInfo.VIPCardInfoList[2].magicId);
 					    if(magicInfo3 == null)
 					    {
 					        DataErrorDialog();

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TaltaNex.Communion;
-using com.soltevex.PersistentData;
-using com.soltevex.CommonData;
 using UnityEngine;
 
 public class WarehouseMagicData : AutoUpdateBase

@@ -1,0 +1,4 @@
+public enum ErrorCode
+{
+    ERROR_NONE = NetConfig.ERROR_CODE_SUCCESS
+}

@@ -1,0 +1,14 @@
+using TaltaNex.Resource;
+
+/// <summary>
+/// Result codes of the resource update, as JRResourceUpdate sends them (JRNetConfig.RES_UPDATE_*).
+/// </summary>
+public enum ResUpdateErrorCode
+{
+    UPDATE_DOWNLOAD_RESOURCE_SUCCESS = JRNetConfig.RES_UPDATE_SUC,
+    UPDATE_CONFIGFILE_FAILED = JRNetConfig.RES_UPDATE_RES_SERVER_ERROR,
+    UPDATE_KEEP_UPDATEVERSION = JRNetConfig.RES_UPDATE_NO_NEED_UPDATE,
+    UPDATE_RESOURCE_OVERSIZE = JRNetConfig.RES_UPDATE_RES_SEND_ERROR,
+    UPDATE_DOWNLOAD_RESOURCE_FAILED = JRNetConfig.RES_UPDATE_RES_ERROR,
+    UPDATE_TOKEN_INVALID = JRNetConfig.RES_UPDATE_RELOGIN
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Head of the game server's responses.
+/// </summary>
+public class ResponseGameHead : BaseResponseHead
+{
+}
