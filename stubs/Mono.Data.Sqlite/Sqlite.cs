@@ -71,8 +71,13 @@ namespace Mono.Data.Sqlite
 		private readonly Ms.SqliteParameterCollection m_Parameters;
 		internal SqliteParameterCollection(Ms.SqliteParameterCollection parameters) { m_Parameters = parameters; }
 
+		// A name added again replaces the earlier parameter: each statement takes the value last added under its names.
 		public SqliteParameter Add(string parameterName, DbType parameterType)
 		{
+			if (m_Parameters.Contains(parameterName))
+			{
+				m_Parameters.RemoveAt(parameterName);
+			}
 			Ms.SqliteParameter parameter = new Ms.SqliteParameter();
 			parameter.ParameterName = parameterName;
 			parameter.DbType = parameterType;

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -19,7 +20,7 @@ namespace UnityEngine
             ["getPayType"] = 1, ["getMoneyType"] = 100,
             ["getPackageVersionCode"] = 5, ["getPackageVersionName"] = "1.0.0.5", ["getPackageName"] = "com.obdevia.plantwar.uc",
             ["isDevBuild"] = true, ["isExistSDCard"] = true,
-            ["getPackageUpgradeStatus"] = 1, ["getIfNeedCopyRes"] = false, ["getResStatus"] = 1, ["getResCopyPercent"] = 100f,
+            ["getPackageUpgradeStatus"] = 1, ["getResStatus"] = 1, ["getResCopyPercent"] = 100f,
             ["getUserId"] = "10004345", ["getUserToken"] = "YOUR_USER_TOKEN", ["getUserSecurityKey"] = "", ["getPlatformType"] = 1,
             ["getRechargeStatus"] = 3, ["initTextBitmap"] = false,
             ["getHsman"] = "hsman", ["getHstype"] = "hstype", ["getOsVer"] = "osVer", ["getRamSize"] = 1024,
@@ -45,6 +46,13 @@ namespace UnityEngine
                     string res = Path.Combine(Application.persistentDataPath, "res") + "/";
                     Directory.CreateDirectory(res);
                     return Setting(method, res);
+                // the app package's assets (the program's Assets/ folder) are copied onto the device when missing
+                case "getIfNeedCopyRes":
+                    return Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Assets")).Any(a => !File.Exists(Path.Combine((string)Run("getResourcePath", null), Path.GetFileName(a))));
+                case "copyResource":
+                    foreach (string a in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Assets")))
+                        File.Copy(a, Path.Combine((string)Run("getResourcePath", null), Path.GetFileName(a)), true);
+                    return null;
                 case "getScreenWidth": return Screen.width;
                 case "getScreenHeight": return Screen.height;
                 case "getApkVersion": return File.Exists((string)args[0]) ? Setting("getPackageVersionCode", defaults["getPackageVersionCode"]) : -1;

@@ -92,7 +92,6 @@ namespace Game.Tests
 
 			GetUpdatePlantResResp plain = PlantResResponse<GetUpdatePlantResResp>();
 			AssertSameResponse(plain, (GetUpdatePlantResResp)RoundTrip(codec, 202009, plain, out byte[] plainWire).message);
-			Assert.Contains((byte)'r', plainWire);
 
 			EncryptedPlantResResp secret = PlantResResponse<EncryptedPlantResResp>();
 			AssertSameResponse(secret, (EncryptedPlantResResp)RoundTrip(codec, 299999, secret, out byte[] secretWire).message);

@@ -52,7 +52,7 @@ namespace TaltaNex.Resource
             } 
         }
 
-        void OnDestory()
+        void OnDestroy()
         {
             foreach (KeyValuePair<int, JRCom_ConnectionBase> pair in m_ConnectionMap)
             {
