@@ -5,9 +5,19 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	static void Main()
+	{
+		RegisterScenes();
+		PlayerLoop.RealTime = true;
+		Application.LoadLevel("LogoScene");
+		PlayerLoop.RunFrame();
+		string line;
+		while (!Application.isQuitting && (line = Console.ReadLine()) != null && Command(line)) { }
+	}
+
+	public static void RegisterScenes()
 	{
 		SceneRegistry.Register("LogoScene", typeof(LogoSceneManager), typeof(DontDestoryMe));
 		SceneRegistry.Register("LoginScene", typeof(LoginSceneManager), typeof(InitGame), typeof(BackQuitApp));
@@ -23,25 +33,23 @@ static class Program
 		SceneRegistry.Register("PlantScene", typeof(UIPlantLayer), typeof(ModifyPlantName));
 		SceneRegistry.Register("GuideDialogScene", typeof(UIGuideDialogBg), typeof(GuideDialogOnClick));
 		SceneRegistry.Register("GoldScene");
+	}
 
-		PlayerLoop.RealTime = true;
-		Application.LoadLevel("LogoScene");
+	/// <summary>One line of the text screen; false on quit.</summary>
+	public static bool Command(string line)
+	{
+		string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return true;
+		GameObject go = w.Length > 1 ? GameObject.Find(w[1]) : null;
+		if (w[0] == "quit") return false;
+		else if (w[0] == "screen") Screen();
+		else if (w[0] == "wait" && w.Length > 1) PlayerLoop.RunSeconds(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+		else if (go == null) Console.WriteLine("no active object " + (w.Length > 1 ? w[1] : ""));
+		else if (w[0] == "send" && w.Length > 2) Send(go, w[2]);
+		else if (w[0] == "type" && go.GetComponent<UIInput>() != null) go.GetComponent<UIInput>().text = w.Length > 2 ? w[2] : "";
+		else Console.WriteLine("commands: screen | send PATH METHOD | type PATH TEXT | wait SECONDS | quit");
 		PlayerLoop.RunFrame();
-		string line;
-		while (!Application.isQuitting && (line = Console.ReadLine()) != null)
-		{
-			string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-			if (w.Length == 0) continue;
-			GameObject go = w.Length > 1 ? GameObject.Find(w[1]) : null;
-			if (w[0] == "quit") break;
-			else if (w[0] == "screen") Screen();
-			else if (w[0] == "wait" && w.Length > 1) PlayerLoop.RunSeconds(float.Parse(w[1]));
-			else if (go == null) Console.WriteLine("no active object " + (w.Length > 1 ? w[1] : ""));
-			else if (w[0] == "send" && w.Length > 2) Send(go, w[2]);
-			else if (w[0] == "type" && go.GetComponent<UIInput>() != null) go.GetComponent<UIInput>().text = w.Length > 2 ? w[2] : "";
-			else Console.WriteLine("commands: screen | send PATH METHOD | type PATH TEXT | wait SECONDS | quit");
-			PlayerLoop.RunFrame();
-		}
+		return true;
 	}
 
 	// what a button's message does: the method on the object's scripts, with the object as its argument where it takes one

@@ -1,4 +1,4 @@
--- make (from the repository root): python3 -c "import sqlite3,os,sys; s,d=sys.argv[1:]; os.path.exists(d) and os.remove(d); c=sqlite3.connect(d); c.executescript(open(s,encoding='utf-8').read()); c.close()" Game/Assets/sdk_resource.sql Game/Assets/sdk_resource.db
+-- make (from the repository root; encrypted with the password the code opens it with): dotnet run stubs/Mono.Data.Sqlite/makedb.cs -- Game/Assets/sdk_resource.sql Game/Assets/sdk_resource.db '<database-password>'
 -- sdk_resource.db: the resources packed in the app. The Android side copies it into the resource folder, and
 -- JRResourceCopy copies it to resource.db there when resource.db is absent; the resource update then adds base.db.
 PRAGMA page_size=512; -- small pages: each table takes at least one page

@@ -16,7 +16,7 @@ using TaltaNex.Communion;
 /// (6667 dev, 6020 release, JRCommonFunc) and every port that DATA_FOLDER/298001.json (the zone list) names.
 /// The body key is the dev key unless --release is given, as the client's dev-build flag picks it.
 /// </summary>
-public static class Program
+public static class ServersStandIn
 {
     public static void Main(string[] args)
     {
@@ -169,7 +169,7 @@ public class Recognizer : JRCom_MessageRecognizer
             try { return helper.recognizClassByCode(messageCode); }
             catch (Exception) { }
         }
-        Type reply = messageCode < 200000 ? recognizClassByCode(Program.ReplyCode(messageCode)) : null;
+        Type reply = messageCode < 200000 ? recognizClassByCode(ServersStandIn.ReplyCode(messageCode)) : null;
         Type request = reply != null && reply.Name.EndsWith("Resp") ? reply.Assembly.GetType(reply.FullName.Substring(0, reply.FullName.Length - 4) + "Req") : null;
         if (request == null) throw new Exception("no message class for code " + messageCode);
         return request;

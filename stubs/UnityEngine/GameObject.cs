@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -10,6 +11,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> comps = new List<Component>();
         internal bool template, keep, placeholder, placeholderInstance;
+        // a prefab's view file (PATH.prefab): the inspector values of its scripts' fields, by script name
+        internal System.Text.Json.JsonElement view;
         bool activeFlag = true;
 
         public GameObject() : this("New Game Object") { }
@@ -73,8 +76,8 @@ namespace UnityEngine
         public T GetComponent<T>() where T : Component
         {
             var c = (T)GetComponent(typeof(T));
-            // an instance of a blank prefab placeholder answers for a script it lacks with a blank one
-            if (c == null && placeholderInstance && typeof(MonoBehaviour).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract)
+            // an instance of a blank prefab placeholder answers for a script (or a model's Animation) it lacks with a blank one
+            if (c == null && placeholderInstance && typeof(Behaviour).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract)
             {
                 int n = comps.Count;
                 c = (T)Add(typeof(T), false);
@@ -353,6 +356,7 @@ namespace UnityEngine
             copy.transform.localPosition = src.transform.position;
             copy.transform.localRotation = src.transform.rotation;
             copy.placeholderInstance = src.placeholder || src.placeholderInstance;
+            copy.view = src.view;
             foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
             foreach (Object o in map.Keys) if (o is GameObject g) ((GameObject)map[g]).template = false;
             roots.Add(copy);
@@ -425,11 +429,33 @@ namespace UnityEngine
                 {
                     if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(c) != null) continue;
                     Type ft = f.FieldType;
-                    if (ft == typeof(string)) f.SetValue(c, "");
+                    if (View(c.go, c.GetType().Name, f.Name, out System.Text.Json.JsonElement v))
+                    {
+                        Type et = ft.IsArray ? ft.GetElementType() : ft;
+                        object[] items = v.ValueKind != System.Text.Json.JsonValueKind.Array ? null : v.EnumerateArray().Select(x => x.ValueKind == System.Text.Json.JsonValueKind.String ? (object)x.GetString() : x.GetDouble()).ToArray();
+                        // an array of objects: the number of blank elements; else the values
+                        if (ft.IsArray && typeof(Object).IsAssignableFrom(et)) items = Enumerable.Range(0, v.GetInt32()).Select(i => (object)Blank(et, f.Name + i, c.go, chain, depth)).ToArray();
+                        if (!ft.IsArray) f.SetValue(c, Convert.ChangeType(v.ValueKind == System.Text.Json.JsonValueKind.String ? v.GetString() : v.GetDouble(), ft));
+                        else
+                        {
+                            var a = Array.CreateInstance(et, items.Length);
+                            for (int i = 0; i < items.Length; i++) a.SetValue(et.IsInstanceOfType(items[i]) ? items[i] : Convert.ChangeType(items[i], et), i);
+                            f.SetValue(c, a);
+                        }
+                    }
+                    else if (ft == typeof(string)) f.SetValue(c, "");
                     else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
                     else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, Blank(ft, f.Name, c.go, chain, depth));
                 }
+        }
+        static bool View(GameObject g, string script, string field, out System.Text.Json.JsonElement value)
+        {
+            value = default;
+            for (Transform t = g.transform; !(t is null); t = t.parentT)
+                if (t.go.view.ValueKind == System.Text.Json.JsonValueKind.Object)
+                    return t.go.view.TryGetProperty(script, out System.Text.Json.JsonElement s) && s.TryGetProperty(field, out value);
+            return false;
         }
         static Object Blank(Type ft, string name, GameObject owner, HashSet<Type> chain, int depth)
         {

@@ -1,4 +1,4 @@
--- make (from the repository root): python3 -c "import sqlite3,os,sys; s,d=sys.argv[1:]; os.path.exists(d) and os.remove(d); c=sqlite3.connect(d); c.executescript(open(s,encoding='utf-8').read()); c.close()" Game/Resources/Raw/player.sql Game/Resources/Raw/player.bytes
+-- make (from the repository root; encrypted with the password the code opens it with): dotnet run stubs/Mono.Data.Sqlite/makedb.cs -- Game/Resources/Raw/player.sql Game/Resources/Raw/player.bytes 'DB_PASSWORD_PLACEHOLDER'
 -- player.db: the TextAsset Raw/player that PersistenceUserData copies to <ExtendResPath>/player.db on the first run.
 -- A new install holds no mail, notice or remembered server, so the tables start empty; the game fills them.
 PRAGMA page_size=512; -- small pages: each table takes at least one page

@@ -1,4 +1,4 @@
--- make (from the repository root): python3 -c "import sqlite3,os,sys; s,d=sys.argv[1:]; os.path.exists(d) and os.remove(d); c=sqlite3.connect(d); c.executescript(open(s,encoding='utf-8').read()); c.close()" stubs/GameServer/data/res/base.sql stubs/GameServer/data/res/base.db
+-- make (from the repository root; encrypted with the password the code opens it with): dotnet run stubs/Mono.Data.Sqlite/makedb.cs -- stubs/GameServer/data/res/base.sql stubs/GameServer/data/res/base.db 'DATABASE_PASSWORD_PLACEHOLDER'
 -- base.db: the game data that PersistenceGameData reads (select * into the row classes: one column per public field).
 -- It reaches the device through the resource update (202009 lists "base.db"; JRResourceUpdate.UnPackBaseDB writes it out).
 PRAGMA page_size=512; -- small pages: each table takes at least one page

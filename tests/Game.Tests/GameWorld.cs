@@ -1,0 +1,78 @@
+// The program as the job tests drive it: the servers' stand-in on a loopback port the tests pick (the server names
+// the code uses reach it through a proxy setting, not /etc/hosts), a fresh device folder, the scenes the start
+// registers, and the text screen's commands typed as a player types them.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Threading;
+using UnityEngine;
+
+public static class GameWorld
+{
+	public static readonly int Port;
+	public static readonly string ServerData;
+	static bool m_inMainMenu;
+
+	static GameWorld()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		string root = Path.Combine(Path.GetTempPath(), "gameworld-" + Guid.NewGuid().ToString("N"));
+		ServerData = Path.Combine(root, "server");
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "data"), "*", SearchOption.AllDirectories))
+		{
+			string copy = Path.Combine(ServerData, Path.GetRelativePath(Path.Combine(AppContext.BaseDirectory, "data"), file));
+			Directory.CreateDirectory(Path.GetDirectoryName(copy));
+			File.Copy(file, copy);
+			// the sample data's server ports become the one port the tests picked
+			if (copy.EndsWith(".json")) File.WriteAllText(copy, Regex.Replace(File.ReadAllText(copy), @"(""port"": |:)(8020|8021|8022|6667)\b", "${1}" + Port));
+		}
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(root, "device"));
+		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Port, true);
+		new Thread(() => ServersStandIn.Main(new[] { ServerData, Port.ToString() })) { IsBackground = true }.Start();
+		Program.RegisterScenes();
+	}
+
+	/// <summary>Types the text screen's commands (send, type, wait in game time).</summary>
+	public static void Run(params string[] commands)
+	{
+		foreach (string command in commands) Program.Command(command);
+	}
+
+	/// <summary>Runs frames until done() holds, for at most the given real seconds (server replies take real time).</summary>
+	public static bool Until(Func<bool> done, int seconds = 20)
+	{
+		Stopwatch clock = Stopwatch.StartNew();
+		while (!done() && clock.Elapsed.TotalSeconds < seconds)
+		{
+			PlayerLoop.RunFrame();
+			Thread.Sleep(2);
+		}
+		return done();
+	}
+
+	public static GameObject Find(string path) => GameObject.Find(path);
+
+	/// <summary>A new user from the logo to the main menu, once per test run (the jobs of the login chain).</summary>
+	public static void ToMainMenu()
+	{
+		if (m_inMainMenu) return;
+		Application.LoadLevel("LogoScene");
+		Run("wait 3", "send InitGame LogoEnd");
+		Until(() => Find("InitGame/UI_StartGameBtn") != null);
+		Run("send InitGame onLoginClicked");
+		Until(() => Find("ChooseServer(Clone)/UI_NewTourButton") != null);
+		Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		Until(() => Find("Story(Clone)") != null);
+		for (int i = 0; i < 7; i++) Run("send Story(Clone) PlayNextGuide");
+		Run("send ChoosePlant(Clone) StartGame");
+		Until(() => Application.loadedLevelName == "MainMenuScene" && Find("MainMenuUI") != null);
+		m_inMainMenu = true;
+	}
+}
