@@ -15,7 +15,6 @@ public static class GameWorld
 {
 	public static readonly int Port;
 	public static readonly string ServerData;
-	static bool m_inMainMenu;
 
 	static GameWorld()
 	{
@@ -39,6 +38,14 @@ public static class GameWorld
 		Program.RegisterScenes();
 	}
 
+	/// <summary>Loads a scene as the game does (the level changes at the end of the frame).</summary>
+	public static void Load(string scene)
+	{
+		CommonFunc.LoadNewLevel(scene);
+		Until(() => Application.loadedLevelName == scene);
+		PlayerLoop.RunFrame();
+	}
+
 	/// <summary>Types the text screen's commands (send, type, wait in game time).</summary>
 	public static void Run(params string[] commands)
 	{
@@ -49,30 +56,37 @@ public static class GameWorld
 	public static bool Until(Func<bool> done, int seconds = 20)
 	{
 		Stopwatch clock = Stopwatch.StartNew();
-		while (!done() && clock.Elapsed.TotalSeconds < seconds)
+		do
 		{
 			PlayerLoop.RunFrame();
 			Thread.Sleep(2);
 		}
+		while (!done() && clock.Elapsed.TotalSeconds < seconds);
 		return done();
 	}
 
 	public static GameObject Find(string path) => GameObject.Find(path);
 
-	/// <summary>A new user from the logo to the main menu, once per test run (the jobs of the login chain).</summary>
-	public static void ToMainMenu()
+	/// <summary>The login scene as a returning player sees it, then the platform login and the zone list (J1-J4).</summary>
+	public static void Login()
 	{
-		if (m_inMainMenu) return;
-		Application.LoadLevel("LogoScene");
-		Run("wait 3", "send InitGame LogoEnd");
+		Load("LoginScene");
+		Run("send InitGame LogoEnd");
 		Until(() => Find("InitGame/UI_StartGameBtn") != null);
 		Run("send InitGame onLoginClicked");
 		Until(() => Find("ChooseServer(Clone)/UI_NewTourButton") != null);
+	}
+
+	/// <summary>A new user from the login to the main menu: role, story, first plant, enter game (J5-J8).</summary>
+	public static void ToMainMenu()
+	{
+		if (Application.loadedLevelName == "MainMenuScene" && Find("MainMenuUI") != null) return;
+		Login();
 		Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
 		Until(() => Find("Story(Clone)") != null);
 		for (int i = 0; i < 7; i++) Run("send Story(Clone) PlayNextGuide");
 		Run("send ChoosePlant(Clone) StartGame");
 		Until(() => Application.loadedLevelName == "MainMenuScene" && Find("MainMenuUI") != null);
-		m_inMainMenu = true;
+		Run("wait 1");
 	}
 }
