@@ -328,6 +328,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
 
     private void onQuitClicked()
     {
+        TimeTaskManager.getInstance().clearAllTask();
         CommonFunc.LoadNewLevel("LoginScene");
     }
     

@@ -40,8 +40,7 @@ public class BattleSceneManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Replays run at 1.5x game speed; NormalGame puts it back to 1.0 when the battle ends
-	/// normally.
+	/// Replays run at 1.5x game speed; NormalGame puts it back when the battle ends or is skipped.
 	/// </summary>
 	private void AccelerateGame(){
 		Time.timeScale = 1.5f;
@@ -50,7 +49,7 @@ public class BattleSceneManager : MonoBehaviour {
 	
 	private void NormalGame(){
 		Time.timeScale = 1.00f;
-		Time.fixedDeltaTime = 1.00f;
+		Time.fixedDeltaTime = 0.02f;
 	}
 	
 	//load battle models
@@ -294,6 +293,7 @@ public class BattleSceneManager : MonoBehaviour {
 		// Stops every coroutine on this object, including the action playback and the result wait,
 		// before leaving.
 		StopAllCoroutines();
+		NormalGame();
 		quitBattle();
 	}
 	

@@ -85,12 +85,13 @@ public class MatchLayer : MonoBehaviour
                     GuideManager.getInstance().AddStep(m_cameraList);
 
                     // A stored battle result means this screen opened after a PvP battle, so the
-                    // level-up tip is shown for that result.
+                    // level-up tip is shown for that result, once.
                     PKPvPResp pkResp = PVPBattleInfo.getInstance().getPVPPKResp();
                     if (pkResp != null)
                     {
                         PlayerUpgradeInfo playerInfo = pkResp.playerUpgradeInfo;
                         DialogManager.showLevelUpTip(playerInfo);
+                        PVPBattleInfo.destroy();
                     }
 				}
 				else

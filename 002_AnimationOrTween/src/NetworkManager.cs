@@ -38,8 +38,6 @@ public class NetworkManager : MonoBehaviour
         m_SendMessages = new Dictionary<long, SendMessageArgs>();
 
         m_Instance = this;
-        // The servers added at login serve every later scene.
-        DontDestroyOnLoad(gameObject);
     }
 
     void FixedUpdate()

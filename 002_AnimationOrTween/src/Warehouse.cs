@@ -527,6 +527,10 @@ public class Warehouse : MonoBehaviour
                     }
                 }
             }
+            else
+            {
+                idx += mPlayerPackageInfoList.Count;
+            }
         }
 
         return idx;

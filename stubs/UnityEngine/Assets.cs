@@ -13,7 +13,7 @@ namespace UnityEngine
     /// <summary>
     /// Loads from the folder Resources next to the program: PATH.bytes / PATH.txt as a TextAsset, PATH.png / .jpg as a
     /// Texture2D, PATH.ogg / .wav / .mp3 as an AudioClip. A missing prefab is a blank placeholder GameObject (kept out of
-    /// the scene), with the inspector values of its view file PATH.prefab where there is one, missing art (Image/..., Sound/...) a blank texture or clip.
+    /// the scene), with the scripts and inspector values of its view file PATH.prefab where there is one, missing art (Image/..., Sound/...) a blank texture or clip.
     /// </summary>
     public sealed class Resources
     {
@@ -44,7 +44,15 @@ namespace UnityEngine
                 if (t == typeof(Object))
                     t = path.StartsWith("Image/") ? typeof(Texture2D) : path.StartsWith("Sound/") ? typeof(AudioClip) : typeof(GameObject);
                 string view = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".prefab");
-                if (t == typeof(GameObject)) o = new GameObject(path, true) { placeholder = true, view = File.Exists(view) ? System.Text.Json.JsonDocument.Parse(File.ReadAllText(view)).RootElement : default };
+                if (t == typeof(GameObject) && File.Exists(view))
+                {
+                    // the view's scripts are on the prefab, wired with its values
+                    var g = new GameObject(path, true) { placeholder = true, view = System.Text.Json.JsonDocument.Parse(File.ReadAllText(view)).RootElement };
+                    foreach (var script in g.view.EnumerateObject()) g.Add(Scene.TypeByName(script.Name), false);
+                    Scene.WireFrom(g, 1, new HashSet<Type>(), 0);
+                    o = g;
+                }
+                else if (t == typeof(GameObject)) o = new GameObject(path, true) { placeholder = true };
                 else if (t == typeof(Texture) || t == typeof(Texture2D) || t == typeof(AudioClip) || t == typeof(Shader) || t == typeof(Mesh))
                     o = (Object)Activator.CreateInstance(t == typeof(Texture) ? typeof(Texture2D) : t, true);
             }

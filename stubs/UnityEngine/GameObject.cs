@@ -432,9 +432,11 @@ namespace UnityEngine
                     if (View(c.go, c.GetType().Name, f.Name, out System.Text.Json.JsonElement v))
                     {
                         Type et = ft.IsArray ? ft.GetElementType() : ft;
-                        object[] items = v.ValueKind != System.Text.Json.JsonValueKind.Array ? null : v.EnumerateArray().Select(x => x.ValueKind == System.Text.Json.JsonValueKind.String ? (object)x.GetString() : x.GetDouble()).ToArray();
-                        // an array of objects: the number of blank elements; else the values
-                        if (ft.IsArray && typeof(Object).IsAssignableFrom(et)) items = Enumerable.Range(0, v.GetInt32()).Select(i => (object)Blank(et, f.Name + i, c.go, chain, depth)).ToArray();
+                        // an object given as {"Script": {fields}, "ChildName": {...}}: a blank one with those scripts and named children
+                        if (v.ValueKind == System.Text.Json.JsonValueKind.Object) { f.SetValue(c, Blank(ft, f.Name, c.go, chain, depth, v)); continue; }
+                        object[] items = v.ValueKind != System.Text.Json.JsonValueKind.Array ? null : v.EnumerateArray().Select((x, i) => x.ValueKind == System.Text.Json.JsonValueKind.Object ? Blank(et, f.Name + i, c.go, chain, depth, x) : x.ValueKind == System.Text.Json.JsonValueKind.String ? (object)x.GetString() : x.GetDouble()).ToArray();
+                        // an array of objects: the number of blank elements (or their descriptions); else the values
+                        if (ft.IsArray && typeof(Object).IsAssignableFrom(et) && items == null) items = Enumerable.Range(0, v.GetInt32()).Select(i => (object)Blank(et, f.Name + i, c.go, chain, depth)).ToArray();
                         if (!ft.IsArray) f.SetValue(c, Convert.ChangeType(v.ValueKind == System.Text.Json.JsonValueKind.String ? v.GetString() : v.GetDouble(), ft));
                         else
                         {
@@ -457,7 +459,7 @@ namespace UnityEngine
                     return t.go.view.TryGetProperty(script, out System.Text.Json.JsonElement s) && s.TryGetProperty(field, out value);
             return false;
         }
-        static Object Blank(Type ft, string name, GameObject owner, HashSet<Type> chain, int depth)
+        static Object Blank(Type ft, string name, GameObject owner, HashSet<Type> chain, int depth, System.Text.Json.JsonElement view = default)
         {
             if (ft.IsAbstract || ft == typeof(Object)) return null;
             if (!typeof(Component).IsAssignableFrom(ft) && ft != typeof(GameObject))
@@ -466,18 +468,22 @@ namespace UnityEngine
                 asset.name = name;
                 return asset;
             }
-            if (typeof(MonoBehaviour).IsAssignableFrom(ft) && IsGameType(ft))
-                foreach (Object o in Objects(ft, true)) return o;
-            if (depth > 4 || chain.Contains(ft)) return null;
-            var child = new GameObject(name);
+            bool described = view.ValueKind == System.Text.Json.JsonValueKind.Object;
+            // a script of that type in the same prefab (or scene) where there is one
+            if (!described && typeof(MonoBehaviour).IsAssignableFrom(ft) && IsGameType(ft))
+                foreach (Object o in InTree<Component>(owner.transform.root.go, true).Where(ft.IsInstanceOfType).Concat(Objects(ft, true))) return o;
+            if (!described && (depth > 4 || chain.Contains(ft))) return null;
+            var child = new GameObject(name) { view = view };
             child.transform.parent = owner.transform;
-            if (ft == typeof(GameObject)) return child;
-            if (ft == typeof(Transform)) return child.transform;
-            Component comp = child.Add(ft, false);
+            Component comp = ft == typeof(GameObject) || ft == typeof(Transform) ? child.transform : child.Add(ft, false);
+            if (described)
+                foreach (var p in view.EnumerateObject())
+                    if (TypeByName(p.Name) is Type t) { if (child.GetComponent(t) == null) child.Add(t, false); }
+                    else Blank(typeof(GameObject), p.Name, child, chain, depth + 1, p.Value);
             chain.Add(ft);
             WireFrom(child, 1, chain, depth + 1);
             chain.Remove(ft);
-            return comp;
+            return ft == typeof(GameObject) ? child : (Object)comp;
         }
     }
 }

@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
 using TaltaNex.Resource;
 using UnityEngine;
 using Xunit;
@@ -6,6 +9,8 @@ using Xunit;
 // The login chain (JOBS 2.A), from the logo to the main menu, through the servers' stand-in.
 public class LoginChainTests
 {
+	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;
+
 	[Fact]
 	public void ResourceUpdateStoresAndUnpacksBaseDbThenShowsTheStartButton()
 	{
@@ -19,9 +24,124 @@ public class LoginChainTests
 	}
 
 	[Fact]
-	public void NewUserReachesTheMainMenuWithThePlayerCreated()
+	public void ApkUpdateDownloadsCheckedByMd5ThenInstallsOnTheNextStart()
+	{
+		byte[] apk = { 1, 2, 3, 4, 5, 6, 7, 8 };
+		Directory.CreateDirectory(Path.Combine(GameWorld.ServerData, "apk"));
+		File.WriteAllBytes(Path.Combine(GameWorld.ServerData, "apk", "plantwar.apk"), apk);
+		string reply = Path.Combine(GameWorld.ServerData, "202005.json");
+		string md5 = Convert.ToHexString(MD5.HashData(apk));
+		int ended = -1;
+		string installed = null;
+		JRApkUpdate.getInstance().m_APKUpdateEnd += (code, message) => ended = code;
+		AndroidJavaObject.Answer("InstallApk", args => installed = (string)args[0]);
+		string apkPath = JRUserSetConfig.GetExtendResPath() + "plantwar.apk";
+		try
+		{
+			// a wrong checksum: the download is refused
+			File.WriteAllText(reply, "{\"fileInfo\": [{\"modVer\": 6, \"updatePolicy\": 1, \"fileAlias\": \"00\", \"fileUrl\": \"http://127.0.0.1:" + GameWorld.Port + "/apk/plantwar.apk\"}]}");
+			JRApkUpdate.getInstance().StartApkUpdate();
+			Assert.True(GameWorld.Until(() => ended != -1));
+			Assert.Equal(JRNetConfig.APK_UPDATE_ERROR, ended);
+			Assert.False(File.Exists(apkPath));
+
+			File.WriteAllText(reply, File.ReadAllText(reply).Replace("\"00\"", "\"" + md5 + "\""));
+			ended = -1;
+			JRApkUpdate.getInstance().StartApkUpdate();
+			Assert.True(GameWorld.Until(() => ended != -1));
+			Assert.Equal(JRNetConfig.APK_UPDATE_SUC, ended);
+			Assert.Equal(apk, File.ReadAllBytes(apkPath));
+
+			// the package on the device is as new as the server's: installed, then the app quits
+			File.WriteAllText(reply, File.ReadAllText(reply).Replace("\"modVer\": 6", "\"modVer\": 5"));
+			JRApkUpdate.getInstance().StartApkUpdate();
+			Assert.True(GameWorld.Until(() => installed != null));
+			Assert.Equal("plantwar.apk", installed);
+			Assert.True(Application.isQuitting);
+		}
+		finally
+		{
+			File.Delete(reply);
+			AndroidJavaObject.Answer("InstallApk", null);
+		}
+	}
+
+	[Fact]
+	public void MissingIconPromptsAFullUpdateThatEndsAtTheStartButton()
 	{
 		GameWorld.ToMainMenu();
-		Assert.Equal("Tester", GameWorld.Find("MainMenuUI/UI_PlayerNick").GetComponent<UILabel>().text);
+		Assert.Null(JRIconLoader.getInstance().LoadIcon("999999.png"));
+		Assert.True(GameWorld.Until(() => GameWorld.Find("UIUpdateLackTip(Clone)") != null));
+		GameWorld.Run("send UIUpdateLackTip(Clone) UpdateAllTip", "send UIUpdateLackTip(Clone) UpdateAll");
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "LoginScene"));
+		GameWorld.Run("wait 0.1", "send InitGame LogoEnd");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("InitGame/UI_StartGameBtn") != null));
+		Assert.False(ResourceUpdateManager.getInstance().updateLackAll);
+	}
+
+	[Fact]
+	public void PlatformLoginStoresTheAccountThenShowsTheZoneList()
+	{
+		GameWorld.Login();
+		Assert.Equal("10004345", UserData.getInstance().getThirdPartUserId());
+		Assert.Equal("Zone 1", Label("ChooseServer(Clone)/UI_ServerListParent/ServerListItem(Clone)/UI_ServerName"));
+	}
+
+	[Fact]
+	public void TheZoneChosenIsRememberedForTheAccount()
+	{
+		GameWorld.Login();
+		Assert.Equal(1, PersistenceUserData.getInstance().getRecentServerByThirdPartId("10004345").zone_id);
+		Assert.Equal("Zone 1", Label("ChooseServer(Clone)/UI_SelectServer/m_serverName"));
+	}
+
+	[Fact]
+	public void TokenExchangeThenLoginOffersANewRole()
+	{
+		GameWorld.Login();
+		Assert.Equal(10001, UserData.getInstance().getJoyId());
+		Assert.Equal("app-token-10001", UserData.getInstance().getPlayerInfoToken());
+		Assert.NotNull(GameWorld.Find("ChooseServer(Clone)/UI_NewTourButton"));
+	}
+
+	[Fact]
+	public void AnEmptyNicknameGivesItsToastAndCreatesNoRole()
+	{
+		GameWorld.Login();
+		GameWorld.Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput ", "send ChooseRole(Clone) OnCreatRoleClick");
+		Assert.Equal(StringInfo.getString(StringInfo.STR_INPUT_NICKNAME), Label("Toast(Clone)/UI_ToastText"));
+		GameWorld.Run("wait 1");
+		Assert.NotNull(GameWorld.Find("ChooseRole(Clone)"));
+		Assert.Null(GameWorld.Find("Story(Clone)"));
+
+		GameWorld.Run("type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("Story(Clone)") != null));
+		Assert.Equal("Tester", UserData.getInstance().getPlayerInfo().nickname);
+	}
+
+	[Fact]
+	public void TheStoryPlaysSevenClipsThenOffersTheFirstPlants()
+	{
+		GameWorld.Login();
+		GameWorld.Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("Story(Clone)") != null));
+		GameWorld.Run("wait 1");
+		Assert.Equal(StringInfo.getString(StringInfo.STR_STORY_1), Label("Story(Clone)/m_TextAni"));
+		for (int i = 0; i < 6; i++) GameWorld.Run("send Story(Clone) PlayNextGuide");
+		Assert.Null(GameWorld.Find("ChoosePlant(Clone)"));
+		GameWorld.Run("send Story(Clone) PlayNextGuide");
+		Assert.NotNull(GameWorld.Find("ChoosePlant(Clone)"));
+		Assert.Equal(3, GameWorld.Find("ChoosePlant(Clone)/UIListLayer(Clone)/mListParent").transform.childCount);
+	}
+
+	[Fact]
+	public void TheFirstPlantAndTheInitialInfoFillTheStoresBeforeTheMainMenu()
+	{
+		GameWorld.Login();
+		GameWorld.ToMainMenu();
+		Assert.Equal(1001, SpriteHouseData.getInstance().getUserPlantList().Single().plantDetail.plant_id);
+		Assert.Equal(DataConfig.DATA_STATE.CLEAN, WarehouseMagicData.getInstance().getDataStat());
+		Assert.NotNull(GameWorld.Find("GameLogic/[300]PhysicalTimeTask"));
+		Assert.Equal("Tester", Label("MainMenuUI/UI_PlayerNick"));
 	}
 }
