@@ -79,6 +79,7 @@ public class LoginSceneManager : MonoBehaviour
 		_data.id = UserData.getInstance().getPlayerInfoId();
 		_data.token = UserData.getInstance().getPlayerInfoToken();
 		NetworkManager.getInstance().sendRequest(20, 121607,_data, onNetworkResponse,onNetworkFail);
+		TimeTaskManager.getInstance().clearAllTask();
 		TimeTaskManager.getInstance().addTask<PhysicalTimeTask>(AppConfigData.getInstance().getAutoRefreshPhysicalSecond());
 		TimeTaskManager.getInstance().addTask<MailAndNoticeTimeTask>(AppConfigData.getInstance().getAutoRefreshMailSecond());
 		TimeTaskManager.getInstance().addTask<ScrollMsgTimeTask>(AppConfigData.getInstance().getAutoRefreshScrollMsgSecSecond());

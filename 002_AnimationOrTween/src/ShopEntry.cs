@@ -34,7 +34,7 @@ public class ShopEntry : MonoBehaviour
 		// The layer is unregistered before the scene change so the layer manager holds no entry
 		// for an object the new level destroys.
 		LayerManager.removeLayer(gameObject);
-        CommonFunc.LoadNewLevel("MainmenuScene");
+        CommonFunc.LoadNewLevel("MainMenuScene");
     }
 
     void OnMagicShopClicked(GameObject go)

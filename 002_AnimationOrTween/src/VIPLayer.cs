@@ -144,8 +144,9 @@ public class VIPLayer : MonoBehaviour {
                     #region Set VIP Level and endTime
 					long curTime = SynchroTimer.getInstance().getCurrectServerTime();
 					// VIPResidualDays is compared with the current server time, so it holds an end
-					// timestamp, not a day count. GetDate reads it as milliseconds since 1970.
-					if(getVIPInfoResp.playerVIPInfo.VIPResidualDays < curTime)
+					// timestamp, not a day count, in milliseconds since 1970 as GetDate reads it; the
+					// server time is in seconds.
+					if(getVIPInfoResp.playerVIPInfo.VIPResidualDays < curTime * 1000)
 					{
 						m_VIPLevelAndEndTime.text = StringInfo.getString(StringInfo.STR_VIP_ISNOTVIP);
 					}

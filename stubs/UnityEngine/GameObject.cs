@@ -431,18 +431,20 @@ namespace UnityEngine
                     Type ft = f.FieldType;
                     if (View(c.go, c.GetType().Name, f.Name, out System.Text.Json.JsonElement v))
                     {
-                        Type et = ft.IsArray ? ft.GetElementType() : ft;
+                        if (v.ValueKind == System.Text.Json.JsonValueKind.Null) continue;   // left empty in the prefab (set by the code)
+                        bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);   // a List field is serialized as an array is
+                        Type et = ft.IsArray ? ft.GetElementType() : list ? ft.GetGenericArguments()[0] : ft;
                         // an object given as {"Script": {fields}, "ChildName": {...}}: a blank one with those scripts and named children
                         if (v.ValueKind == System.Text.Json.JsonValueKind.Object) { f.SetValue(c, Blank(ft, f.Name, c.go, chain, depth, v)); continue; }
                         object[] items = v.ValueKind != System.Text.Json.JsonValueKind.Array ? null : v.EnumerateArray().Select((x, i) => x.ValueKind == System.Text.Json.JsonValueKind.Object ? Blank(et, f.Name + i, c.go, chain, depth, x) : x.ValueKind == System.Text.Json.JsonValueKind.String ? (object)x.GetString() : x.GetDouble()).ToArray();
                         // an array of objects: the number of blank elements (or their descriptions); else the values
-                        if (ft.IsArray && typeof(Object).IsAssignableFrom(et) && items == null) items = Enumerable.Range(0, v.GetInt32()).Select(i => (object)Blank(et, f.Name + i, c.go, chain, depth)).ToArray();
-                        if (!ft.IsArray) f.SetValue(c, Convert.ChangeType(v.ValueKind == System.Text.Json.JsonValueKind.String ? v.GetString() : v.GetDouble(), ft));
+                        if ((ft.IsArray || list) && typeof(Object).IsAssignableFrom(et) && items == null) items = Enumerable.Range(0, v.GetInt32()).Select(i => (object)Blank(et, f.Name + i, c.go, chain, depth)).ToArray();
+                        if (!ft.IsArray && !list) f.SetValue(c, Convert.ChangeType(v.ValueKind == System.Text.Json.JsonValueKind.String ? v.GetString() : v.GetDouble(), ft));
                         else
                         {
                             var a = Array.CreateInstance(et, items.Length);
                             for (int i = 0; i < items.Length; i++) a.SetValue(et.IsInstanceOfType(items[i]) ? items[i] : Convert.ChangeType(items[i], et), i);
-                            f.SetValue(c, a);
+                            f.SetValue(c, list ? Activator.CreateInstance(ft, a) : a);
                         }
                     }
                     else if (ft == typeof(string)) f.SetValue(c, "");

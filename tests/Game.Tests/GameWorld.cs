@@ -77,16 +77,18 @@ public static class GameWorld
 		Until(() => Find("ChooseServer(Clone)/UI_NewTourButton") != null);
 	}
 
-	/// <summary>A new user from the login to the main menu: role, story, first plant, enter game (J5-J8).</summary>
+	/// <summary>A new user from the login to the main menu: role, story, first plant, enter game (J5-J8); each test
+	/// starts from the state the servers' stand-in gives at login.</summary>
 	public static void ToMainMenu()
 	{
-		if (Application.loadedLevelName == "MainMenuScene" && Find("MainMenuUI") != null) return;
 		Login();
 		Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
 		Until(() => Find("Story(Clone)") != null);
 		for (int i = 0; i < 7; i++) Run("send Story(Clone) PlayNextGuide");
 		Run("send ChoosePlant(Clone) StartGame");
 		Until(() => Application.loadedLevelName == "MainMenuScene" && Find("MainMenuUI") != null);
+		// the main menu asks for the continue-login award behind the waiting overlay
 		Run("wait 1");
+		Until(() => Find("Waiting(Clone)") == null);
 	}
 }

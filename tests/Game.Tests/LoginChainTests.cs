@@ -135,6 +135,30 @@ public class LoginChainTests
 	}
 
 	[Fact]
+	public void ChoosingTheFirstPlantSendsItsIdThenEntersTheGame()
+	{
+		GameWorld.Login();
+		GameWorld.Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("Story(Clone)") != null));
+		for (int i = 0; i < 7; i++) GameWorld.Run("send Story(Clone) PlayNextGuide");
+		// the servers' stand-in prints each request it reads
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(printed));
+		try
+		{
+			GameWorld.Run("send ChoosePlant(Clone) StartGame");
+			Assert.True(GameWorld.Until(() => printed.ToString().Contains("121607 ")));
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Contains("121602 CollectPlantsReq {\"plantId\":1001", printed.ToString());
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "MainMenuScene"));
+	}
+
+	[Fact]
 	public void TheFirstPlantAndTheInitialInfoFillTheStoresBeforeTheMainMenu()
 	{
 		GameWorld.Login();

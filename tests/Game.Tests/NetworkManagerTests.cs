@@ -54,7 +54,6 @@ public class NetworkManagerTests
     [Fact]
     public async Task LoginGameReplyReachesTheCallbackOfItsRequest()
     {
-        PlayerLoop.Reset();
         int port = FreePort();
         using var listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -71,11 +70,11 @@ public class NetworkManagerTests
         });
 
         NetworkManager net = NetworkManager.getInstance();
-        net.addServer(20, 20, "127.0.0.1", port, false);
-        net.connectServer(20);
+        net.addServer(90, 90, "127.0.0.1", port, false);
+        net.connectServer(90);
         JRCom_Message got = null;
         bool failed = false;
-        long seq = net.sendRequest(20, MessageCodeConfig.LoginGameReq_Code,
+        long seq = net.sendRequest(90, MessageCodeConfig.LoginGameReq_Code,
             new LoginGameReq { id = 4001, token = "app-token", zoneId = 9, gameId = 2 },
             m => got = m, m => failed = true);
 
@@ -101,12 +100,11 @@ public class NetworkManagerTests
         Assert.Equal("Pea", Assert.Single(resp.choosePlantInfoList).plantName);
         Assert.Equal((short)12, resp.guide_id);
         Assert.Equal((short)300, resp.refreshPhysicalIntervalSecond);
-        net.removeServer(20);
+        net.removeServer(90);
     }
     [Fact]
     public async Task ExpiredSessionAsksToLogInAgainInsteadOfAnswering()
     {
-        PlayerLoop.Reset();
         int port = FreePort();
         using var listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -114,10 +112,10 @@ public class NetworkManagerTests
         Task<JRCom_Message> served = ServeOne(listener, r => new GetPlayerInfoResp { errorCode = 99, playerInfo = new PlayerInfo() });
 
         NetworkManager net = NetworkManager.getInstance();
-        net.addServer(20, 20, "127.0.0.1", port, false);
-        net.connectServer(20);
+        net.addServer(90, 90, "127.0.0.1", port, false);
+        net.connectServer(90);
         bool answered = false;
-        net.sendRequest(20, MessageCodeConfig.GetPlayerInfoReq_Code, new GetPlayerInfoReq { id = 1, token = "old" }, m => answered = true, m => answered = true);
+        net.sendRequest(90, MessageCodeConfig.GetPlayerInfoReq_Code, new GetPlayerInfoReq { id = 1, token = "old" }, m => answered = true, m => answered = true);
 
         var clock = Stopwatch.StartNew();
         while (UnityEngine.Object.FindObjectOfType(typeof(DialogText)) == null && clock.Elapsed < TimeSpan.FromSeconds(20))
@@ -131,6 +129,8 @@ public class NetworkManagerTests
         Assert.False(answered);
         DialogText dialog = (DialogText)UnityEngine.Object.FindObjectOfType(typeof(DialogText));
         Assert.Equal(StringInfo.STR_LOGIN_TIMEOUT, dialog.UI_Context.text);
-        net.removeServer(20);
+        net.removeServer(90);
+        UnityEngine.Object.Destroy(dialog.gameObject);
+        PlayerLoop.RunFrame();
     }
 }

@@ -82,8 +82,19 @@ namespace Game.Tests
 		public void Dispose() { m_Listener.Close(); }
 	}
 
-	public class ResourceUpdateNetworkTests
+	public class ResourceUpdateNetworkTests : IDisposable
 	{
+		// the resource server these tests point elsewhere is put back for the tests that follow
+		readonly string m_Address = ResourceUpdateNetworkManager.getInstance().getServerAddressByTag(JRNetConfig.RESOURCE_SERVER_TAG);
+		readonly int m_Port = ResourceUpdateNetworkManager.getInstance().getServerPortByTag(JRNetConfig.RESOURCE_SERVER_TAG);
+
+		public void Dispose()
+		{
+			if (m_Address == "") return;
+			ResourceUpdateNetworkManager.getInstance().addServer(JRNetConfig.RESOURCE_SERVER_TAG, JRNetConfig.RESOURCE_SERVER_ID, m_Address, m_Port, false);
+			ResourceUpdateNetworkManager.getInstance().connectServer(JRNetConfig.RESOURCE_SERVER_TAG);
+		}
+
 		// Runs frames (real time passes between them, for the connection's thread) until done or 10 s.
 		static bool RunFramesUntil(Func<bool> done)
 		{

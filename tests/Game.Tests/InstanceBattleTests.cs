@@ -1,0 +1,182 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Instances, PvE battle and settlement, explore and capture, the guide, the loading tips (JOBS 2.F J42-J44, J50, J52),
+// from the instance scene through the servers' stand-in. The world, instance and stage maps' buttons are scene-wired
+// arrays the stand-in leaves empty, so a test picks the stage into CurrectInstanceInfo as InstanceMap.OnInstanceClicked
+// and StageMap.onStageChange do.
+public class InstanceBattleTests
+{
+	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;
+	static string Sprite(string path) => GameWorld.Find(path).GetComponent<UISprite>().spriteName;
+
+	// a reply of the servers' stand-in for this test only; null puts the shipped one back
+	static void Reply(int code, string json)
+	{
+		string file = Path.Combine(GameWorld.ServerData, code + ".json");
+		if (json == null) File.Copy(Path.Combine(System.AppContext.BaseDirectory, "data", code + ".json"), file, true); else File.WriteAllText(file, json);
+	}
+
+	// a new player's progress, in the instance scene with instance 1's stage chosen
+	static void ChooseStage(int stage)
+	{
+		GameWorld.ToMainMenu();
+		UserInstanceData.getInstance().setPlayerInstanceData(new List<InstancesStageInfo>());
+		GameWorld.Run("send MenuMenu3DOnClick ShowInstance");
+		GameWorld.Until(() => Application.loadedLevelName == "InstanceScene");
+		CurrectInstanceInfo info = CurrectInstanceInfo.getInstance();
+		info.InstanceGroupInfo = PersistenceGameData.getInstance().getInstanceGroupList()[0];
+		info.InstanceInfo = PersistenceGameData.getInstance().getInstanceByGroupId(info.InstanceGroupInfo.group_id, 1)[0];
+		info.Mode = 1;
+		info.StageInfo = PersistenceGameData.getInstance().getStageByInstanceId(info.InstanceInfo.instance_id, 1)[stage - 1];
+	}
+
+	static void BackToMainMenu()
+	{
+		if (Application.loadedLevelName == "SettleScene")
+			GameWorld.Run(GameWorld.Find("SettleSceneManager/UI_PveWinSettle") != null ? "send SettleSceneManager OnPVESettleContinueClicked" : "send SettleSceneManager OnLoseSettleContinueClicked");
+		GameWorld.Until(() => Application.loadedLevelName == "InstanceScene");
+		GameWorld.Run("send WorldMapUI OnMyCityClicked");
+		GameWorld.Until(() => Application.loadedLevelName == "MainMenuScene" && GameWorld.Find("MainMenuUI") != null);
+	}
+
+	[Fact]
+	public void PveBattlePlaysItsRoundsThenTheWinIsSettledAndTheStageCleared()
+	{
+		ChooseStage(1);
+		GameWorld.Run("send StageMap onNormalBattleClicked");
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene"));
+		Assert.True(GameWorld.Until(() => GameWorld.Find("2001(Clone)/HpBarAnchorPoint/PlantBar(Clone)") != null));
+		BattleNPC enemy = GameWorld.Find("2001(Clone)").GetComponent<BattleNPC>();
+		Assert.Equal(50, enemy.getCurrectHp());
+		Assert.True(GameWorld.Until(() => Sprite("BattleSceneManager/UI_Result/UI_Result_Icon") == "Battle_Win"));
+		Assert.Equal(0, enemy.getCurrectHp());
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene"));
+		GameWorld.Run("wait 0.1");
+		Assert.Equal("Battle_Result_Text_S", Sprite("SettleSceneManager/UI_PveWinSettle/UI_BattleGrade"));
+		Assert.True(UserInstanceData.getInstance().isStageCleared(1, 1, 1));
+		Assert.True(UserInstanceData.getInstance().isStageNext(1, 2, 1));
+		Assert.Equal(0.02f, Time.fixedDeltaTime);   // the battle's fixed step is put back
+		BackToMainMenu();
+	}
+
+	[Fact]
+	public void ALockedStageGivesItsToastAndSendsNoBattle()
+	{
+		ChooseStage(3);
+		GameWorld.Run("send StageMap onNormalBattleClicked");
+		Assert.Equal(StringInfo.getString(StringInfo.STR_CAN_NOT_DO_TASK), Label("Toast(Clone)/UI_ToastText"));
+		Assert.False(GameWorld.Until(() => Application.loadedLevelName != "InstanceScene", 2));
+		BackToMainMenu();
+	}
+
+	[Fact]
+	public void ALostBattleShowsTheLostNoticeAndLeavesTheStageLocked()
+	{
+		Reply(222003, File.ReadAllText(Path.Combine(GameWorld.ServerData, "222003.json")).Replace("\"winPlayerInfoId\": 10001", "\"winPlayerInfoId\": 0"));
+		try
+		{
+			ChooseStage(1);
+			GameWorld.Run("send StageMap onNormalBattleClicked");
+			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene", 30));
+			GameWorld.Run("wait 0.1");
+			Assert.Equal(StringInfo.getString(StringInfo.STR_BATTLE_LOST_BY_INSTANCE), Label("SettleSceneManager/UI_LoseSettle/UI_Notify"));
+			Assert.Null(GameWorld.Find("SettleSceneManager/UI_PveWinSettle"));
+			Assert.False(UserInstanceData.getInstance().isStageCleared(1, 1, 1));
+		}
+		finally { Reply(222003, null); }
+		BackToMainMenu();
+	}
+
+	[Fact]
+	public void SkippingAReplayLeavesTheGameAtNormalSpeed()
+	{
+		ChooseStage(1);
+		UserInstanceData.getInstance().setStageClear(1, 1, 1);
+		UserData.getInstance().getPlayerInfo().vipEnable = 1;
+		try
+		{
+			GameWorld.Run("send StageMap onNormalBattleClicked");
+			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene" && Time.timeScale == 1.5f));
+			GameWorld.Run("send BattleSceneManager/UI_Battle/UI_Skip_Btn OnSkipClick");
+		}
+		finally { UserData.getInstance().getPlayerInfo().vipEnable = 0; }
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene"));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0.02f, Time.fixedDeltaTime);
+		BackToMainMenu();
+	}
+
+	[Fact]
+	public void BattleLoadingShowsATipFromTheTipTable()
+	{
+		ChooseStage(1);
+		GameWorld.Run("send StageMap onNormalBattleClicked");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("Loading(Clone)/m_tipContent")?.GetComponent<UILabel>().text.Length > 0));
+		Assert.Contains(Label("Loading(Clone)/m_tipContent"), new[] { "Tip 1", "Tip 2" });
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene", 30));
+		BackToMainMenu();
+	}
+
+	[Fact]
+	public void ExploringFindsAPlantThatABallBoughtWithDiamondsCatches()
+	{
+		ChooseStage(1);
+		UserInstanceData.getInstance().setStageClear(1, 3, 1);
+		GameWorld.Run("send StageMap onCatchClicked");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("CatchPlant(Clone)") != null));
+		GameWorld.Run("wait 0.1", "send CatchPlant(Clone) OnElfBallClicked_primary");
+		Assert.Contains("x5", Label("CatchPlant(Clone)/quickBuyDialog/tipContent"));   // const_buy_event 8
+		GameWorld.Run("send CatchPlant(Clone) OnConfirmClicked");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("CatchPlant(Clone)/catchSuccessTip") != null));
+		Assert.Contains("Plant 2", Label("CatchPlant(Clone)/catchSuccessTip/catchTipLabelScript"));
+		Assert.Equal("80", Label("CatchPlant(Clone)/catchSuccessTip/hpLabelScript"));
+		GameWorld.Run("send CatchPlant(Clone) OnExitClicked");
+		BackToMainMenu();
+	}
+
+	[Fact]
+	public void AGuideNamedByTheBattleOpensItsDialogSceneWhoseLastLineGoesToTheMainMenu()
+	{
+		Reply(222003, File.ReadAllText(Path.Combine(GameWorld.ServerData, "222003.json")).Replace("\"guide_id\": 0", "\"guide_id\": 2"));
+		try
+		{
+			ChooseStage(1);
+			GameWorld.Run("send StageMap onNormalBattleClicked");
+			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene", 30));
+			GameWorld.Run("send SettleSceneManager OnPVESettleContinueClicked");
+			Assert.True(GameWorld.Until(() => GameWorld.Find("UIGuideDialogRight(Clone)/m_content") != null));
+			Assert.Equal("GuideDialogScene", Application.loadedLevelName);
+			Assert.Equal("Guide dialog 2 line 1", Label("UIGuideDialogRight(Clone)/m_content"));
+			GameWorld.Run("send GuideDialogOnClick OnClick");
+			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "MainMenuScene" && GameWorld.Find("MainMenuUI") != null));
+		}
+		finally
+		{
+			Reply(222003, null);
+			GuideManager.getInstance().EndGuid();
+			GuideManager.getInstance().SetLastGuideId(0);
+		}
+	}
+
+	[Fact]
+	public void TeamShowsTheSavedLineupAndConfirmingSavesIt()
+	{
+		GameWorld.Load("LoginScene");   // the plants and lineup of a fresh login
+		ChooseStage(1);
+		List<PlayerArrayInfo> saved = UserInstanceData.getInstance().getPlayerArray();
+		GameWorld.Run("send StageMap onTeamClicked");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("Team(Clone)/plantArrayManager/plantCellPrefab(Clone)/plantLevel") != null));
+		Assert.Equal("LV.1", Label("Team(Clone)/plantArrayManager/plantCellPrefab(Clone)/plantLevel"));
+		GameWorld.Run("send Team(Clone) OnConfirmArrayClicked");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("Toast(Clone)/UI_ToastText") != null));
+		Assert.Equal(StringInfo.getString(StringInfo.STR_RESET_SUC), Label("Toast(Clone)/UI_ToastText"));
+		Assert.NotSame(saved, UserInstanceData.getInstance().getPlayerArray());
+		Assert.Equal("p1", UserInstanceData.getInstance().getPlayerArray()[0].player_plant_id);
+		GameWorld.Run("send Team(Clone) OnExitClicked");
+		Assert.Null(GameWorld.Find("Team(Clone)"));
+		BackToMainMenu();
+	}
+}

@@ -1,0 +1,236 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Tasks, NPC talk, VIP, charge and activities (JOBS 2.C: J23, J25, J26, J28, J29), from the main menu through the servers' stand-in.
+public class TaskVipChargeTests
+{
+	const string Tasks = "QuestTask(Clone)/taskListManager", Dialog = Tasks + "/dialogManager", Option = Dialog + "/optionButtonTransform";
+	const string Vip = "UIVIPLayer(Clone)", Charge = "ChargeScene(Clone)", Activity = "Activity(Clone)";
+
+	// a cell or button whose message the prefab points at another object: that object gets the message with the button
+	static void Click(string target, string method, string button) => GameWorld.Find(target).SendMessage(method, GameWorld.Find(button));
+	// the dialog's option button: the handler the code set on it
+	static void ClickOption() => Click(Dialog, GameWorld.Find(Option).GetComponent<UIButtonMessage>().functionName, Option);
+
+	static bool Idle() => GameWorld.Find("Waiting(Clone)") == null;
+	static bool Shows(string text) => Object.FindSceneObjectsOfType(typeof(UILabel)).Cast<UILabel>().Any(l => l.text == text);
+	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;
+
+	static void Open(string mainMenuButton, string shown)
+	{
+		GameWorld.ToMainMenu();
+		GameWorld.Until(Idle);
+		GameWorld.Run("send MainMenuUI " + mainMenuButton);
+		Assert.True(GameWorld.Until(() => Idle() && GameWorld.Find(shown) != null));
+	}
+
+	static void Close(string layer)
+	{
+		Object.Destroy(GameWorld.Find(layer));
+		GameWorld.Run("wait 7");   // and the toasts go (6 s at most)
+	}
+
+	// the test's own reply for one request, the sample's put back afterwards
+	static void WithReply(int code, string json, System.Action job)
+	{
+		string file = Path.Combine(GameWorld.ServerData, code + ".json"), sample = File.Exists(file) ? File.ReadAllText(file) : null;
+		File.WriteAllText(file, json);
+		try { job(); }
+		finally { if (sample == null) File.Delete(file); else File.WriteAllText(file, sample); }
+	}
+
+	[Fact]
+	public void TaskIsTalkedAboutAcceptedAndItsGoButtonOpensTheTaskStage()
+	{
+		Open("OnQuestClicked", Tasks + "/taskListGrid/TaskCell");
+		Assert.Equal("Clear stage 1-1", Label(Tasks + "/taskListGrid/TaskCell/TaskName"));
+		Assert.Equal(1, GameWorld.Find(Tasks + "/taskListGrid").transform.childCount);   // the unavailable task 2 is left out
+
+		Click(Tasks, "OnTaskClicked", Tasks + "/taskListGrid/TaskCell");
+		Assert.Equal("Task 1 accept line 1", Label(Dialog + "/talkContentLabelScript"));
+		GameWorld.Run("send " + Dialog + " OnDialogClicked", "send " + Dialog + " OnDialogClicked");
+		Assert.Equal("Win stage 1-1 once", Label(Dialog + "/taskDesLabelScript"));
+		Assert.Equal("Gold x100", Label(Dialog + "/rewardGridTransform/Reward"));
+
+		ClickOption();   // accept
+		Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_ACCEPT_SUC)));
+		Assert.Equal(StringInfo.STR_TASK_ING, Label(Tasks + "/taskListGrid/TaskCell/TaskState"));
+		Assert.Equal(UserTaskData.taskStatus_doing, UserTaskData.getInstance().getTaskList()[0].taskStatus);
+		Assert.Equal("OnToDoTaskClicked", GameWorld.Find(Option).GetComponent<UIButtonMessage>().functionName);
+
+		ClickOption();   // go
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "InstanceScene"));
+		Assert.True(CurrectInstanceInfo.getInstance().ShowTaskStage);
+		Assert.Equal(1, CurrectInstanceInfo.getInstance().StageInfo.stage_id);
+		GameWorld.Load("MainMenuScene");
+	}
+
+	[Fact]
+	public void SubmittingADoneTaskRaisesTheLevelAndPaysTheReward()
+	{
+		WithReply(221030, "{ \"taskInfo\": [ { \"taskId\": 1, \"taskName\": \"Clear stage 1-1\", \"taskType\": 1, \"taskDesc\": \"Win stage 1-1 once\", \"taskStatus\": 2, \"process\": \"1/1\", \"prize\": [] } ] }", () =>
+		{
+			Open("OnQuestClicked", Tasks + "/taskListGrid/TaskCell");
+			Click(Tasks, "OnTaskClicked", Tasks + "/taskListGrid/TaskCell");
+			Assert.Equal("Task 1 submit line 1", Label(Dialog + "/talkContentLabelScript"));
+			GameWorld.Run("send " + Dialog + " OnDialogClicked");
+			ClickOption();   // submit
+			Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_SUBMIT_SUC)));
+		});
+		PlayerInfo player = UserData.getInstance().getPlayerInfo();
+		Assert.Equal(2, player.level);
+		Assert.Equal(150, player.diamond);
+		Assert.Equal("Clear stage 1-2", Label(Tasks + "/taskListGrid/TaskCell/TaskName"));   // the server's new list
+		GameWorld.Run("send QuestTask(Clone) OnExitClicked");
+		Close("LevelUpTip(Clone)");
+	}
+
+	[Fact]
+	public void NpcTalksBeforeAndAfterTheTaskStageBattleOnlyOnce()
+	{
+		WithReply(221030, "{ \"taskInfo\": [ { \"taskId\": 1, \"taskName\": \"Clear stage 1-1\", \"taskType\": 1, \"taskStatus\": 1, \"process\": \"0/1\" } ] }", () =>
+		{
+			GameWorld.ToMainMenu();
+			UserTaskData.getInstance().requestTask(true);
+			Assert.True(GameWorld.Until(() => UserTaskData.getInstance().getDataStat() == DataConfig.DATA_STATE.CLEAN));
+		});
+		bool talked = false;
+		// as BattleSceneManager.initBattle and SettleSceneManager.Start ask for stage 1-1
+		System.Func<int, NpcTalkDelegate, bool> talk = (type, done) => UserTaskData.getInstance().checkNeedNpcTalk(1, 1, 1, 1, type, done);
+
+		Assert.True(talk(UserTaskData.talkType_start, () => talked = true));
+		GameWorld.Run("wait 0.1");
+		Assert.Equal("Task 1 battle start line 1", Label("NpcTalk(Clone)/talkContentLabelScript"));
+		GameWorld.Run("send NpcTalk(Clone) OnDialogClicked", "wait 0.1");
+		Assert.True(talked);
+		Assert.Null(GameWorld.Find("NpcTalk(Clone)"));
+
+		Assert.True(talk(UserTaskData.talkType_complete, null));
+		GameWorld.Run("wait 0.1");
+		Assert.Equal("Task 1 battle end line 1", Label("NpcTalk(Clone)/talkContentLabelScript"));
+		GameWorld.Run("send NpcTalk(Clone) OnDialogClicked", "wait 0.1");
+
+		Assert.False(talk(UserTaskData.talkType_start, null));   // the task's talk is not repeated
+	}
+
+	[Fact]
+	public void VipInfoShowsTheCardsAndBuyingOneMakesThePlayerVip()
+	{
+		Open("OnVIPClicked", Vip + "/obj/VIPLevelPrizeInfo(Clone)");
+		Assert.Equal("30/100", Label(Vip + "/m_ExpText"));
+		Assert.Equal("VIP Card 1", Label(Vip + "/m_magicItem0/m_itemName"));
+		Assert.Equal(10, GameWorld.Find(Vip + "/obj").transform.childCount);
+
+		Click(Vip, "OnBuyDayCardButtonClick", Vip + "/m_magicItem0/BuyButton");
+		GameWorld.Run("send Dialog_Text(Clone) onTwoeClicked");
+		Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_VIP_BECOME_VIP) && GameWorld.Find("Dialog_Text(Clone)") == null));
+		Assert.Equal(1, UserData.getInstance().getPlayerInfo().vipEnable);
+		Assert.Equal(50, UserData.getInstance().getPlayerInfo().diamond);
+		Close(Vip);
+	}
+
+	[Fact]
+	public void VipCardDearerThanTheDiamondsLeadsToTheChargeScreen()
+	{
+		Open("OnVIPClicked", Vip + "/obj/VIPLevelPrizeInfo(Clone)");
+		Click(Vip, "OnBuyMonthCardButtonClick", Vip + "/m_magicItem2/BuyButton");   // 300 diamonds
+		Assert.True(Shows(StringInfo.STR_VIP_CHARGE_TOAST));
+		GameWorld.Run("send Dialog_Text(Clone) onTwoeClicked");
+		Assert.True(GameWorld.Until(() => Idle() && GameWorld.Find(Charge + "/chargeGrid/ChargeCellPrefab(Clone)") != null));
+		Close(Charge);
+		Close(Vip);
+	}
+
+	[Fact]
+	public void VipWhoseEndTimeHasPassedIsShownAsNotVip()
+	{
+		// the end time is in milliseconds, as GetDate reads it: 2001-09-09
+		WithReply(221123, File.ReadAllText(Path.Combine(GameWorld.ServerData, "221123.json")).Replace("4102444800000", "1000000000000"), () =>
+		{
+			Open("OnVIPClicked", Vip + "/obj/VIPLevelPrizeInfo(Clone)");
+			Assert.Equal(StringInfo.STR_VIP_ISNOTVIP, Label(Vip + "/m_VIPLevelAndEndTime"));
+			Close(Vip);
+		});
+	}
+
+	[Fact]
+	public void ChargeOrdersAndPaysAndTheUnpaidBillingEndsAsFailed()
+	{
+		Open("OnChargeClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+		Assert.Equal("60", Label(Charge + "/chargeGrid/ChargeCellPrefab(Clone)/diamondNum"));
+		Assert.Equal(2, GameWorld.Find(Charge + "/chargeGrid").transform.childCount);
+		string opened = null;
+		AndroidJavaObject.Answer("openRecharge", a => opened = string.Join(",", a));
+		try
+		{
+			Click(Charge, "OnChargeCellClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+			Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_CHARGE_FAILED)));
+		}
+		finally { AndroidJavaObject.Answer("openRecharge", null); }
+		Assert.Equal("1,10001,pay-order-1,6,", opened);   // zone, player, the pay server's order, price
+		Close(Charge);
+	}
+
+	[Fact]
+	public void ChargeIsPaidOnlyWhenTheBillingAnswersPaid()
+	{
+		Open("OnChargeClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+		AndroidJavaObject.Answer("getRechargeStatus", a => PlatformConfig.RECHANGE_SUCCESS);
+		try
+		{
+			Click(Charge, "OnChargeCellClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+			Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_CHARGE_REQ_SUC)));
+		}
+		finally { AndroidJavaObject.Answer("getRechargeStatus", null); }
+		Close(Charge);
+	}
+
+	[Fact]
+	public void AlipayChargeHandsTheSignedOrderToTheJavaSide()
+	{
+		GameWorld.ToMainMenu();
+		AndroidJavaObject.Answer("getMoneyType", a => ChargeScene.MONEY_TYPE_ALIPAY);   // the package's pay channel, read at the start
+		PlatformFunction.getInstance().Init();
+		string json = null;
+		AndroidJavaObject.Answer("openRecharge", a => json = (string)a[4]);
+		try
+		{
+			WithReply(288403, "{ \"payOrderId\": \"ali-order-1\", \"aliSignOrderInfo\": \"signed-info\", \"aliPublicKey\": \"public-key\" }", () =>
+			{
+				Open("OnChargeClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+				Click(Charge, "OnChargeCellClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+				Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_CHARGE_FAILED)));
+			});
+		}
+		finally
+		{
+			AndroidJavaObject.Answer("openRecharge", null);
+			AndroidJavaObject.Answer("getMoneyType", null);
+			PlatformFunction.getInstance().Init();
+		}
+		Assert.Contains("\"ali_orderInfoStr\":\"signed-info\"", json);
+		Assert.Contains("\"ali_publicKey\":\"public-key\"", json);
+		Assert.Contains("\"sign\":\"sign-1\"", json);
+		Close(Charge);
+	}
+
+	[Fact]
+	public void ActivityDetailShowsItsPrizesAndClaimingPaysAndReloadsTheList()
+	{
+		Open("OnActiveClicked", Activity + "/m_ActivityParent/ActivityNode(Clone)");
+		Assert.Equal("2", Label(Activity + "/CurrentActivityNum"));
+		Click(Activity, "OnActivityItem", Activity + "/m_ActivityParent/ActivityNode(Clone)");
+		Assert.Equal("Win 3 battles in a day", Label(Activity + "/m_ActivityDesc"));
+		Assert.Equal("Diamond  x 20", Label(Activity + "/m_PrizeParent/PrizeNode(Clone)/m_name"));
+
+		Click(Activity, "OnGetPrize", Activity + "/m_ActivityParent/ActivityNode(Clone)/m_notGet");
+		Assert.True(GameWorld.Until(() => Idle() && GameWorld.Find("Dialog_Text(Clone)") != null));
+		Assert.Equal(120, UserData.getInstance().getPlayerInfo().diamond);
+		GameWorld.Run("send Dialog_Text(Clone) onOneClicked");
+		Assert.True(GameWorld.Until(() => Idle() && GameWorld.Find(Activity + "/m_ActivityParent/ActivityNode(Clone)") != null));
+		Assert.Equal(10, UserData.getInstance().getPlayerInfo().exp);
+		Close(Activity);
+	}
+}
