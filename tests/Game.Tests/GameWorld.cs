@@ -35,6 +35,13 @@ public static class GameWorld
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(root, "device"));
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Port, true);
 		new Thread(() => ServersStandIn.Main(new[] { ServerData, Port.ToString() })) { IsBackground = true }.Start();
+		// the first request (the resource check) must find the stand-in listening
+		Stopwatch clock = Stopwatch.StartNew();
+		while (clock.Elapsed.TotalSeconds < 20)
+		{
+			try { new TcpClient("127.0.0.1", Port).Dispose(); break; }
+			catch (SocketException) { Thread.Sleep(50); }
+		}
 		Program.RegisterScenes();
 	}
 
