@@ -44,13 +44,10 @@ public static class ServersStandIn
 
         JRCom_MessageCodec codec = new JRCom_MessageCodec(new Recognizer(), devBuild);
         HttpListener listener = new HttpListener();
-        // the server names that /etc/hosts points at this machine (the file hosts beside the program)
-        List<string> names = new List<string> { "127.0.0.1" };
-        foreach (string entry in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "hosts"))) names.Add(entry.Split(' ')[1]);
-        foreach (int port in ports)
-            foreach (string name in names) listener.Prefixes.Add("http://" + name + ":" + port + "/");
+        // any host name: the server names the code uses reach it through /etc/hosts, or through a proxy setting
+        foreach (int port in ports) listener.Prefixes.Add("http://*:" + port + "/");
         listener.Start();
-        Console.WriteLine("listening on 127.0.0.1 ports " + string.Join(", ", ports) + (devBuild ? ", dev key" : ", release key") + ", data " + data);
+        Console.WriteLine("listening on ports " + string.Join(", ", ports) + (devBuild ? ", dev key" : ", release key") + ", data " + data);
         while (true)
         {
             HttpListenerContext context = listener.GetContext();

@@ -33,7 +33,7 @@ public static class GameWorld
 			if (copy.EndsWith(".json")) File.WriteAllText(copy, Regex.Replace(File.ReadAllText(copy), @"(""port"": |:)(8020|8021|8022|6667)\b", "${1}" + Port));
 		}
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(root, "device"));
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Port, true);
+		WebRequest.DefaultWebProxy = HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Port, true);
 		new Thread(() => ServersStandIn.Main(new[] { ServerData, Port.ToString() })) { IsBackground = true }.Start();
 		// the first request (the resource check) must find the stand-in listening
 		Stopwatch clock = Stopwatch.StartNew();
@@ -44,6 +44,10 @@ public static class GameWorld
 		}
 		Program.RegisterScenes();
 	}
+
+	// before any test makes a request: the proxy is read when the first one is made
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void Start() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(GameWorld).TypeHandle);
 
 	/// <summary>Loads a scene as the game does (the level changes at the end of the frame).</summary>
 	public static void Load(string scene)
