@@ -1,4 +1,4 @@
-// Stand-in for the game's lobby (connect), game, PvP, pay and resource servers: one loopback HTTP process.
+// Stand-in for the game's lobby (connect), game, PvP, pay and resource servers: one HTTP process on this machine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
