@@ -85,12 +85,20 @@ namespace Game.Tests
 	public class ResourceUpdateNetworkTests : IDisposable
 	{
 		// the resource server these tests point elsewhere is put back for the tests that follow
-		readonly string m_Address = ResourceUpdateNetworkManager.getInstance().getServerAddressByTag(JRNetConfig.RESOURCE_SERVER_TAG);
-		readonly int m_Port = ResourceUpdateNetworkManager.getInstance().getServerPortByTag(JRNetConfig.RESOURCE_SERVER_TAG);
+		readonly string m_Address;
+		readonly int m_Port;
+
+		// as the program does, the platform settings (the dev-build flag) come before the resource update adds its server
+		public ResourceUpdateNetworkTests()
+		{
+			PlatformFunction.getInstance().Init();
+			JRResourceUpdate.getInstance();
+			m_Address = ResourceUpdateNetworkManager.getInstance().getServerAddressByTag(JRNetConfig.RESOURCE_SERVER_TAG);
+			m_Port = ResourceUpdateNetworkManager.getInstance().getServerPortByTag(JRNetConfig.RESOURCE_SERVER_TAG);
+		}
 
 		public void Dispose()
 		{
-			if (m_Address == "") return;
 			ResourceUpdateNetworkManager.getInstance().addServer(JRNetConfig.RESOURCE_SERVER_TAG, JRNetConfig.RESOURCE_SERVER_ID, m_Address, m_Port, false);
 			ResourceUpdateNetworkManager.getInstance().connectServer(JRNetConfig.RESOURCE_SERVER_TAG);
 		}
