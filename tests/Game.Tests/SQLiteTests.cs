@@ -92,6 +92,7 @@ namespace Game.Tests
 			db.execDML("insert into res_info values(0, 3)");
 			db.close();
 
+			string device = JRUserSetConfig.GetExtendResPath();
 			JRUserSetConfig.SetExtendResPath(folder);
 			JRPersistenceResourceData.destroy();
 			JRPersistenceResourceData store = JRPersistenceResourceData.getInstance();
@@ -124,6 +125,7 @@ namespace Game.Tests
 			finally
 			{
 				JRPersistenceResourceData.destroy();
+				JRUserSetConfig.SetExtendResPath(device);
 			}
 		}
 	}
