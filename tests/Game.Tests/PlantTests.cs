@@ -46,16 +46,7 @@ public class PlantTests : IDisposable
 		GameWorld.Run("send SpriteHouseMainLayer ShowPlantDetail");
 		UIPlantLayer layer = GameWorld.Find("UIPlantLayer").GetComponent<UIPlantLayer>();
 		layer.m_modifyPlantName = GameWorld.Find("ModifyPlantName");
-		layer.m_group.m_Target = layer.gameObject;
-		layer.m_group.m_CallbackName = "OnTabChange";
-		for (int i = 0; i < 2; i++)
-		{
-			MenuGroupItem tab = new GameObject("tab" + i).AddComponent<MenuGroupItem>();
-			tab.transform.parent = layer.m_group.transform;
-			tab.m_menuGroup = layer.m_group;
-			tab.m_index = i;
-			layer.m_group.m_MenuGroup.Add(tab.gameObject);
-		}
+		GameWorld.Tabs(layer.m_group, layer.gameObject, "OnTabChange", 2);
 		GameWorld.Run("wait 0.1");
 		return layer;
 	}

@@ -17,17 +17,9 @@ public class WarehouseShopTests
 		Settle();
 		GameWorld.Run("send MainMenuUI OnWarhouseClicked");
 		Warehouse w = GameWorld.Find("WarehouseLayer(Clone)").GetComponent<Warehouse>();
-		w.m_group.m_Target = w.m_listGroup.m_Target = w.gameObject;
-		w.m_group.m_CallbackName = "OnTabChange";
+		w.m_listGroup.m_Target = w.gameObject;
 		w.m_listGroup.m_CallbackName = "OnClickItem";
-		for (int i = 0; i < 3; i++)
-		{
-			MenuGroupItem tab = new GameObject("tab" + i).AddComponent<MenuGroupItem>();
-			tab.transform.parent = w.m_group.transform;
-			tab.m_menuGroup = w.m_group;
-			tab.m_index = i;
-			w.m_group.m_MenuGroup.Add(tab.gameObject);
-		}
+		GameWorld.Tabs(w.m_group, w.gameObject, "OnTabChange", 3);
 		w.mSell.m_slide.name = "Slide";
 		w.mSell.m_slide.transform.parent = w.mSell.transform.FindChild("Panel");
 		w.mSell.m_slide.mReceiver = new[] { w.mSell.gameObject };
