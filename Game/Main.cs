@@ -40,25 +40,53 @@ public static class Program
 	{
 		string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return true;
-		GameObject go = w.Length > 1 ? GameObject.Find(w[1]) : null;
+		GameObject go = w.Length > 1 ? Find(w[1]) : null;
 		if (w[0] == "quit") return false;
 		else if (w[0] == "screen") Screen();
 		else if (w[0] == "wait" && w.Length > 1) PlayerLoop.RunSeconds(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture));
+		else if (w[0] == "key" && w.Length > 1) Input.keysDown.Add(Enum.Parse<KeyCode>(w[1]));
 		else if (go == null) Console.WriteLine("no active object " + (w.Length > 1 ? w[1] : ""));
 		else if (w[0] == "send" && w.Length > 2) Send(go, w[2]);
 		else if (w[0] == "type" && go.GetComponent<UIInput>() != null) go.GetComponent<UIInput>().text = w.Length > 2 ? w[2] : "";
-		else Console.WriteLine("commands: screen | send PATH METHOD | type PATH TEXT | wait SECONDS | quit");
+		else if (w[0] == "drag" && w.Length > 2)
+		{
+			// as NGUI does: press, drag by the delta, release
+			string[] d = w[2].Split(' ');
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnDrag", new Vector2(float.Parse(d[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture)), SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		}
+		else Console.WriteLine("commands: screen | send PATH METHOD | type PATH TEXT | wait SECONDS | key NAME | drag PATH DX DY | quit");
 		PlayerLoop.RunFrame();
 		return true;
 	}
 
-	// what a button's message does: the method on the object's scripts, with the object as its argument where it takes one
+	// an active object by path, as GameObject.Find; NAME[N] is the N-th (from 0) of the active objects of that name there
+	static GameObject Find(string path)
+	{
+		if (!path.Contains('[')) return GameObject.Find(path);
+		Transform t = null;
+		foreach (string part in path.Split('/'))
+		{
+			int n = part.EndsWith("]") ? int.Parse(part.Substring(part.LastIndexOf('[') + 1).TrimEnd(']')) : 0;
+			string name = part.EndsWith("]") ? part.Substring(0, part.LastIndexOf('[')) : part;
+			t = (t == null ? UnityEngine.Object.FindSceneObjectsOfType(typeof(Transform)).Cast<Transform>() : t.Cast<Transform>())
+				.Where(x => x.name == name && x.gameObject.activeInHierarchy).Skip(n).FirstOrDefault();
+			if (t == null) return null;
+		}
+		return t.gameObject;
+	}
+
+	// what a button's message does: the method on the object's scripts (declared in a base class too, private ones
+	// too, as SendMessage finds it), with the object as its argument where it takes one
 	static void Send(GameObject go, string method)
 	{
 		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 		{
-			MethodInfo m = mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m == null || m.GetParameters().Length > 1) continue;
+			MethodInfo m = null;
+			for (Type t = mb.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1);
+			if (m == null) continue;
 			go.SendMessage(method, m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsInstanceOfType(go) ? go : null);
 			return;
 		}

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Threading;
 using System.Reflection;
 using LitJson;
 using TaltaNex.Communion;
@@ -43,10 +44,16 @@ public static class ServersStandIn
         }
 
         JRCom_MessageCodec codec = new JRCom_MessageCodec(new Recognizer(), devBuild);
-        HttpListener listener = new HttpListener();
-        // any host name: the server names the code uses reach it through /etc/hosts, or through a proxy setting
-        foreach (int port in ports) listener.Prefixes.Add("http://*:" + port + "/");
-        listener.Start();
+        HttpListener listener = null;
+        // any host name: the server names the code uses reach it through /etc/hosts, or through a proxy setting;
+        // a connection that arrives while the listener starts can fail the start (ArgumentNullException): start again
+        for (int tries = 1; listener == null; tries++)
+        {
+            listener = new HttpListener();
+            foreach (int port in ports) listener.Prefixes.Add("http://*:" + port + "/");
+            try { listener.Start(); }
+            catch (ArgumentNullException) when (tries < 10) { listener.Close(); listener = null; Thread.Sleep(100); }
+        }
         Console.WriteLine("listening on ports " + string.Join(", ", ports) + (devBuild ? ", dev key" : ", release key") + ", data " + data);
         while (true)
         {

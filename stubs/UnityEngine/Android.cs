@@ -9,7 +9,8 @@ namespace UnityEngine
     /// <summary>
     /// Answers the Java calls of PlatformFunction / JRPlatformFunction by method name. A value comes from the
     /// environment variable GAME_ + the method name without "get" in capitals (getUserId: GAME_USER_ID), else from
-    /// the defaults below. Sign-in answers success after openLogin; billing answers unpaid (3, RECHANGE_FAIL).
+    /// the defaults below. Sign-in answers after openLogin as GAME_LOGIN_RESULT says (1 ok, the default; 2 cancel;
+    /// 3 fail); billing answers unpaid (3, RECHANGE_FAIL) whatever the settings say: only a test's own Answer call pays.
     /// </summary>
     public class AndroidJavaObject : IDisposable
     {
@@ -22,7 +23,7 @@ namespace UnityEngine
             ["isDevBuild"] = true, ["isExistSDCard"] = true,
             ["getPackageUpgradeStatus"] = 1, ["getResStatus"] = 1, ["getResCopyPercent"] = 100f,
             ["getUserId"] = "10004345", ["getUserToken"] = "YOUR_USER_TOKEN", ["getUserSecurityKey"] = "", ["getPlatformType"] = 1,
-            ["getRechargeStatus"] = 3, ["initTextBitmap"] = false,
+            ["initTextBitmap"] = false,
             ["getHsman"] = "hsman", ["getHstype"] = "hstype", ["getOsVer"] = "osVer", ["getRamSize"] = 1024,
             ["getIMSI"] = "IMSI", ["getIMEI"] = "IMEI", ["getSMScenter"] = "SMScenter", ["getLac"] = 0, ["getIp"] = "127.0.0.1",
             ["getNetworkType"] = 0, ["getChannelId"] = "Obdevia", ["getAppId"] = "YOUR_APP_ID", ["getServiceProvider"] = "4",
@@ -56,7 +57,8 @@ namespace UnityEngine
                 case "getScreenWidth": return Screen.width;
                 case "getScreenHeight": return Screen.height;
                 case "getApkVersion": return File.Exists((string)args[0]) ? Setting("getPackageVersionCode", defaults["getPackageVersionCode"]) : -1;
-                case "openLogin": loginResult = 1; return null;
+                case "openLogin": loginResult = (int)Setting("getLoginResult", 1); return null;
+                case "getRechargeStatus": return 3;
                 case "openLogout": loginResult = 0; return null;
                 case "getLoginResult": return loginResult;
                 case "currentActivity": return new AndroidJavaObject(method);

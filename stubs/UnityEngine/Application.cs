@@ -12,7 +12,14 @@ namespace UnityEngine
     public static class SceneRegistry
     {
         internal static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
+        internal static readonly Dictionary<string, System.Text.Json.JsonElement> views = new Dictionary<string, System.Text.Json.JsonElement>();
         public static void Register(string sceneName, params Type[] rootScripts) => scenes[sceneName] = rootScripts;
+        /// <summary>view: JSON, each root object's view by its script's name, as a prefab's view file gives it.</summary>
+        public static void Register(string sceneName, string view, params Type[] rootScripts)
+        {
+            Register(sceneName, rootScripts);
+            views[sceneName] = System.Text.Json.JsonDocument.Parse(view).RootElement;
+        }
     }
 
     public sealed class Application
@@ -53,10 +60,16 @@ namespace UnityEngine
             foreach (GameObject g in Scene.roots.ToArray()) if (!g.keep) Scene.DestroyNow(g);
             loadedLevelName = name;
             var made = new List<GameObject>();
+            SceneRegistry.views.TryGetValue(name, out System.Text.Json.JsonElement views);
             foreach (Type t in SceneRegistry.scenes[name])
             {
                 made.Add(new GameObject(t.Name));
                 made[made.Count - 1].Add(t, false);
+                if (views.ValueKind == System.Text.Json.JsonValueKind.Object && views.TryGetProperty(t.Name, out System.Text.Json.JsonElement view))
+                {
+                    made[made.Count - 1].view = view;
+                    Scene.Describe(made[made.Count - 1], new HashSet<Type> { t }, 0);
+                }
             }
             for (int i = 0; i < made.Count; i++) Scene.WireFrom(made[i], 1, new HashSet<Type> { SceneRegistry.scenes[name][i] }, 0);
             foreach (GameObject g in made) Scene.WakeTree(g);

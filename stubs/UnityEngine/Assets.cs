@@ -48,7 +48,7 @@ namespace UnityEngine
                 {
                     // the view's scripts are on the prefab, wired with its values
                     var g = new GameObject(path, true) { placeholder = true, view = System.Text.Json.JsonDocument.Parse(File.ReadAllText(view)).RootElement };
-                    foreach (var script in g.view.EnumerateObject()) g.Add(Scene.TypeByName(script.Name), false);
+                    Scene.Describe(g, new HashSet<Type>(), 0);
                     Scene.WireFrom(g, 1, new HashSet<Type>(), 0);
                     o = g;
                 }

@@ -416,42 +416,70 @@ namespace UnityEngine
             return v;
         }
 
-        // --- inspector wiring: a script made by the stand-in gets blank objects in its null serialized fields
+        // --- inspector wiring: a script made by the stand-in gets blank objects in its null serialized fields, and the
+        // values its view gives (a game script's or an NGUI script's); a string given for an object field is the path
+        // of an object of the same prefab from its root ("" the root), resolved once the whole prefab is made
         static bool IsGameType(Type t) => t.Assembly != engine && t.Assembly.GetName().Name != "NGUI";
+        static readonly List<Action> paths = new List<Action>();
         internal static void WireFrom(GameObject g, int first, HashSet<Type> chain, int depth)
         {
             for (int i = first; i < g.comps.Count; i++) Wire(g.comps[i], chain, depth);
+            if (depth > 0) return;
+            foreach (Action resolve in paths.ToArray()) resolve();
+            paths.Clear();
         }
         static void Wire(Component c, HashSet<Type> chain, int depth)
         {
-            for (Type t = c.GetType(); t != null && IsGameType(t); t = t.BaseType)
+            for (Type t = c.GetType(); t != null && t.Assembly != engine; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(c) != null) continue;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     Type ft = f.FieldType;
                     if (View(c.go, c.GetType().Name, f.Name, out System.Text.Json.JsonElement v))
                     {
                         if (v.ValueKind == System.Text.Json.JsonValueKind.Null) continue;   // left empty in the prefab (set by the code)
                         bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);   // a List field is serialized as an array is
-                        Type et = ft.IsArray ? ft.GetElementType() : list ? ft.GetGenericArguments()[0] : ft;
-                        // an object given as {"Script": {fields}, "ChildName": {...}}: a blank one with those scripts and named children
-                        if (v.ValueKind == System.Text.Json.JsonValueKind.Object) { f.SetValue(c, Blank(ft, f.Name, c.go, chain, depth, v)); continue; }
-                        object[] items = v.ValueKind != System.Text.Json.JsonValueKind.Array ? null : v.EnumerateArray().Select((x, i) => x.ValueKind == System.Text.Json.JsonValueKind.Object ? Blank(et, f.Name + i, c.go, chain, depth, x) : x.ValueKind == System.Text.Json.JsonValueKind.String ? (object)x.GetString() : x.GetDouble()).ToArray();
-                        // an array of objects: the number of blank elements (or their descriptions); else the values
-                        if ((ft.IsArray || list) && typeof(Object).IsAssignableFrom(et) && items == null) items = Enumerable.Range(0, v.GetInt32()).Select(i => (object)Blank(et, f.Name + i, c.go, chain, depth)).ToArray();
-                        if (!ft.IsArray && !list) f.SetValue(c, Convert.ChangeType(v.ValueKind == System.Text.Json.JsonValueKind.String ? v.GetString() : v.GetDouble(), ft));
-                        else
+                        if (!ft.IsArray && !list) { f.SetValue(c, Value(v, ft, f.Name, c, chain, depth, x => f.SetValue(c, x))); continue; }
+                        Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+                        // an array of objects: the number of blank elements, or each one's description or path; else the values
+                        var a = Array.CreateInstance(et, v.ValueKind == System.Text.Json.JsonValueKind.Array ? v.GetArrayLength() : v.GetInt32());
+                        object field = list ? Activator.CreateInstance(ft, a) : a;
+                        for (int i = 0; i < a.Length; i++)
                         {
-                            var a = Array.CreateInstance(et, items.Length);
-                            for (int i = 0; i < items.Length; i++) a.SetValue(et.IsInstanceOfType(items[i]) ? items[i] : Convert.ChangeType(items[i], et), i);
-                            f.SetValue(c, list ? Activator.CreateInstance(ft, a) : a);
+                            int at = i;
+                            object x = v.ValueKind != System.Text.Json.JsonValueKind.Array ? Blank(et, f.Name + i, c.go, chain, depth)
+                                : Value(v[i], et, f.Name + i, c, chain, depth, o => { if (list) ((IList)field)[at] = o; else a.SetValue(o, at); });
+                            if (list) ((IList)field)[i] = x; else a.SetValue(x, i);
                         }
+                        f.SetValue(c, field);
                     }
+                    else if (!IsGameType(t) || f.GetValue(c) != null) continue;   // an NGUI script takes only its view's values
                     else if (ft == typeof(string)) f.SetValue(c, "");
                     else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
                     else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, Blank(ft, f.Name, c.go, chain, depth));
                 }
+        }
+        // one inspector value: a description ({...}) makes a blank object, a path names one of the prefab (set later)
+        static object Value(System.Text.Json.JsonElement v, Type ft, string name, Component c, HashSet<Type> chain, int depth, Action<object> set)
+        {
+            if (v.ValueKind == System.Text.Json.JsonValueKind.Object) return Blank(ft, name, c.go, chain, depth, v);
+            if (v.ValueKind == System.Text.Json.JsonValueKind.String && typeof(Object).IsAssignableFrom(ft))
+            {
+                Transform root = c.go.transform.root;
+                string path = v.GetString();
+                paths.Add(() =>
+                {
+                    Transform t = path == "" ? root : root.Find(path);
+                    object o = t == null ? null : ft == typeof(GameObject) ? t.go : (object)t.go.GetComponent(ft);
+                    if (o == null) Debug.LogError("view of " + root.name + ": no " + ft.Name + " at " + path);
+                    set(o);
+                });
+                return null;
+            }
+            if (v.ValueKind == System.Text.Json.JsonValueKind.String) return ft.IsEnum ? Enum.Parse(ft, v.GetString()) : Convert.ChangeType(v.GetString(), ft);
+            if (v.ValueKind == System.Text.Json.JsonValueKind.True || v.ValueKind == System.Text.Json.JsonValueKind.False) return v.GetBoolean();
+            return ft.IsEnum ? Enum.ToObject(ft, v.GetInt32()) : Convert.ChangeType(v.GetDouble(), ft);
         }
         static bool View(GameObject g, string script, string field, out System.Text.Json.JsonElement value)
         {
@@ -460,6 +488,15 @@ namespace UnityEngine
                 if (t.go.view.ValueKind == System.Text.Json.JsonValueKind.Object)
                     return t.go.view.TryGetProperty(script, out System.Text.Json.JsonElement s) && s.TryGetProperty(field, out value);
             return false;
+        }
+        // what a view describes of an object: its scripts (by name), "active": false, and its children (any other name;
+        // a name that is also a script's ends with "/")
+        internal static void Describe(GameObject g, HashSet<Type> chain, int depth)
+        {
+            foreach (var p in g.view.EnumerateObject())
+                if (p.Name == "active") g.SetActiveFlagQuiet(p.Value.GetBoolean());
+                else if (!p.Name.EndsWith("/") && TypeByName(p.Name) is Type t) { if (g.GetComponent(t) == null) g.Add(t, false); }
+                else Blank(typeof(GameObject), p.Name.TrimEnd('/'), g, chain, depth + 1, p.Value);
         }
         static Object Blank(Type ft, string name, GameObject owner, HashSet<Type> chain, int depth, System.Text.Json.JsonElement view = default)
         {
@@ -471,17 +508,15 @@ namespace UnityEngine
                 return asset;
             }
             bool described = view.ValueKind == System.Text.Json.JsonValueKind.Object;
-            // a script of that type in the same prefab (or scene) where there is one
+            // a script of that type in the same prefab (a scene's: in the scene) where there is one
+            GameObject root = owner.transform.root.go;
             if (!described && typeof(MonoBehaviour).IsAssignableFrom(ft) && IsGameType(ft))
-                foreach (Object o in InTree<Component>(owner.transform.root.go, true).Where(ft.IsInstanceOfType).Concat(Objects(ft, true))) return o;
+                foreach (Object o in InTree<Component>(root, true).Where(ft.IsInstanceOfType).Cast<Object>().Concat(root.placeholder || root.placeholderInstance ? new Object[0] : Objects(ft, true))) return o;
             if (!described && (depth > 4 || chain.Contains(ft))) return null;
             var child = new GameObject(name) { view = view };
             child.transform.parent = owner.transform;
             Component comp = ft == typeof(GameObject) || ft == typeof(Transform) ? child.transform : child.Add(ft, false);
-            if (described)
-                foreach (var p in view.EnumerateObject())
-                    if (TypeByName(p.Name) is Type t) { if (child.GetComponent(t) == null) child.Add(t, false); }
-                    else Blank(typeof(GameObject), p.Name, child, chain, depth + 1, p.Value);
+            if (described) Describe(child, chain, depth);
             chain.Add(ft);
             WireFrom(child, 1, chain, depth + 1);
             chain.Remove(ft);

@@ -47,7 +47,7 @@ namespace UnityEngine
             Time.gameTime += Time.deltaTime;
 
             foreach (MonoBehaviour mb in Scripts())
-                if (!mb.started) { mb.started = true; CallLive(mb, "Start"); }
+                if (!mb.started && !mb.destroyed && mb.enabledFlag && mb.go.activeInHierarchy) { mb.started = true; Messages.Call(mb, "Start", null); }
 
             fixedTime += Time.deltaTime;
             float dt = Time.deltaTime;
