@@ -508,10 +508,13 @@ namespace UnityEngine
                 return asset;
             }
             bool described = view.ValueKind == System.Text.Json.JsonValueKind.Object;
-            // a script of that type in the same prefab (a scene's: in the scene) where there is one
+            // a script of that type in the same prefab (a scene's: in the scene) where there is one; a prefab cannot hold
+            // a scene's root script (the code sets such a field)
             GameObject root = owner.transform.root.go;
+            bool prefab = root.placeholder || root.placeholderInstance;
+            if (!described && prefab && SceneRegistry.scenes.Values.Any(roots => roots.Contains(ft))) return null;
             if (!described && typeof(MonoBehaviour).IsAssignableFrom(ft) && IsGameType(ft))
-                foreach (Object o in InTree<Component>(root, true).Where(ft.IsInstanceOfType).Cast<Object>().Concat(root.placeholder || root.placeholderInstance ? new Object[0] : Objects(ft, true))) return o;
+                foreach (Object o in InTree<Component>(root, true).Where(ft.IsInstanceOfType).Cast<Object>().Concat(prefab ? new Object[0] : Objects(ft, true))) return o;
             if (!described && (depth > 4 || chain.Contains(ft))) return null;
             var child = new GameObject(name) { view = view };
             child.transform.parent = owner.transform;
