@@ -4,9 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // Instances, PvE battle and settlement, explore and capture, the guide, the loading tips (JOBS 2.F J42-J44, J50, J52),
-// from the instance scene through the servers' stand-in. The world, instance and stage maps' buttons are scene-wired
-// arrays the stand-in leaves empty, so a test picks the stage into CurrectInstanceInfo as InstanceMap.OnInstanceClicked
-// and StageMap.onStageChange do.
+// from the main menu through the world, instance and stage maps' buttons and the servers' stand-in.
 public class InstanceBattleTests
 {
 	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;
@@ -19,18 +17,25 @@ public class InstanceBattleTests
 		if (json == null) File.Copy(Path.Combine(System.AppContext.BaseDirectory, "data", code + ".json"), file, true); else File.WriteAllText(file, json);
 	}
 
-	// a new player's progress, in the instance scene with instance 1's stage chosen
+	// the sample reply with one value changed
+	static void Edit(int code, string from, string to) => Reply(code, File.ReadAllText(Path.Combine(GameWorld.ServerData, code + ".json")).Replace(from, to));
+
+	// a new player's progress: the world map's first group, its first instance, then the stage are tapped
 	static void ChooseStage(int stage)
 	{
 		GameWorld.ToMainMenu();
-		UserInstanceData.getInstance().setPlayerInstanceData(new List<InstancesStageInfo>());
 		GameWorld.Run("send MenuMenu3DOnClick ShowInstance");
 		GameWorld.Until(() => Application.loadedLevelName == "InstanceScene");
-		CurrectInstanceInfo info = CurrectInstanceInfo.getInstance();
-		info.InstanceGroupInfo = PersistenceGameData.getInstance().getInstanceGroupList()[0];
-		info.InstanceInfo = PersistenceGameData.getInstance().getInstanceByGroupId(info.InstanceGroupInfo.group_id, 1)[0];
-		info.Mode = 1;
-		info.StageInfo = PersistenceGameData.getInstance().getStageByInstanceId(info.InstanceInfo.instance_id, 1)[stage - 1];
+		GameWorld.Run("send WorldMapUI/UI_InstanceBtns0 OnClick", "send InstanceMap/InstanceBtns0 OnClick", "send StageMap/UI_StageBtns" + (stage - 1) + " OnClick");
+	}
+
+	// the same for a VIP whose initial info has instance 1 cleared up to its last stage
+	static void ChooseStageAsVipWithInstanceCleared()
+	{
+		Edit(221601, "\"vipEnable\": 0", "\"vipEnable\": 1");
+		Edit(221607, "\"instancesFinishMaxDepthInfoList\": []", "\"instancesFinishMaxDepthInfoList\": [ { \"instancesInfo\": { \"instancesId\": 1, \"instancesMode\": 1 }, \"stageId\": 5 } ]");
+		try { ChooseStage(1); }
+		finally { Reply(221601, null); Reply(221607, null); }
 	}
 
 	static void BackToMainMenu()
@@ -43,19 +48,31 @@ public class InstanceBattleTests
 	}
 
 	[Fact]
-	public void PveBattlePlaysItsRoundsThenTheWinIsSettledAndTheStageCleared()
+	public void PveBattlePlaysItsRoundsThenTheWinShowsThePlantsMoneyAndLootAndClearsTheStage()
 	{
-		ChooseStage(1);
-		GameWorld.Run("send StageMap onNormalBattleClicked");
-		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene"));
-		Assert.True(GameWorld.Until(() => GameWorld.Find("2001(Clone)/HpBarAnchorPoint/PlantBar(Clone)") != null));
-		BattleNPC enemy = GameWorld.Find("2001(Clone)").GetComponent<BattleNPC>();
-		Assert.Equal(50, enemy.getCurrectHp());
-		Assert.True(GameWorld.Until(() => Sprite("BattleSceneManager/UI_Result/UI_Result_Icon") == "Battle_Win"));
-		Assert.Equal(0, enemy.getCurrectHp());
-		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene"));
+		Edit(222003, "\"livePlantLeveInfoList\": []", "\"livePlantLeveInfoList\": [ { \"playerPlantId\": \"p1\", \"level\": 2, \"deltaExp\": 10, \"plantQualityInfo\": { \"quality\": 1 } } ]");
+		Edit(222003, "\"pkLotteryPrizeInfoList\": []", "\"pkLotteryPrizeInfoList\": [ { \"prizeName\": \"Ball\", \"prizeNum\": 2 } ]");
+		try
+		{
+			ChooseStage(1);
+			Assert.Equal("Stage 1-5", Label("StageMap/UI_StageBtns4/UI_StageName"));
+			Assert.NotNull(GameWorld.Find("StageMap/UI_StageBtns0/onSprite"));
+			GameWorld.Run("send StageMap onNormalBattleClicked");
+			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene"));
+			Assert.True(GameWorld.Until(() => GameWorld.Find("2001(Clone)/HpBarAnchorPoint/PlantBar(Clone)") != null));
+			BattleNPC enemy = GameWorld.Find("2001(Clone)").GetComponent<BattleNPC>();
+			Assert.Equal(50, enemy.getCurrectHp());
+			Assert.True(GameWorld.Until(() => Sprite("BattleSceneManager/UI_Result/UI_Result_Icon") == "Battle_Win"));
+			Assert.Equal(0, enemy.getCurrectHp());
+			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene"));
+		}
+		finally { Reply(222003, null); }
 		GameWorld.Run("wait 0.1");
-		Assert.Equal("Battle_Result_Text_S", Sprite("SettleSceneManager/UI_PveWinSettle/UI_BattleGrade"));
+		const string win = "SettleSceneManager/UI_PveWinSettle/";
+		Assert.Equal("Battle_Result_Text_S", Sprite(win + "UI_BattleGrade"));
+		Assert.Equal("+10 Exp", Label(win + "UI_Plants0/UI_PlantExp"));
+		Assert.Equal("20", Label(win + "UI_Awards0/UI_AwardLabel1"));
+		Assert.Equal("Ball", Label(win + "UI_Awards1/UI_AwardLabel1"));
 		Assert.True(UserInstanceData.getInstance().isStageCleared(1, 1, 1));
 		Assert.True(UserInstanceData.getInstance().isStageNext(1, 2, 1));
 		Assert.Equal(0.02f, Time.fixedDeltaTime);   // the battle's fixed step is put back
@@ -63,9 +80,18 @@ public class InstanceBattleTests
 	}
 
 	[Fact]
-	public void ALockedStageGivesItsToastAndSendsNoBattle()
+	public void ATaskGoingToALockedStageShowsItsStageMapWhereTheBattleGivesItsToast()
 	{
-		ChooseStage(3);
+		GameWorld.ToMainMenu();
+		// what the task's "go" does (ManageDialog.OnToDoTaskClicked) for task 2, stage 1-2, which a new player has not reached
+		CurrectInstanceInfo info = CurrectInstanceInfo.getInstance();
+		info.InstanceGroupInfo = PersistenceGameData.getInstance().getInstanceGroupInfo(1);
+		info.InstanceInfo = PersistenceGameData.getInstance().getInstanceInfo(1, 1);
+		info.StageInfo = PersistenceGameData.getInstance().getStageInfo(1, 2, 1);
+		info.Mode = 1;
+		info.ShowTaskStage = true;
+		GameWorld.Load("InstanceScene");
+		Assert.NotNull(GameWorld.Find("StageMap/UI_StageBtns1/onSprite"));
 		GameWorld.Run("send StageMap onNormalBattleClicked");
 		Assert.Equal(StringInfo.getString(StringInfo.STR_CAN_NOT_DO_TASK), Label("Toast(Clone)/UI_ToastText"));
 		Assert.False(GameWorld.Until(() => Application.loadedLevelName != "InstanceScene", 2));
@@ -75,7 +101,7 @@ public class InstanceBattleTests
 	[Fact]
 	public void ALostBattleShowsTheLostNoticeAndLeavesTheStageLocked()
 	{
-		Reply(222003, File.ReadAllText(Path.Combine(GameWorld.ServerData, "222003.json")).Replace("\"winPlayerInfoId\": 10001", "\"winPlayerInfoId\": 0"));
+		Edit(222003, "\"winPlayerInfoId\": 10001", "\"winPlayerInfoId\": 0");
 		try
 		{
 			ChooseStage(1);
@@ -91,21 +117,21 @@ public class InstanceBattleTests
 	}
 
 	[Fact]
-	public void SkippingAReplayLeavesTheGameAtNormalSpeed()
+	public void AVipSkipsTheReplayOfAClearedStageThenFightsItQuickly()
 	{
-		ChooseStage(1);
-		UserInstanceData.getInstance().setStageClear(1, 1, 1);
-		UserData.getInstance().getPlayerInfo().vipEnable = 1;
-		try
-		{
-			GameWorld.Run("send StageMap onNormalBattleClicked");
-			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene" && Time.timeScale == 1.5f));
-			GameWorld.Run("send BattleSceneManager/UI_Battle/UI_Skip_Btn OnSkipClick");
-		}
-		finally { UserData.getInstance().getPlayerInfo().vipEnable = 0; }
-		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene"));
+		ChooseStageAsVipWithInstanceCleared();
+		GameWorld.Run("send StageMap onNormalBattleClicked");
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene" && Time.timeScale == 1.5f));
+		GameWorld.Run("send BattleSceneManager/UI_Battle/UI_Skip_Btn OnClick");
+		Assert.Equal("SettleScene", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0.02f, Time.fixedDeltaTime);
+
+		GameWorld.Run("send SettleSceneManager OnPVESettleContinueClicked");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("StageMap/UI_QuickBattleBtn") != null));
+		GameWorld.Run("send StageMap/UI_QuickBattleBtn OnClick");
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName != "InstanceScene"));
+		Assert.Equal("SettleScene", Application.loadedLevelName);   // no replay
 		BackToMainMenu();
 	}
 
@@ -123,8 +149,7 @@ public class InstanceBattleTests
 	[Fact]
 	public void ExploringFindsAPlantThatABallBoughtWithDiamondsCatches()
 	{
-		ChooseStage(1);
-		UserInstanceData.getInstance().setStageClear(1, 3, 1);
+		ChooseStageAsVipWithInstanceCleared();
 		GameWorld.Run("send StageMap onCatchClicked");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("CatchPlant(Clone)") != null));
 		GameWorld.Run("wait 0.1", "send CatchPlant(Clone) OnElfBallClicked_primary");
@@ -133,7 +158,8 @@ public class InstanceBattleTests
 		Assert.True(GameWorld.Until(() => GameWorld.Find("CatchPlant(Clone)/catchSuccessTip") != null));
 		Assert.Contains("Plant 2", Label("CatchPlant(Clone)/catchSuccessTip/catchTipLabelScript"));
 		Assert.Equal("80", Label("CatchPlant(Clone)/catchSuccessTip/hpLabelScript"));
-		GameWorld.Run("send CatchPlant(Clone) OnExitClicked");
+		GameWorld.Run("send CatchPlant(Clone) OnExitClicked", "send StageMap/UI_ModeBtns1 OnClick");
+		Assert.Equal("Stage 1-1 Hard", Label("StageMap/UI_StageBtns0/UI_StageName"));   // the hard mode opens once mode 1 is cleared
 		BackToMainMenu();
 	}
 
@@ -170,6 +196,7 @@ public class InstanceBattleTests
 		GameWorld.Run("send StageMap onTeamClicked");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Team(Clone)/plantArrayManager/plantCellPrefab(Clone)/plantLevel") != null));
 		Assert.Equal("LV.1", Label("Team(Clone)/plantArrayManager/plantCellPrefab(Clone)/plantLevel"));
+		Assert.Equal("Array 1", Label("Team(Clone)/plantArrayManager/arrayName"));   // the plant on the middle cell names the formation
 		GameWorld.Run("send Team(Clone) OnConfirmArrayClicked");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Toast(Clone)/UI_ToastText") != null));
 		Assert.Equal(StringInfo.getString(StringInfo.STR_RESET_SUC), Label("Toast(Clone)/UI_ToastText"));

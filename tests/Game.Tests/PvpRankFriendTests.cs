@@ -20,8 +20,10 @@ public class PvpRankFriendTests
 		Assert.Equal("120", Label("MatchLayer(Clone)/m_playerLayerInfo/m_myRank"));
 		Assert.Equal("3", Label("MatchLayer(Clone)/m_playerLayerInfo/m_leftTimes"));
 
-		// the rival's challenge button (a child of its slot) sends IfStartPK to the arena screen
-		GameWorld.Find("MatchLayer(Clone)").SendMessage("IfStartPK", GameWorld.Find("MatchLayer(Clone)/m_playerItemList2/m_nickName"));
+		GameWorld.Run("send MatchLayer(Clone) OnEvent");
+		Assert.Contains("Rival 9", Label("MatchLayer(Clone)/m_eventListParent/MatchEventItem(Clone)/m_text"));
+
+		GameWorld.Run("send MatchLayer(Clone)/m_playerItemList2/Challenge OnClick");
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene"));
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene" && Label("SettleSceneManager/UI_PvpWinSettle/UI_Notify") is string notify && notify.Contains("110")));
 		Assert.Equal("8", Label("SettleSceneManager/UI_PvpWinSettle/UI_Award/UI_AwardLabel2"));
@@ -44,11 +46,13 @@ public class PvpRankFriendTests
 		GameWorld.Run("send MenuMenu3DOnClick ShowRank");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("RankEntry") != null));
 		GameWorld.Run("send RankEntry OnLevelClicked");
-		const string list = "Rank(Clone)/rankListManager/";
+		const string list = "Rank(Clone)/rankListPanel_view/rankListManager/", detail = "Rank(Clone)/detail_view/detailManager/playerName";
 		Assert.True(GameWorld.Until(() => Label("Rank(Clone)/myRankNum") == "2"));
-		Assert.Equal("Rival 1", Label(list + "levelRankCell/playerName"));
+		Assert.Equal("Rival 1", Label(list + "gridView/levelRankCell/playerName"));
 		Assert.Equal("Tester", Label(list + "gridView/levelRankCell(Clone)/playerName"));
-		Assert.Equal("Rival 1", Label(list + "detailManager/playerName"));
+		Assert.Equal("Rival 1", Label(detail));
+		GameWorld.Run("send " + list + "gridView/levelRankCell(Clone) OnClick");
+		Assert.Equal("Tester", Label(detail));
 		Assert.NotNull(GameWorld.Find(list + "gridView/loadMore"));
 
 		string page = Path.Combine(GameWorld.ServerData, "221121.json");
@@ -60,25 +64,17 @@ public class PvpRankFriendTests
 			Assert.True(GameWorld.Until(() => GameWorld.Find(list + "gridView/loadMore") == null));
 		}
 		finally { File.WriteAllText(page, first); }
-		Assert.Equal(2, GameWorld.Find(list + "gridView").transform.childCount);
-		Assert.Equal(2, GameWorld.Find(list + "gridView").transform.GetChild(1).GetComponent<CellIndex>().m_index);
+		Assert.Equal(3, GameWorld.Find(list + "gridView").transform.childCount);
+		Assert.Equal(2, GameWorld.Find(list + "gridView").transform.GetChild(2).GetComponent<CellIndex>().m_index);
 
 		GameWorld.Run("send Rank(Clone) OnExitClicked", "send RankEntry OnExitClicked");
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "MainMenuScene" && GameWorld.Find("MainMenuUI") != null));
 	}
 
-	// what a tab button does: its MenuGroup selects the tab and calls back the layer (the group's target and callback in the prefab)
-	static void Tab(int idx)
-	{
-		GameObject layer = GameWorld.Find("UIFriendsLayer(Clone)");
-		MenuGroup tabs = layer.GetComponent<FriendLayer>().m_group;
-		tabs.m_Target = layer;
-		tabs.m_CallbackName = "OnTabChange";
-		tabs.SelectItem(idx);
-	}
+	static void Tab(int idx) => GameWorld.Run("send UIFriendsLayer(Clone)/m_group/m_MenuGroup" + idx + " OnClick");
 
 	[Fact]
-	public void FriendsListSearchInviteSuggestionsAcceptAMessageAndDeleteAFriend()
+	public void FriendsListSearchInviteSuggestionsAcceptAndRejectMessagesAndDeleteAFriend()
 	{
 		GameWorld.ToMainMenu();
 		GameWorld.Run("send MainMenuUI OnFriendClicked");
@@ -99,6 +95,9 @@ public class PvpRankFriendTests
 		Assert.True(GameWorld.Until(() => GameWorld.Find(layer + "mParent3/MessageNode(Clone)") != null));
 		GameWorld.Run("send " + layer + "mParent3/MessageNode(Clone) OnAcceptClick");
 		Assert.True(Toast("添加好友成功"));
+		Assert.Equal("1", Label(layer + "m_messageInfo/m_unReadNum"));
+		GameWorld.Run("send " + layer + "mParent3/MessageNode(Clone) OnRejectClick");
+		Assert.True(Toast("拒绝好友成功"));
 		Assert.Null(GameWorld.Find(layer + "mParent3/MessageNode(Clone)"));
 		Assert.Equal("0", Label(layer + "m_messageInfo/m_unReadNum"));
 

@@ -14,13 +14,14 @@ INSERT INTO cap_instance VALUES (1,1,1,'Instance 1',2001),(1,2,1,'Instance 1',20
 CREATE TABLE cap_instance_group_mapping(group_id INTEGER, instance_id INTEGER);
 INSERT INTO cap_instance_group_mapping VALUES (1,1),(1,2);
 
--- a new player's next stage is instance 1, stage 1, mode 1 (UserInstanceData); stage_type 0 = boss fight
+-- five stages per instance and mode (StageMap's five buttons); a new player's next stage is instance 1, stage 1, mode 1
+-- (UserInstanceData); stage_type 0 = boss fight
 CREATE TABLE cap_instance_stage(instance_id INTEGER, stage_id INTEGER, mode INTEGER, stage_type INTEGER, stage_name TEXT, player_min_level INTEGER, physical_delta_value INTEGER, stage_boss_level INTEGER, stage_boss_icon INTEGER);
 INSERT INTO cap_instance_stage VALUES
- (1,1,1,1,'Stage 1-1',1,5,1,1001),(1,2,1,1,'Stage 1-2',1,5,2,1002),(1,3,1,0,'Stage 1-3',1,5,3,1003),
- (1,1,2,0,'Stage 1-1 Hard',1,10,5,1003),
- (2,1,1,1,'Stage 2-1',1,5,4,1001),(2,2,1,1,'Stage 2-2',1,5,5,1002),(2,3,1,0,'Stage 2-3',1,5,6,1003),
- (2,1,2,0,'Stage 2-1 Hard',1,10,8,1003);
+ (1,1,1,1,'Stage 1-1',1,5,1,1001),(1,2,1,1,'Stage 1-2',1,5,2,1002),(1,3,1,0,'Stage 1-3',1,5,3,1003),(1,4,1,1,'Stage 1-4',1,5,4,1001),(1,5,1,0,'Stage 1-5',1,5,5,1003),
+ (1,1,2,0,'Stage 1-1 Hard',1,10,5,1003),(1,2,2,0,'Stage 1-2 Hard',1,10,6,1003),(1,3,2,0,'Stage 1-3 Hard',1,10,7,1003),(1,4,2,0,'Stage 1-4 Hard',1,10,8,1003),(1,5,2,0,'Stage 1-5 Hard',1,10,9,1003),
+ (2,1,1,1,'Stage 2-1',1,5,4,1001),(2,2,1,1,'Stage 2-2',1,5,5,1002),(2,3,1,0,'Stage 2-3',1,5,6,1003),(2,4,1,1,'Stage 2-4',1,5,7,1001),(2,5,1,0,'Stage 2-5',1,5,8,1003),
+ (2,1,2,0,'Stage 2-1 Hard',1,10,8,1003),(2,2,2,0,'Stage 2-2 Hard',1,10,9,1003),(2,3,2,0,'Stage 2-3 Hard',1,10,10,1003),(2,4,2,0,'Stage 2-4 Hard',1,10,11,1003),(2,5,2,0,'Stage 2-5 Hard',1,10,12,1003);
 
 -- tasks (ids come from the server's task list): task 1 = clear stage 1-1, task 2 = clear stage 1-2
 CREATE TABLE task_achieve(task_id INTEGER, instance_group_id INTEGER, instance_id INTEGER, stage_id INTEGER, instance_mode INTEGER, do_num INTEGER);
