@@ -195,6 +195,16 @@ public class NetworkManager : MonoBehaviour
                 }
             }
 
+            // The game server's update tags go first, so the reply's callback finds the stores DIRTY.
+            if (recvMsg.message is ResponseGameHead)
+            {
+                ResponseGameHead gameHead = (ResponseGameHead)recvMsg.message;
+                foreach (int updateTag in gameHead.updateTagList)
+                {
+                    AutoDataUpdateHelper.getInstance().addAutoUpdateEvent(gameHead.errorCode, updateTag);
+                }
+            }
+
             if (m.responseCallback != null)
             {
                 m.responseCallback(recvMsg);

@@ -67,6 +67,7 @@ public class NetworkManagerTests
             choosePlantInfoList = new System.Collections.Generic.List<ChoosePlantInfo> { new ChoosePlantInfo { plantId = 5, plantName = "Pea", plantDesc = "" } },
             guide_id = 12,
             refreshPhysicalIntervalSecond = 300,
+            updateTagList = new System.Collections.Generic.List<int>(),
         });
 
         NetworkManager net = NetworkManager.getInstance();
@@ -109,7 +110,7 @@ public class NetworkManagerTests
         using var listener = new HttpListener();
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         listener.Start();
-        Task<JRCom_Message> served = ServeOne(listener, r => new GetPlayerInfoResp { errorCode = 99, playerInfo = new PlayerInfo() });
+        Task<JRCom_Message> served = ServeOne(listener, r => new GetPlayerInfoResp { errorCode = 99, playerInfo = new PlayerInfo(), updateTagList = new System.Collections.Generic.List<int>() });
 
         NetworkManager net = NetworkManager.getInstance();
         net.addServer(90, 90, "127.0.0.1", port, false);

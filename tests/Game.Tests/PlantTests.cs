@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -238,15 +239,19 @@ public class PlantTests : IDisposable
 	}
 
 	[Fact]
-	public void MaterialMixSendsTheExchangeAndShowsWhatItGave()
+	public void MaterialMixSendsTheExchangeAndShowsWhatItGaveAndTheRefreshedStore()
 	{
-		Reply("221106", "{\"goodsInfoList\":[{\"goodsId\":5002,\"goodsName\":\"Material 2\",\"goodsIcon\":5002,\"goodsNum\":1,\"isShow\":1},{\"goodsId\":5001,\"goodsNum\":3,\"isShow\":0}]}");
 		Enter();
 		GameWorld.Run("send SpriteHouseMainLayer ShowPlantMix", "wait 0.5");
 		Assert.Equal("Material 2", Label("UIMaterialMix(Clone)/m_newMaterialName"));
 		Assert.Equal("[F9D615]x3[-]", Label("UIMaterialMix(Clone)/m_materialNum"));
-		Assert.Contains("121106 ExchangeGoodsReq {\"exchangeId\":1,\"exchangeNum\":1", Heard("send UIMaterialMix(Clone) OKButtonClick"));
+		// the reply (221106) carries update tag 4: the material store is asked for again (221102)
+		string heard = Heard("send UIMaterialMix(Clone) OKButtonClick");
+		Assert.Contains("121106 ExchangeGoodsReq {\"exchangeId\":1,\"exchangeNum\":1", heard);
+		Assert.Contains("121102 GetRepositoryMaterialReq", heard);
 		GameWorld.Run("wait 0.5");
-		Assert.Equal("x1", Label("Dialog_Icon(Clone)/UI_Icon/UI_Number"));
+		Assert.Equal("x2", Label("Dialog_Icon(Clone)/UI_Icon/UI_Number"));
+		Transform list = GameWorld.Find("UIMaterialMix(Clone)/UIListLayer(Clone)/mListParent").transform;
+		Assert.Equal(new[] { "1", "3" }, new[] { list.GetChild(0), list.GetChild(1) }.Select(node => node.Find("m_num").GetComponent<UILabel>().text));
 	}
 }

@@ -51,12 +51,14 @@ public class WarehouseShopTests
 		Assert.Equal("x2", Label("Dialog_Icon(Clone)/UI_Icon/UI_Number"));
 		Assert.Equal("1500", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/m_coinNum"));
 		GameWorld.Run("send Dialog_Icon(Clone) onBtnClicked");
+		Settle();
 
-		// use a magic: its effect, then the list comes back with the magic still selected (behind the package)
-		GameWorld.Run("send WarehouseLayer(Clone)/mItemParent0/1 OnClick", "send WarehouseLayer(Clone) Use");
+		// use a magic: its effect, then the list comes back with the magic still selected (the refreshed store, 221101, has no package)
+		GameWorld.Run("send WarehouseLayer(Clone)/mItemParent0/0 OnClick", "send WarehouseLayer(Clone) Use");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Dialog_Text(Clone)") != null));
 		Assert.Equal("Skill Book 1 used", Label("Dialog_Text(Clone)/UI_Context"));
 		GameWorld.Run("send Dialog_Text(Clone) onOneClicked");
+		Settle();
 		Assert.Equal("Skill Book 1", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel"));
 
 		// sell 3 of 5 with the slider: 3 x 20 coins shown, the new balance, the dialog stays for the other 2
@@ -66,6 +68,7 @@ public class WarehouseShopTests
 		Assert.True(GameWorld.Until(() => Label("WarehouseLayer(Clone)/m_warehouseLeftItem/m_coinNum") == "1060"));
 		Assert.Equal(0.5f, GameWorld.Find("WarehouseLayer(Clone)/mSell/Panel/Slide/Progress Bar").GetComponent<UISlider>().sliderValue);
 		GameWorld.Run("send WarehouseLayer(Clone)/mSell HideSell");
+		Settle();
 
 		// a locked cell: 20 unlocked, the 22nd clicked buys cells 21 and 22 (cap_repository_unlock: 21 + 22 diamonds)
 		w.mItemParent[0].transform.GetChild(21).gameObject.SendMessage("OnClick");
@@ -77,8 +80,8 @@ public class WarehouseShopTests
 		GameWorld.Run("send WarehouseLayer(Clone)/m_group/tab2 OnClick");
 		Assert.True(GameWorld.Until(() => Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel") == "Material 1"));
 		GameWorld.Run("send WarehouseLayer(Clone) Take");
-		Assert.True(GameWorld.Until(() => GameWorld.Find("Toast(Clone)/UI_ToastText") != null));
-		Assert.Equal(StringInfo.getString(StringInfo.STR_TAKE_SUC), Label("Toast(Clone)/UI_ToastText"));
+		// (the sell's toast may still show: it came with the refreshed store)
+		Assert.True(GameWorld.Until(() => GameWorld.Find("Toast(Clone)/UI_ToastText") != null && Label("Toast(Clone)/UI_ToastText") == StringInfo.getString(StringInfo.STR_TAKE_SUC)));
 		GameWorld.Run("send WarehouseLayer(Clone) Close", "wait 3");
 	}
 

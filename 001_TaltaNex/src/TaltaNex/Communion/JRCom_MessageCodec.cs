@@ -223,6 +223,17 @@ namespace TaltaNex.Communion
                     offset += buffer2PrimitiveObject(array, offset, tempField, out value);
                     tempField.fieldInfo.SetValue(obj, value);
                 }
+                else if (tempField.fieldInfo.FieldType == typeof(List<Int32>))
+                {
+                    int count = BitConverter.ToInt32(array, offset);//长度
+                    offset += 4;
+                    List<Int32> value = new List<Int32>();
+                    for (int idx = 0; idx < count; idx++, offset += 4)
+                    {
+                        value.Add(BitConverter.ToInt32(array, offset));
+                    }
+                    tempField.fieldInfo.SetValue(obj, value);
+                }
                 else if (tempField.fieldInfo.FieldType.IsGenericType
                     && tempField.fieldInfo.FieldType.GetGenericTypeDefinition() == typeof(List<>))//泛型类型
                 {
