@@ -8,11 +8,11 @@ public class MainMenuTests
 {
 	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;
 
-	// a reply of the servers' stand-in for this test only; null removes it
+	// a reply of the servers' stand-in for this test only; null puts the sample back (or removes it where none ships)
 	static void Reply(int code, string json)
 	{
-		string file = Path.Combine(GameWorld.ServerData, code + ".json");
-		if (json == null) File.Delete(file); else File.WriteAllText(file, json);
+		string file = Path.Combine(GameWorld.ServerData, code + ".json"), sample = Path.Combine(System.AppContext.BaseDirectory, "data", code + ".json");
+		if (json != null) File.WriteAllText(file, json); else if (File.Exists(sample)) File.Copy(sample, file, true); else File.Delete(file);
 	}
 
 	static PlayerInfo Player => UserData.getInstance().getPlayerInfo();
