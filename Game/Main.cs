@@ -30,7 +30,7 @@ public static class Program
 		SceneRegistry.Register("ShopEntry", typeof(ShopEntry));
 		SceneRegistry.Register("RankEntry", typeof(RankEntry));
 		SceneRegistry.Register("SpriteHouseScene", typeof(SpriteHouseMainLayer));
-		SceneRegistry.Register("PlantScene", typeof(UIPlantLayer), typeof(ModifyPlantName));
+		SceneRegistry.Register("PlantScene", """{ "UIPlantLayer": { "UIPlantLayer": { "m_modifyPlantName": { "ModifyPlantName": {} }, "m_group": { "MenuGroup": { "m_Target": "", "m_CallbackName": "OnTabChange", "m_MenuGroup": [ { "MenuGroupItem": { "m_menuGroup": "m_group", "m_index": 0 } }, { "MenuGroupItem": { "m_menuGroup": "m_group", "m_index": 1 } } ] } } } } }""", typeof(UIPlantLayer));
 		SceneRegistry.Register("GuideDialogScene", typeof(UIGuideDialogBg), typeof(GuideDialogOnClick));
 		SceneRegistry.Register("GoldScene");
 	}

@@ -102,9 +102,11 @@ namespace UnityEngine
             foreach (Component c in comps) if (c is T t) list.Add(t);
             return list.ToArray();
         }
+        // each object of the tree answers by its own active flag, as in the engine of the code's era (SetActiveRecursively):
+        // a copy made under a hidden parent answers before the parent is shown
         public T GetComponentInChildren<T>() where T : Component
         {
-            foreach (T t in Scene.InTree<T>(this, false)) return t;
+            foreach (T t in Scene.InTree<T>(this, true)) if (t.go.activeSelf) return t;
             return null;
         }
         public T[] GetComponentsInChildren<T>() where T : Component => GetComponentsInChildren<T>(false);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -16,7 +17,7 @@ public class PlantTests : IDisposable
 		File.WriteAllText(replies[replies.Count - 1], json);
 	}
 
-	// the owner of two plants (p1 level 10 with some aptitude, p2 at top quality) and five of Material 1, in the sprite house
+	// the owner of two plants (p1 level 10 with some aptitude, p2 at top quality), five of Material 1 and one of Material 2, in the sprite house
 	static void Enter(int diamonds = 100)
 	{
 		string initial = Path.Combine(GameWorld.ServerData, "221607.json"), role = Path.Combine(GameWorld.ServerData, "221601.json");
@@ -25,7 +26,7 @@ public class PlantTests : IDisposable
 		info["plantInfoList"][0]["plantLevel"] = 10;
 		info["plantInfoList"][0]["plantAptitudeInfo"] = JsonNode.Parse("{\"hpAptitude\":5,\"sumAptitude\":24,\"aptitudeGrade\":3}");
 		info["plantInfoList"].AsArray().Add(JsonNode.Parse("{\"playerPlantId\":\"p2\",\"plantId\":1002,\"nickName\":\"Plant 2\",\"plantIconId\":1002,\"plantLevel\":1,\"expGap\":100,\"plantQualityInfo\":{\"quality\":10},\"plantAptitudeInfo\":{},\"currentSkillInfoList\":[]}"));
-		info["materialInfoList"] = JsonNode.Parse("[{\"materiallnfo\":{\"materialId\":5001,\"materialIconId\":5001},\"materialNum\":5}]");
+		info["materialInfoList"] = JsonNode.Parse("[{\"materiallnfo\":{\"materialId\":5001,\"materialIconId\":5001},\"materialNum\":5},{\"materiallnfo\":{\"materialId\":5002,\"materialIconId\":5002},\"materialNum\":1}]");
 		player["playerInfo"]["diamond"] = diamonds;
 		File.WriteAllText(initial, info.ToJsonString());
 		File.WriteAllText(role, player.ToJsonString());
@@ -40,19 +41,15 @@ public class PlantTests : IDisposable
 		GameWorld.Until(() => Application.loadedLevelName == "SpriteHouseScene");
 	}
 
-	// the plant scene, with what its inspector joins before the scripts start: the rename panel, the two tabs
+	// the plant scene, its first plant shown
 	static UIPlantLayer PlantScene()
 	{
-		GameWorld.Run("send SpriteHouseMainLayer ShowPlantDetail");
-		UIPlantLayer layer = GameWorld.Find("UIPlantLayer").GetComponent<UIPlantLayer>();
-		layer.m_modifyPlantName = GameWorld.Find("ModifyPlantName");
-		GameWorld.Tabs(layer.m_group, layer.gameObject, "OnTabChange", 2);
-		GameWorld.Run("wait 0.1");
-		return layer;
+		GameWorld.Run("send SpriteHouseMainLayer ShowPlantDetail", "wait 0.1");
+		return GameWorld.Find("UIPlantLayer").GetComponent<UIPlantLayer>();
 	}
 
 	// what the servers' stand-in heard while the commands ran
-	static string Heard(params string[] commands)
+	internal static string Heard(params string[] commands)
 	{
 		TextWriter old = Console.Out;
 		StringWriter heard = new StringWriter();
@@ -67,6 +64,7 @@ public class PlantTests : IDisposable
 	}
 
 	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;
+	static string[] Labels(string path) => GameWorld.Find(path).GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
 	static string Toast() => GameWorld.Find("Toast(Clone)") == null ? null : Label("Toast(Clone)/UI_ToastText");
 	static int Diamonds() => UserData.getInstance().getPlayerInfo().diamond;
 
@@ -99,12 +97,14 @@ public class PlantTests : IDisposable
 		Reply("221027", "{\"handBookplantIdList\":[{\"plantId\":1003},{\"plantId\":1002}]}");
 		Enter();
 		PlantScene();
-		string heard = Heard("send UIPlantLayer/m_group/tab1 OnClick");
+		string heard = Heard("send UIPlantLayer/m_group/m_MenuGroup1 OnClick");
 		Assert.Contains("121027 GetPlantHandbookReq", heard);
 		Assert.Equal("[aeff00]2[-] / 126", Label("UIPlantLayer/m_manualNum"));
 		Assert.Equal("Plant 3", Label("UIPlantLayer/plantLayerInfo/m_nick"));
 		Assert.Equal("LV. 99", Label("UIPlantLayer/plantLayerInfo/m_level"));
 		Assert.Equal("Plant 3 desc", Label("UIPlantLayer/m_desc"));
+		GameWorld.Run("send UIPlantLayer/UIListLayer(Clone)/mListParent/PlantNode(Clone)[1] OnClick");
+		Assert.Equal("Plant 2", Label("UIPlantLayer/plantLayerInfo/m_nick"));
 	}
 
 	[Fact]
@@ -145,12 +145,16 @@ public class PlantTests : IDisposable
 	{
 		Enter();
 		UIPlantLayer layer = PlantScene();
-		GameWorld.Run("send UIPlantLayer ModifyPlantName", "type ModifyPlantName/UI_PlantNameInput Rosy");
-		Assert.True(GameWorld.Find("ModifyPlantName").activeSelf);
-		Assert.Contains("121128 ModifyPlayerPlantNameReq {\"playerPlantId\":\"p1\",\"nickName\":\"Rosy\"", Heard("send ModifyPlantName OnModifyPlantName"));
+		GameWorld.Run("send UIPlantLayer ModifyPlantName", "type UIPlantLayer/m_modifyPlantName/UI_PlantNameInput Rosy");
+		Assert.Contains("121128 ModifyPlayerPlantNameReq {\"playerPlantId\":\"p1\",\"nickName\":\"Rosy\"", Heard("send UIPlantLayer/m_modifyPlantName OnModifyPlantName"));
 		Assert.Equal("Rosy", Label("UIPlantLayer/plantLayerInfo/m_nick"));
 		Assert.Equal(50, Diamonds());
 		Assert.False(layer.m_modifyPlantName.activeSelf);
+		// and again
+		GameWorld.Run("send UIPlantLayer ModifyPlantName", "type UIPlantLayer/m_modifyPlantName/UI_PlantNameInput Lily");
+		Assert.Contains("\"nickName\":\"Lily\"", Heard("send UIPlantLayer/m_modifyPlantName OnModifyPlantName"));
+		Assert.Equal("Lily", Label("UIPlantLayer/plantLayerInfo/m_nick"));
+		Assert.Equal(0, Diamonds());
 	}
 
 	[Fact]
@@ -161,7 +165,7 @@ public class PlantTests : IDisposable
 		GameWorld.Run("send UIPlantLayer ModifyPlantName");
 		foreach (var (name, tip) in new[] { ("", StringInfo.STR_NAME_MUST_NOT_EMPTY), ("Abcdefghijklm", StringInfo.STR_PLANT_NAME_INVALID_TIP), ("Rosy", StringInfo.STR_DIAMOND_NOT_ENOUGH) })
 		{
-			Assert.DoesNotContain("121128", Heard("type ModifyPlantName/UI_PlantNameInput " + name, "send ModifyPlantName OnModifyPlantName"));
+			Assert.DoesNotContain("121128", Heard("type UIPlantLayer/m_modifyPlantName/UI_PlantNameInput " + name, "send UIPlantLayer/m_modifyPlantName OnModifyPlantName"));
 			Assert.Equal(StringInfo.getString(tip), Toast());
 		}
 		Assert.Equal("Plant 1", Label("UIPlantLayer/plantLayerInfo/m_nick"));
@@ -171,9 +175,8 @@ public class PlantTests : IDisposable
 	public void ReleaseSellsTheSelectedPlantAndDropsItFromTheList()
 	{
 		Enter();
-		UIPlantLayer layer = PlantScene();
-		layer.SendMessage("ChangeShowPlantList", 1);
-		GameWorld.Run("send UIPlantLayer Captive");
+		PlantScene();
+		GameWorld.Run("send UIPlantLayer/UIListLayer(Clone)/mListParent/PlantNode(Clone)[1] OnClick", "send UIPlantLayer Captive");
 		Assert.Contains("121109 QuickTradeReq {\"goodsId\":\"p2\",\"goodsType\":" + (int)Globe.GOODS_TYPE.GOODS_TYPE_PLANT + ",\"goodsNum\":1", Heard("send UIPlantLayer CaptiveConfirm"));
 		Assert.Single(SpriteHouseData.getInstance().getUserPlantList());
 		Assert.Equal(StringInfo.getString(StringInfo.STR_CAPTIVE_SUC), Toast());
@@ -184,14 +187,14 @@ public class PlantTests : IDisposable
 	{
 		Reply("221113", "{\"errorCode\":5,\"errorMessage\":\"no luck\"}");
 		Enter();
-		UIPlantLayer layer = PlantScene();
+		PlantScene();
 		GameWorld.Run("send UIPlantLayer QualityUp");
 		Assert.Contains("121113", Heard("send UIPlantLayer QualityUpOk"));
 		Assert.Equal("no luck", Toast());
 		Assert.Equal(CommonFunc.GetPlantQualityTextByQuality(1), Label("UIPlantLayer/plantLayerInfo/m_quality"));
 		Assert.Equal(100, Diamonds());
 		GameWorld.Run("wait 5");
-		layer.SendMessage("ChangeShowPlantList", 1);
+		GameWorld.Run("send UIPlantLayer/UIListLayer(Clone)/mListParent/PlantNode(Clone)[1] OnClick");
 		Assert.Equal("Details_Btn_4", GameWorld.Find("UIPlantLayer/plantLayerInfo/m_QulityUp").GetComponent<UISprite>().spriteName);
 		GameWorld.Run("send UIPlantLayer QualityUp");
 		Assert.Equal(StringInfo.getString(StringInfo.STR_QUALITY_MAX), Toast());
@@ -206,6 +209,10 @@ public class PlantTests : IDisposable
 		Assert.Equal("Material 1 x2", Label("UIPlantEvolution(Clone)/evolutionInfoManager/require_3"));
 		Assert.Equal(Color.green, GameWorld.Find("UIPlantEvolution(Clone)/evolutionInfoManager/require_1").GetComponent<UILabel>().color);
 		Assert.Equal("Plant 4", Label("UIPlantEvolution(Clone)/evolutionInfoManager/right_name"));
+		Assert.NotNull(GameWorld.Find("UIPlantEvolution(Clone)/evolutionInfoManager/plantModel_Left/1001(Clone)"));
+		// the evolution map: Plant 1, then from level 10 Plant 4
+		GameWorld.Run("send UIPlantEvolution(Clone) OnEvolutionMapClicked");
+		Assert.Equal(new[] { "Plant 1", "", "LV.1", "Plant 4", "", "LV.10", "", StringInfo.getString(StringInfo.STR_TOBE) }, Labels("UIPlantEvolution(Clone)/evolutionMapManager/parentTransform"));
 		Assert.Contains("121115 EvolutionPlantReq {\"playerPlantId\":\"p1\",\"plantEvolutionId\":1", Heard("send UIPlantEvolution(Clone)/evolutionInfoManager OnStartEvolutionClicked"));
 		Assert.Equal(1004, SpriteHouseData.getInstance().getUserPlantList()[0].plantInfo.plantId);
 		Assert.Equal(3, WarehouseMaterialData.getInstance().getMaterialList()[0].materialInfo.materialNum);
@@ -219,22 +226,21 @@ public class PlantTests : IDisposable
 		Reply("221112", "{\"upgradeResult\":1,\"balanceInfo\":{\"balanceType\":1,\"balance\":800}}");
 		Reply("221111", "{\"balanceInfo\":{\"balanceType\":2,\"balance\":90}}");
 		Enter();
-		GameWorld.Run("send SpriteHouseMainLayer ShowPlantSkillUpgrade", "wait 0.5");
-		GameWorld.Find("UIPlantSkillLayer(Clone)").SendMessage("OnSkillItemClick", 0);
-		GameWorld.Run("wait 0.5");
+		GameWorld.Run("send SpriteHouseMainLayer ShowPlantSkillUpgrade", "wait 0.5", "send UIPlantSkillLayer(Clone)/m_UISkillSlotList0 OnClick", "wait 0.5");
 		Assert.Contains("121112 UpgradeSkillReq {\"playerPlantId\":\"p1\",\"skillId\":101,\"costType\":1", Heard("send StudyLayer(Clone)/m_upgradeInfo UpdateSkillByDiamond"));
 		Assert.Equal("LV.2", Label("UIPlantSkillLayer(Clone)/m_UISkillSlotList0/m_skillLevel"));
 		Assert.Equal("800", Label("StudyLayer(Clone)/m_balanceCoinNum"));
 		GameWorld.Run("send StudyLayer(Clone) StudyClose");
-		// the passive slot: study skill 201, then equip it
-		GameWorld.Find("UIPlantSkillLayer(Clone)").SendMessage("OnSkillItemClick", 1);
-		GameWorld.Run("wait 0.5");
+		// the passive slot: study skill 201 paying with its book (the first radio), equip it, then upgrade it
+		GameWorld.Run("send UIPlantSkillLayer(Clone)/m_UISkillSlotList1 OnClick", "wait 0.5", "send StudyLayer(Clone)/m_skillListGrid/SkillListItem(Clone) OnClick", "send StudyLayer(Clone)/m_studyInfo/radio1 OnClick");
 		string study = Heard("send StudyLayer(Clone)/m_studyInfo Study");
-		Assert.Contains("121111 SkillStudyReq {\"playerPlantId\":\"p1\",\"operType\":1,\"consumeType\":2,\"studySkillId\":201", study);
+		Assert.Contains("121111 SkillStudyReq {\"playerPlantId\":\"p1\",\"operType\":1,\"consumeType\":1,\"studySkillId\":201", study);
 		Assert.Equal("90", Label("StudyLayer(Clone)/m_balanceDiamondNum"));
 		string equip = Heard("send StudyLayer(Clone)/m_upgradeInfo Equip");
 		Assert.Contains("121111 SkillStudyReq {\"playerPlantId\":\"p1\",\"operType\":2,\"consumeType\":2,\"studySkillId\":201,\"replacedSkillId\":0", equip);
 		Assert.Equal("Skill 4", Label("UIPlantSkillLayer(Clone)/m_UISkillSlotList1/m_plantSkillName"));
+		Assert.Contains("\"skillId\":201,\"costType\":1", Heard("send StudyLayer(Clone)/m_upgradeInfo UpdateSkillByDiamond"));
+		Assert.Equal("LV.2", Label("UIPlantSkillLayer(Clone)/m_UISkillSlotList1/m_skillLevel"));
 	}
 
 	[Fact]
@@ -245,6 +251,12 @@ public class PlantTests : IDisposable
 		GameWorld.Run("send SpriteHouseMainLayer ShowPlantMix", "wait 0.5");
 		Assert.Equal("Material 2", Label("UIMaterialMix(Clone)/m_newMaterialName"));
 		Assert.Equal("[F9D615]x3[-]", Label("UIMaterialMix(Clone)/m_materialNum"));
+		// the second material, then the first one's roadmap
+		GameWorld.Run("send UIMaterialMix(Clone)/UIListLayer(Clone)/mListParent/MaterialNode2(Clone)[1] OnClick");
+		Assert.Equal("Material 2", Label("UIMaterialMix(Clone)/m_materialName"));
+		GameWorld.Run("send UIMaterialMix(Clone)/UIListLayer(Clone)/mListParent/MaterialNode2(Clone)[0] OnClick", "send UIMaterialMix(Clone) CompoundButtonClick");
+		Assert.Equal(new[] { "Material 1", "Material 2", "敬请期待" }, Labels("UIMaterialMix(Clone)/materialMixMap/m_materialRoadmapParent"));
+		Assert.Equal(2, GameWorld.Find("UIMaterialMix(Clone)/materialMixMap/m_materialRoadmapParent").GetComponentsInChildren<UISprite>().Length);
 		Assert.Contains("121106 ExchangeGoodsReq {\"exchangeId\":1,\"exchangeNum\":1", Heard("send UIMaterialMix(Clone) OKButtonClick"));
 		GameWorld.Run("wait 0.5");
 		Assert.Equal("x1", Label("Dialog_Icon(Clone)/UI_Icon/UI_Number"));

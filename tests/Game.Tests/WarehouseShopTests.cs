@@ -10,31 +10,15 @@ public class WarehouseShopTests
 
 	static void Settle() => GameWorld.Until(() => GameWorld.Find("Waiting(Clone)") == null && GameWorld.Find("UIContinueLoginLayer(Clone)") == null);
 
-	// what the warehouse prefab's inspector joins and its view file cannot: the tabs and the grid report to the
-	// warehouse, the sell dialog's slider sits at Panel/Slide and reports to the dialog
-	static Warehouse OpenWarehouse()
-	{
-		Settle();
-		GameWorld.Run("send MainMenuUI OnWarhouseClicked");
-		Warehouse w = GameWorld.Find("WarehouseLayer(Clone)").GetComponent<Warehouse>();
-		w.m_listGroup.m_Target = w.gameObject;
-		w.m_listGroup.m_CallbackName = "OnClickItem";
-		GameWorld.Tabs(w.m_group, w.gameObject, "OnTabChange", 3);
-		w.mSell.m_slide.name = "Slide";
-		w.mSell.m_slide.transform.parent = w.mSell.transform.FindChild("Panel");
-		w.mSell.m_slide.mReceiver = new[] { w.mSell.gameObject };
-		return w;
-	}
-
 	[Fact]
 	public void WarehouseOpensUsesSellsUnlocksAndTakes()
 	{
-		// a player who holds a gift package, 5 skill books and 3 materials
+		// a player who holds a gift package, 5 skill books, 3 of Material 1 and 4 of Material 2
 		string initial = Path.Combine(GameWorld.ServerData, "221607.json"), saved = File.ReadAllText(initial);
 		JsonNode info = JsonNode.Parse(saved);
 		info["playerPackageInfoList"] = JsonNode.Parse("[{\"packageInfo\":{\"packageId\":8001,\"packageName\":\"Gift Package 1\",\"packageIconId\":8001,\"quality\":1,\"packageDesc\":\"Gift Package 1 desc\"},\"packageNum\":1}]");
 		info["magicInfoList"] = JsonNode.Parse("[{\"magicInfo\":{\"magicId\":3001,\"magicIconId\":3001,\"magicType\":1,\"magicSellPrice\":20},\"magicNum\":5}]");
-		info["materialInfoList"] = JsonNode.Parse("[{\"materiallnfo\":{\"materialId\":5001,\"materialSellPrice\":10,\"materialIconId\":5001},\"materialNum\":3}]");
+		info["materialInfoList"] = JsonNode.Parse("[{\"materiallnfo\":{\"materialId\":5001,\"materialSellPrice\":10,\"materialIconId\":5001},\"materialNum\":3},{\"materiallnfo\":{\"materialId\":5002,\"materialSellPrice\":15,\"materialIconId\":5002},\"materialNum\":4}]");
 		File.WriteAllText(initial, info.ToJsonString());
 		try
 		{
@@ -42,7 +26,8 @@ public class WarehouseShopTests
 			GameWorld.ToMainMenu();
 		}
 		finally { File.WriteAllText(initial, saved); }
-		Warehouse w = OpenWarehouse();
+		Settle();
+		GameWorld.Run("send MainMenuUI OnWarhouseClicked");
 		Assert.Equal("Gift Package 1", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel"));
 
 		// open the gift package: the goods it held and the new coin balance
@@ -68,13 +53,20 @@ public class WarehouseShopTests
 		GameWorld.Run("send WarehouseLayer(Clone)/mSell HideSell");
 
 		// a locked cell: 20 unlocked, the 22nd clicked buys cells 21 and 22 (cap_repository_unlock: 21 + 22 diamonds)
-		w.mItemParent[0].transform.GetChild(21).gameObject.SendMessage("OnClick");
+		GameWorld.Run("send WarehouseLayer(Clone)/mItemParent0/WarehouseItem(Clone)[19] OnClick");
 		Assert.Contains("43", Label("Dialog_Text(Clone)/UI_Context"));
 		GameWorld.Run("send Dialog_Text(Clone) onTwoeClicked");
 		Assert.True(GameWorld.Until(() => Label("WarehouseLayer(Clone)/m_warehouseLeftItem/m_diamondNum") == "97"));
 
+		// the material tab: the second material, 2 of 4 sold with the slider
+		GameWorld.Run("send WarehouseLayer(Clone)/m_group/m_MenuGroup1 OnClick", "send WarehouseLayer(Clone)/mItemParent1/WarehouseItem(Clone)[1] OnClick");
+		Assert.Equal("Material 2", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel"));
+		GameWorld.Run("send WarehouseLayer(Clone) Sell", "send WarehouseLayer(Clone)/mSell Add");
+		Assert.Contains("121109 QuickTradeReq {\"goodsId\":\"5002\",\"goodsType\":5,\"goodsNum\":2", PlantTests.Heard("send WarehouseLayer(Clone)/mSell RealSell"));
+		GameWorld.Run("send WarehouseLayer(Clone)/mSell HideSell");
+
 		// the temporary store: its first page, then take the good
-		GameWorld.Run("send WarehouseLayer(Clone)/m_group/tab2 OnClick");
+		GameWorld.Run("send WarehouseLayer(Clone)/m_group/m_MenuGroup2 OnClick");
 		Assert.True(GameWorld.Until(() => Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel") == "Material 1"));
 		GameWorld.Run("send WarehouseLayer(Clone) Take");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Toast(Clone)/UI_ToastText") != null));
@@ -87,23 +79,32 @@ public class WarehouseShopTests
 	{
 		GameWorld.ToMainMenu();
 		Settle();
-		GameWorld.Load("ShopEntry");
-		GameWorld.Run("send ShopEntry OnMagicShopClicked");
-		// the inspector's slider: 9 steps, reporting to the shop layer, which also takes the balances
-		UIShopLayer shop = GameWorld.Find("ShopLayer(Clone)").GetComponent<UIShopLayer>();
-		shop.m_slider.numberOfSteps = 9;
-		shop.m_slider.eventReceiver = shop.m_balance = shop.gameObject;
-		Assert.True(GameWorld.Until(() => GameWorld.Find("ShopLayer(Clone)/m_itemParent/0") != null));
+		GameWorld.Run("send MenuMenu3DOnClick ShowShop");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("ShopEntry") != null));
+		// the magic shop lists two products
+		string products = Path.Combine(GameWorld.ServerData, "221116.json"), saved = File.ReadAllText(products);
+		JsonNode list = JsonNode.Parse(saved);
+		list["prductInfoList"].AsArray().Add(JsonNode.Parse("{\"productId\":2,\"productName\":\"Elf Ball 1\",\"productDetailDescrption\":\"Elf Ball 1 desc\",\"productPayType\":2,\"discountProductPrice\":5,\"productIconId\":6041,\"productType\":3}"));
+		File.WriteAllText(products, list.ToJsonString());
+		try
+		{
+			GameWorld.Run("send ShopEntry OnMagicShopClicked");
+			Assert.True(GameWorld.Until(() => GameWorld.Find("ShopLayer(Clone)/m_itemParent/1") != null));
+		}
+		finally { File.WriteAllText(products, saved); }
 		Assert.Equal("Skill Book 1", Label("ShopLayer(Clone)/mShopLeftItem/m_title"));
 
-		GameWorld.Run("send ShopLayer(Clone) Add", "send ShopLayer(Clone) Add");
-		Assert.Equal("24", Label("ShopLayer(Clone)/mShopLeftItem/mTotalPriceAltas"));
-		GameWorld.Run("send ShopLayer(Clone) Purchase");
-		Assert.True(GameWorld.Until(() => Label("ShopLayer(Clone)/m_diamondNum") == "76"));
+		// the second product, 3 of it with the slider: 3 x 5 diamonds, then the balance in the shop and the main menu
+		GameWorld.Run("send ShopLayer(Clone)/m_itemParent/1 OnClick", "send ShopLayer(Clone) Add", "send ShopLayer(Clone) Add");
+		Assert.Equal("Elf Ball 1", Label("ShopLayer(Clone)/mShopLeftItem/m_title"));
+		Assert.Equal("15", Label("ShopLayer(Clone)/mShopLeftItem/mTotalPriceAltas"));
+		Assert.Contains("121117 PurchaseProductReq {\"productId\":2,\"productType\":3,\"buyNum\":3", PlantTests.Heard("send ShopLayer(Clone)/Purchase OnClick"));
+		Assert.Equal("76", Label("ShopLayer(Clone)/m_diamondNum"));
 		Assert.Equal(StringInfo.STR_PURCHASE_OK, Label("Toast(Clone)/UI_ToastText"));
 
 		GameWorld.Run("send ShopLayer(Clone) Close", "send ShopEntry OnExitClicked");
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "MainMenuScene" && GameWorld.Find("MainMenuUI") != null));
 		GameWorld.Run("wait 1");
+		Assert.Equal("76", Label("MainMenuUI/UI_PlayerDiamod"));
 	}
 }

@@ -84,7 +84,7 @@ CREATE TABLE cap_plant_skill_affect(skill_id INTEGER, skill_level INTEGER, affec
 INSERT INTO cap_plant_skill_affect SELECT skill_id, lv, skill_name || ' level ' || lv FROM cap_plant_skill, (SELECT 1 AS lv UNION ALL SELECT 2 UNION ALL SELECT 3);
 
 CREATE TABLE const_plant_quality(quality_id INTEGER, quality_name TEXT, upper_rate REAL, virtual_rate_of_success REAL, diamond_cost REAL);
-INSERT INTO const_plant_quality VALUES (1,'Quality 1',1.0,0.8,10),(2,'Quality 2',1.1,0.6,20),(3,'Quality 3',1.2,0.4,30),(4,'Quality 4',1.3,0.2,40),(5,'Quality 5',1.5,0.1,50);
+INSERT INTO const_plant_quality VALUES (1,'Quality 1',1.0,80,10),(2,'Quality 2',1.1,60,20),(3,'Quality 3',1.2,40,30),(4,'Quality 4',1.3,20,40),(5,'Quality 5',1.5,10,50);
 
 CREATE TABLE const_plant_max_value(plant_id INTEGER, max_hp REAL, max_attact REAL, max_weaken_armor REAL, max_defence REAL, max_crit REAL);
 INSERT INTO const_plant_max_value SELECT plant_id, max_hp, max_attact, max_weaken_armor, max_defence, max_crit FROM cap_plant;
