@@ -78,21 +78,6 @@ public static class GameWorld
 
 	public static GameObject Find(string path) => GameObject.Find(path);
 
-	/// <summary>A tab group as a scene would wire it (scenes are not written): count tabs that call back target.</summary>
-	public static void Tabs(MenuGroup group, GameObject target, string callback, int count)
-	{
-		group.m_Target = target;
-		group.m_CallbackName = callback;
-		for (int i = 0; i < count; i++)
-		{
-			MenuGroupItem tab = new GameObject("tab" + i).AddComponent<MenuGroupItem>();
-			tab.transform.parent = group.transform;
-			tab.m_menuGroup = group;
-			tab.m_index = i;
-			group.m_MenuGroup.Add(tab.gameObject);
-		}
-	}
-
 	/// <summary>The login scene as a returning player sees it, then the platform login and the zone list (J1-J4).</summary>
 	public static void Login()
 	{
