@@ -21,7 +21,7 @@ public static class Program
 	{
 		SceneRegistry.Register("LogoScene", typeof(LogoSceneManager), typeof(DontDestoryMe));
 		SceneRegistry.Register("LoginScene", typeof(LoginSceneManager), typeof(InitGame), typeof(BackQuitApp));
-		SceneRegistry.Register("LoadingScene", typeof(AsynLoadingScene), typeof(LoadingScene));
+		SceneRegistry.Register("LoadingScene", typeof(AsynLoadingScene), typeof(LoadingScene), typeof(Loading));
 		SceneRegistry.Register("MainMenuScene", typeof(MainMenuSceneManager), typeof(MainMenuUI), typeof(MenuMenu3DOnClick), typeof(MainMenuRotate), typeof(ElasticMenuWidget), typeof(BackKey));
 		SceneRegistry.Register("InstanceScene", typeof(InstanceSceneManager), typeof(WorldMapUI), typeof(InstanceMap), typeof(StageMap));
 		SceneRegistry.Register("BattleScene", typeof(BattleSceneManager));

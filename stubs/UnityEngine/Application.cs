@@ -42,8 +42,8 @@ namespace UnityEngine
             }
         }
 
-        // the level is changed at the end of the frame
-        public static void LoadLevel(string name) => LoadLevelAsync(name);
+        // the level is changed at the end of the frame; an asynchronous load ends a frame later, the old scene shown meanwhile
+        public static void LoadLevel(string name) { if (LoadLevelAsync(name) != null) PlayerLoop.pendingFrame = Time.frameCount; }
         public static AsyncOperation LoadLevelAsync(string levelName)
         {
             if (levelName == null || !SceneRegistry.scenes.ContainsKey(levelName))
@@ -52,6 +52,7 @@ namespace UnityEngine
                 return null;
             }
             PlayerLoop.pendingLevel = levelName;
+            PlayerLoop.pendingFrame = Time.frameCount + 1;
             return PlayerLoop.pendingLoad = PlayerLoop.pendingLoad ?? new AsyncOperation();
         }
         // destroy what DontDestroyOnLoad did not keep; make one object per registered root script, wired, then awake

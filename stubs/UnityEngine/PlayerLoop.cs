@@ -23,6 +23,7 @@ namespace UnityEngine
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static float fixedTime;
         internal static string pendingLevel;
+        internal static int pendingFrame;
         internal static AsyncOperation pendingLoad;
 
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
@@ -72,7 +73,7 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Scripts()) if (mb.started) CallLive(mb, "LateUpdate");
 
             DestroyPending();
-            if (pendingLevel != null)
+            if (pendingLevel != null && Time.frameCount >= pendingFrame)
             {
                 string level = pendingLevel; pendingLevel = null;
                 Application.Load(level);

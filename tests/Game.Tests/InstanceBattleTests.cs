@@ -117,7 +117,13 @@ public class InstanceBattleTests
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Loading(Clone)/m_tipContent")?.GetComponent<UILabel>().text.Length > 0));
 		Assert.Contains(Label("Loading(Clone)/m_tipContent"), new[] { "Tip 1", "Tip 2" });
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "SettleScene", 30));
-		BackToMainMenu();
+		// the loading scene on the way to the main menu shows one too
+		GameWorld.Run("send SettleSceneManager OnPVESettleContinueClicked");
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "InstanceScene"));
+		GameWorld.Run("send WorldMapUI OnMyCityClicked");
+		Assert.True(GameWorld.Until(() => GameWorld.Find("Loading/m_tipContent")?.GetComponent<UILabel>().text.Length > 0));
+		Assert.Contains(Label("Loading/m_tipContent"), new[] { "Tip 1", "Tip 2" });
+		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "MainMenuScene" && GameWorld.Find("MainMenuUI") != null));
 	}
 
 	[Fact]
@@ -138,8 +144,25 @@ public class InstanceBattleTests
 	}
 
 	[Fact]
-	public void AGuideNamedByTheBattleOpensItsDialogSceneWhoseLastLineGoesToTheMainMenu()
+	public void AGuideDialogGoesOnWhenTappedAndOneNamedByTheBattleOpensItsDialogSceneWhoseLastLineGoesToTheMainMenu()
 	{
+		// the first guide, named by the new role: its two-line dialog on the main menu, then its tap tip
+		Reply(221601, File.ReadAllText(Path.Combine(GameWorld.ServerData, "221601.json")).Replace("\"guide_id\": 0", "\"guide_id\": 1"));
+		try
+		{
+			GameWorld.ToMainMenu();
+			Assert.Equal("Guide dialog 1 line 1", Label("UIGuideDialogLeft(Clone)/m_content"));
+			GameWorld.Run("send UIGuideDialogLeft(Clone) OnClick");
+			Assert.Equal("Guide dialog 1 line 2", Label("UIGuideDialogLeft(Clone)/m_content"));
+			GameWorld.Run("send UIGuideDialogLeft(Clone) OnClick");
+			Assert.Null(GameWorld.Find("UIGuideDialogLeft(Clone)"));
+			Assert.Equal("Guide tip 1", Label("UIGuideStepLayer(Clone)/tipContent2"));
+		}
+		finally
+		{
+			Reply(221601, null);
+			GuideManager.getInstance().EndGuid();
+		}
 		Reply(222003, File.ReadAllText(Path.Combine(GameWorld.ServerData, "222003.json")).Replace("\"guide_id\": 0", "\"guide_id\": 2"));
 		try
 		{

@@ -11,6 +11,21 @@ public class LoginChainTests
 {
 	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;
 
+	// what the servers' stand-in prints of the requests it reads while the commands run, until it has read the request code
+	static string Requests(int code, params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(printed));
+		try
+		{
+			GameWorld.Run(commands);
+			Assert.True(GameWorld.Until(() => printed.ToString().Contains(code + " ")));
+		}
+		finally { Console.SetOut(console); }
+		return printed.ToString();
+	}
+
 	[Fact]
 	public void ResourceUpdateStoresAndUnpacksBaseDbThenShowsTheStartButton()
 	{
@@ -105,7 +120,7 @@ public class LoginChainTests
 	}
 
 	[Fact]
-	public void AnEmptyNicknameGivesItsToastAndCreatesNoRole()
+	public void AnEmptyNicknameIsRefusedThenTheRoleCarriesTheGenderAndPortraitPicked()
 	{
 		GameWorld.Login();
 		GameWorld.Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput ", "send ChooseRole(Clone) OnCreatRoleClick");
@@ -114,7 +129,10 @@ public class LoginChainTests
 		Assert.NotNull(GameWorld.Find("ChooseRole(Clone)"));
 		Assert.Null(GameWorld.Find("Story(Clone)"));
 
-		GameWorld.Run("type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		// the second gender and its third portrait (5 to 8)
+		string sent = Requests(121601, "send ChooseRole(Clone)/UI_Gender/Female OnClick", "send ChooseRole(Clone)/UI_Female/Icon7 OnClick",
+			"type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		Assert.Contains("\"gender\":2,\"headIcon\":7", sent);
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Story(Clone)") != null));
 		Assert.Equal("Tester", UserData.getInstance().getPlayerInfo().nickname);
 	}
@@ -141,20 +159,7 @@ public class LoginChainTests
 		GameWorld.Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Story(Clone)") != null));
 		for (int i = 0; i < 7; i++) GameWorld.Run("send Story(Clone) PlayNextGuide");
-		// the servers' stand-in prints each request it reads
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(printed));
-		try
-		{
-			GameWorld.Run("send ChoosePlant(Clone) StartGame");
-			Assert.True(GameWorld.Until(() => printed.ToString().Contains("121607 ")));
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("121602 CollectPlantsReq {\"plantId\":1001", printed.ToString());
+		Assert.Contains("121602 CollectPlantsReq {\"plantId\":1001", Requests(121607, "send ChoosePlant(Clone) StartGame"));
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "MainMenuScene"));
 	}
 

@@ -77,11 +77,12 @@ public class MainMenuTests
 			GameWorld.Load("MainMenuScene");
 			Assert.True(GameWorld.Until(() => GameWorld.Find("UIContinueLoginLayer(Clone)/mContinueLoginInfo/m_loginDays") != null));
 			Assert.Equal("2", Label("UIContinueLoginLayer(Clone)/mContinueLoginInfo/m_loginDays"));
-			GameObject[] nodes = GameWorld.Find("UIContinueLoginLayer(Clone)/mContinueLoginInfo/m_goContentPanel").transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
-			Assert.Equal(new[] { "Gold x100", "Diamond x20" }, nodes.Select(n => n.GetComponent<ContinueLoginItem>().m_rewardDesc.text));
-			GameObject today = nodes.Single(n => n.GetComponent<ContinueLoginItem>().m_goGetAwardButton.gameObject.activeSelf);
-			Assert.Same(nodes[1], today);
-			GameWorld.Run("send " + "UIContinueLoginLayer(Clone)/mContinueLoginInfo/m_goContentPanel/" + today.name + " GetAwardButtonClick");
+			string panel = "UIContinueLoginLayer(Clone)/mContinueLoginInfo/m_goContentPanel";
+			Transform[] nodes = GameWorld.Find(panel).transform.Cast<Transform>().ToArray();
+			Assert.Equal(new[] { "Gold x100", "Diamond x20" }, nodes.Select(n => n.Find("m_rewardDesc").GetComponent<UILabel>().text));
+			Assert.Equal(new[] { "1", "2" }, nodes.Select(n => n.Find("m_dayNo").GetComponentInChildren<UISprite>().spriteName));
+			Assert.Equal(new[] { false, true }, nodes.Select(n => n.Find("m_goGetAwardButton").gameObject.activeSelf));   // today's
+			GameWorld.Run("send " + panel + "/ContinueLoginAwardNode(Clone)[1] OnClick");
 			Assert.True(GameWorld.Until(() => GameWorld.Find("UIContinueLoginLayer(Clone)") == null));
 			Assert.Equal(150, Player.diamond);
 			Assert.Equal("150", Label("MainMenuUI/UI_PlayerDiamod"));
@@ -184,14 +185,21 @@ public class MainMenuTests
 	{
 		AtMainMenu();
 		Player.physical = 20;   // as the stamina timer leaves it
-		Player.diamond = 100;
-		Reply(221118, "{\"balanceInfo\": {\"balanceType\": 2, \"balance\": 99}, \"physicalNum\": 5, \"currentPhysical\": 25}");
+		Player.diamond = 3;
+		Reply(221118, "{\"balanceInfo\": {\"balanceType\": 2, \"balance\": 1}, \"physicalNum\": 5, \"currentPhysical\": 30}");
 		try
 		{
-			GameWorld.Run("send MainMenuUI OnPhysicalClicked", "send HealthComplement(Clone) RighttButtonClicked", "send HealthComplement(Clone) OKButtonClicked");
+			GameWorld.Run("send MainMenuUI OnPhysicalClicked");
+			for (int i = 0; i < 6; i++) GameWorld.Run("send HealthComplement(Clone) RighttButtonClicked");   // to the full 50: 6 steps of 5
+			Assert.Equal("6", Label("HealthComplement(Clone)/diamondAmount"));
+			GameWorld.Run("send HealthComplement(Clone) OKButtonClicked");
+			Assert.Equal(StringInfo.getString(StringInfo.STR_HEALTHCOMPLEMENT_CHARGE_TOAST), Label("Toast(Clone)/UI_ToastText"));
+			for (int i = 0; i < 4; i++) GameWorld.Run("send HealthComplement(Clone) LeftButtonClicked");   // back to 30
+			Assert.Equal("2", Label("HealthComplement(Clone)/diamondAmount"));
+			GameWorld.Run("send HealthComplement(Clone) OKButtonClicked");
 			Assert.True(GameWorld.Until(() => GameWorld.Find("HealthComplement(Clone)") == null));
-			Assert.Equal("25/" + Player.maxphysical, Label("MainMenuUI/UI_PlayerPhysicial"));
-			Assert.Equal("99", Label("MainMenuUI/UI_PlayerDiamod"));
+			Assert.Equal("30/" + Player.maxphysical, Label("MainMenuUI/UI_PlayerPhysicial"));
+			Assert.Equal("1", Label("MainMenuUI/UI_PlayerDiamod"));
 		}
 		finally
 		{
@@ -305,12 +313,13 @@ public class MainMenuTests
 		Assert.True(GameWorld.Until(() => GameWorld.Find("MailLayer(Clone)/m_grid").GetComponentsInChildren<UIMailItem>().Length == 3));
 		Assert.Equal(new[] { "Mail 3", "Mail 2", "Mail 1" }, GameWorld.Find("MailLayer(Clone)/m_grid").GetComponentsInChildren<UIMailItem>().Select(m => m.m_title.text));
 		Assert.Equal("2", Label("MailLayer(Clone)/m_mailInfo/m_unreadCnt"));   // the newest is opened
-		// the second item's delete button (its message goes to the layer)
-		GameWorld.Find("MailLayer(Clone)").SendMessage("DelMail", GameWorld.Find("MailLayer(Clone)/m_grid/item1/m_delMessageTarget"));
-		GameWorld.Run("send Dialog_Text(Clone) onOneClicked");   // OK
+		GameWorld.Run("send MailLayer(Clone)/m_grid/item2 OnClick");
+		Assert.Equal("Text 1", Label("MailLayer(Clone)/m_mailInfo/m_detailInfo/m_content"));
+		Assert.Equal("1", Label("MailLayer(Clone)/m_mailInfo/m_unreadCnt"));
+		GameWorld.Run("send MailLayer(Clone)/m_grid/item1/m_delMessageTarget OnClick", "send Dialog_Text(Clone)/UI_TwoBtn_Group/UI_TwoBtn_Left OnClick");   // OK
 		Assert.Equal(new[] { "Mail 3", "Mail 1" }, PersistenceUserData.getInstance().getMailListByPlayerId(me).Select(m => m.title));
-		Assert.Equal(1, PersistenceUserData.getInstance().getUnreadMailCount(me));
+		Assert.Equal(0, PersistenceUserData.getInstance().getUnreadMailCount(me));
 		GameWorld.Run("send MailLayer(Clone) Close");
-		Assert.True(GameWorld.Find("MainMenuUI/m_mailUnreadFlag").activeSelf);
+		Assert.Null(GameWorld.Find("MainMenuUI/m_mailUnreadFlag"));   // all read
 	}
 }

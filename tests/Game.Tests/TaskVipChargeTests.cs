@@ -9,10 +9,10 @@ public class TaskVipChargeTests
 	const string Tasks = "QuestTask(Clone)/taskListManager", Dialog = Tasks + "/dialogManager", Option = Dialog + "/optionButtonTransform";
 	const string Vip = "UIVIPLayer(Clone)", Charge = "ChargeScene(Clone)", Activity = "Activity(Clone)";
 
-	// a cell or button whose message the prefab points at another object: that object gets the message with the button
-	static void Click(string target, string method, string button) => GameWorld.Find(target).SendMessage(method, GameWorld.Find(button));
-	// the dialog's option button: the handler the code set on it
-	static void ClickOption() => Click(Dialog, GameWorld.Find(Option).GetComponent<UIButtonMessage>().functionName, Option);
+	const string DialogOk = "Dialog_Text(Clone)/UI_TwoBtn_Group/UI_TwoBtn_Right";
+
+	// a player's tap on a button or cell: what its view wires it to
+	static void Tap(string path) => GameWorld.Run("send " + path + " OnClick");
 
 	static bool Idle() => GameWorld.Find("Waiting(Clone)") == null;
 	static bool Shows(string text) => Object.FindSceneObjectsOfType(typeof(UILabel)).Cast<UILabel>().Any(l => l.text == text);
@@ -48,21 +48,21 @@ public class TaskVipChargeTests
 		Assert.Equal("Clear stage 1-1", Label(Tasks + "/taskListGrid/TaskCell/TaskName"));
 		Assert.Equal(1, GameWorld.Find(Tasks + "/taskListGrid").transform.childCount);   // the unavailable task 2 is left out
 
-		Click(Tasks, "OnTaskClicked", Tasks + "/taskListGrid/TaskCell");
+		Tap(Tasks + "/taskListGrid/TaskCell");
 		Assert.Equal("Task 1 accept line 1", Label(Dialog + "/talkContentLabelScript"));
 		GameWorld.Run("send " + Dialog + " OnDialogClicked", "send " + Dialog + " OnDialogClicked");
 		Assert.Equal("Win stage 1-1 once", Label(Dialog + "/taskDesLabelScript"));
 		Assert.Equal("Gold x100", Label(Dialog + "/rewardGridTransform/Reward"));
 
-		ClickOption();   // accept
+		Tap(Option);   // accept
 		Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_ACCEPT_SUC)));
 		Assert.Equal(StringInfo.STR_TASK_ING, Label(Tasks + "/taskListGrid/TaskCell/TaskState"));
 		Assert.Equal(UserTaskData.taskStatus_doing, UserTaskData.getInstance().getTaskList()[0].taskStatus);
 		Assert.Equal("OnToDoTaskClicked", GameWorld.Find(Option).GetComponent<UIButtonMessage>().functionName);
 
-		ClickOption();   // go
+		Tap(Option);   // go
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "InstanceScene"));
-		Assert.True(CurrectInstanceInfo.getInstance().ShowTaskStage);
+		Assert.NotNull(GameWorld.Find("StageMap"));   // the task's stage map is shown
 		Assert.Equal(1, CurrectInstanceInfo.getInstance().StageInfo.stage_id);
 		GameWorld.Load("MainMenuScene");
 	}
@@ -73,10 +73,10 @@ public class TaskVipChargeTests
 		WithReply(221030, "{ \"taskInfo\": [ { \"taskId\": 1, \"taskName\": \"Clear stage 1-1\", \"taskType\": 1, \"taskDesc\": \"Win stage 1-1 once\", \"taskStatus\": 2, \"process\": \"1/1\", \"prize\": [] } ] }", () =>
 		{
 			Open("OnQuestClicked", Tasks + "/taskListGrid/TaskCell");
-			Click(Tasks, "OnTaskClicked", Tasks + "/taskListGrid/TaskCell");
+			Tap(Tasks + "/taskListGrid/TaskCell");
 			Assert.Equal("Task 1 submit line 1", Label(Dialog + "/talkContentLabelScript"));
 			GameWorld.Run("send " + Dialog + " OnDialogClicked");
-			ClickOption();   // submit
+			Tap(Option);   // submit
 			Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_SUBMIT_SUC)));
 		});
 		PlayerInfo player = UserData.getInstance().getPlayerInfo();
@@ -121,10 +121,10 @@ public class TaskVipChargeTests
 		Open("OnVIPClicked", Vip + "/obj/VIPLevelPrizeInfo(Clone)");
 		Assert.Equal("30/100", Label(Vip + "/m_ExpText"));
 		Assert.Equal("VIP Card 1", Label(Vip + "/m_magicItem0/m_itemName"));
-		Assert.Equal(10, GameWorld.Find(Vip + "/obj").transform.childCount);
+		Assert.Equal(10, Object.FindSceneObjectsOfType(typeof(Transform)).Count(t => t.name.StartsWith("VIPLevelPrizeInfo")));   // the template is hidden
 
-		Click(Vip, "OnBuyDayCardButtonClick", Vip + "/m_magicItem0/BuyButton");
-		GameWorld.Run("send Dialog_Text(Clone) onTwoeClicked");
+		Tap(Vip + "/m_magicItem0/BuyButton");
+		Tap(DialogOk);
 		Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_VIP_BECOME_VIP) && GameWorld.Find("Dialog_Text(Clone)") == null));
 		Assert.Equal(1, UserData.getInstance().getPlayerInfo().vipEnable);
 		Assert.Equal(50, UserData.getInstance().getPlayerInfo().diamond);
@@ -135,9 +135,9 @@ public class TaskVipChargeTests
 	public void VipCardDearerThanTheDiamondsLeadsToTheChargeScreen()
 	{
 		Open("OnVIPClicked", Vip + "/obj/VIPLevelPrizeInfo(Clone)");
-		Click(Vip, "OnBuyMonthCardButtonClick", Vip + "/m_magicItem2/BuyButton");   // 300 diamonds
+		Tap(Vip + "/m_magicItem2/BuyButton");   // 300 diamonds
 		Assert.True(Shows(StringInfo.STR_VIP_CHARGE_TOAST));
-		GameWorld.Run("send Dialog_Text(Clone) onTwoeClicked");
+		Tap(DialogOk);   // charge
 		Assert.True(GameWorld.Until(() => Idle() && GameWorld.Find(Charge + "/chargeGrid/ChargeCellPrefab(Clone)") != null));
 		Close(Charge);
 		Close(Vip);
@@ -165,11 +165,11 @@ public class TaskVipChargeTests
 		AndroidJavaObject.Answer("openRecharge", a => opened = string.Join(",", a));
 		try
 		{
-			Click(Charge, "OnChargeCellClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+			Tap(Charge + "/chargeGrid/ChargeCellPrefab(Clone)[1]");
 			Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_CHARGE_FAILED)));
 		}
 		finally { AndroidJavaObject.Answer("openRecharge", null); }
-		Assert.Equal("1,10001,pay-order-1,6,", opened);   // zone, player, the pay server's order, price
+		Assert.Equal("1,10001,pay-order-1,30,", opened);   // zone, player, the pay server's order, the second package's price
 		Close(Charge);
 	}
 
@@ -180,7 +180,7 @@ public class TaskVipChargeTests
 		AndroidJavaObject.Answer("getRechargeStatus", a => PlatformConfig.RECHANGE_SUCCESS);
 		try
 		{
-			Click(Charge, "OnChargeCellClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+			Tap(Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
 			Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_CHARGE_REQ_SUC)));
 		}
 		finally { AndroidJavaObject.Answer("getRechargeStatus", null); }
@@ -200,7 +200,7 @@ public class TaskVipChargeTests
 			WithReply(288403, "{ \"payOrderId\": \"ali-order-1\", \"aliSignOrderInfo\": \"signed-info\", \"aliPublicKey\": \"public-key\" }", () =>
 			{
 				Open("OnChargeClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
-				Click(Charge, "OnChargeCellClicked", Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
+				Tap(Charge + "/chargeGrid/ChargeCellPrefab(Clone)");
 				Assert.True(GameWorld.Until(() => Idle() && Shows(StringInfo.STR_CHARGE_FAILED)));
 			});
 		}
@@ -221,14 +221,18 @@ public class TaskVipChargeTests
 	{
 		Open("OnActiveClicked", Activity + "/m_ActivityParent/ActivityNode(Clone)");
 		Assert.Equal("2", Label(Activity + "/CurrentActivityNum"));
-		Click(Activity, "OnActivityItem", Activity + "/m_ActivityParent/ActivityNode(Clone)");
-		Assert.Equal("Win 3 battles in a day", Label(Activity + "/m_ActivityDesc"));
-		Assert.Equal("Diamond  x 20", Label(Activity + "/m_PrizeParent/PrizeNode(Clone)/m_name"));
+		Assert.Null(GameWorld.Find(Activity + "/m_ActivityDetail"));
+		Tap(Activity + "/m_ActivityParent/ActivityNode(Clone)[1]");
+		Assert.Equal("Double exp all week", Label(Activity + "/m_ActivityDetail/m_ActivityDesc"));
+		GameWorld.Run("send " + Activity + " OnDetailCloseButtonClick");
+		Tap(Activity + "/m_ActivityParent/ActivityNode(Clone)");
+		Assert.Equal("Win 3 battles in a day", Label(Activity + "/m_ActivityDetail/m_ActivityDesc"));
+		Assert.Equal("Diamond  x 20", Label(Activity + "/m_ActivityDetail/m_PrizeParent/PrizeNode(Clone)/m_name"));
 
-		Click(Activity, "OnGetPrize", Activity + "/m_ActivityParent/ActivityNode(Clone)/m_notGet");
+		Tap(Activity + "/m_ActivityParent/ActivityNode(Clone)/m_notGet");
 		Assert.True(GameWorld.Until(() => Idle() && GameWorld.Find("Dialog_Text(Clone)") != null));
 		Assert.Equal(120, UserData.getInstance().getPlayerInfo().diamond);
-		GameWorld.Run("send Dialog_Text(Clone) onOneClicked");
+		Tap("Dialog_Text(Clone)/UI_OneBtn_Group/UI_OneBtn_Center");
 		Assert.True(GameWorld.Until(() => Idle() && GameWorld.Find(Activity + "/m_ActivityParent/ActivityNode(Clone)") != null));
 		Assert.Equal(10, UserData.getInstance().getPlayerInfo().exp);
 		Close(Activity);
