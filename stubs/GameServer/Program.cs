@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Threading;
 using System.Reflection;
 using LitJson;
 using TaltaNex.Communion;
@@ -46,13 +45,14 @@ public static class ServersStandIn
         JRCom_MessageCodec codec = new JRCom_MessageCodec(new Recognizer(), devBuild);
         HttpListener listener = null;
         // any host name: the server names the code uses reach it through /etc/hosts, or through a proxy setting;
-        // a connection that arrives while the listener starts can fail the start (ArgumentNullException): start again
+        // a connection that arrives while the listener starts can fail the start (ArgumentNullException) and leave its
+        // socket bound until it is finalized: start again once it is
         for (int tries = 1; listener == null; tries++)
         {
             listener = new HttpListener();
             foreach (int port in ports) listener.Prefixes.Add("http://*:" + port + "/");
             try { listener.Start(); }
-            catch (ArgumentNullException) when (tries < 10) { listener.Close(); listener = null; Thread.Sleep(100); }
+            catch (ArgumentNullException) when (tries < 10) { listener = null; GC.Collect(); GC.WaitForPendingFinalizers(); }
         }
         Console.WriteLine("listening on ports " + string.Join(", ", ports) + (devBuild ? ", dev key" : ", release key") + ", data " + data);
         while (true)

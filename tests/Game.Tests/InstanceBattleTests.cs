@@ -82,15 +82,18 @@ public class InstanceBattleTests
 	[Fact]
 	public void ATaskGoingToALockedStageShowsItsStageMapWhereTheBattleGivesItsToast()
 	{
-		GameWorld.ToMainMenu();
-		// what the task's "go" does (ManageDialog.OnToDoTaskClicked) for task 2, stage 1-2, which a new player has not reached
-		CurrectInstanceInfo info = CurrectInstanceInfo.getInstance();
-		info.InstanceGroupInfo = PersistenceGameData.getInstance().getInstanceGroupInfo(1);
-		info.InstanceInfo = PersistenceGameData.getInstance().getInstanceInfo(1, 1);
-		info.StageInfo = PersistenceGameData.getInstance().getStageInfo(1, 2, 1);
-		info.Mode = 1;
-		info.ShowTaskStage = true;
-		GameWorld.Load("InstanceScene");
+		// task 2 (stage 1-2, which a new player has not reached) is under way: its "go"
+		const string tasks = "QuestTask(Clone)/taskListManager/", dialog = tasks + "dialogManager";
+		Edit(221030, "\"taskStatus\": 4", "\"taskStatus\": 1");
+		try
+		{
+			GameWorld.ToMainMenu();
+			GameWorld.Run("send MainMenuUI OnQuestClicked");
+			Assert.True(GameWorld.Until(() => GameWorld.Find(tasks + "taskListGrid/TaskCell(Clone)") != null));
+			GameWorld.Run("send " + tasks + "taskListGrid/TaskCell(Clone) OnClick", "send " + dialog + " OnDialogClicked", "send " + dialog + " OnDialogClicked", "send " + dialog + "/optionButtonTransform OnClick");
+			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "InstanceScene" && GameWorld.Find("StageMap") != null));
+		}
+		finally { Reply(221030, null); }
 		Assert.NotNull(GameWorld.Find("StageMap/UI_StageBtns1/onSprite"));
 		GameWorld.Run("send StageMap onNormalBattleClicked");
 		Assert.Equal(StringInfo.getString(StringInfo.STR_CAN_NOT_DO_TASK), Label("Toast(Clone)/UI_ToastText"));
