@@ -43,8 +43,9 @@ namespace UnityEngine
         }
 
         // the level is changed at the end of the frame; an asynchronous load ends a frame later, the old scene shown meanwhile
-        public static void LoadLevel(string name) { if (LoadLevelAsync(name) != null) PlayerLoop.pendingFrame = Time.frameCount; }
-        public static AsyncOperation LoadLevelAsync(string levelName)
+        public static void LoadLevel(string name) => Pend(name, 0);
+        public static AsyncOperation LoadLevelAsync(string levelName) => Pend(levelName, 1);
+        static AsyncOperation Pend(string levelName, int frames)
         {
             if (levelName == null || !SceneRegistry.scenes.ContainsKey(levelName))
             {
@@ -52,7 +53,7 @@ namespace UnityEngine
                 return null;
             }
             PlayerLoop.pendingLevel = levelName;
-            PlayerLoop.pendingFrame = Time.frameCount + 1;
+            PlayerLoop.pendingFrame = Time.frameCount + frames;
             return PlayerLoop.pendingLoad = PlayerLoop.pendingLoad ?? new AsyncOperation();
         }
         // destroy what DontDestroyOnLoad did not keep; make one object per registered root script, wired, then awake

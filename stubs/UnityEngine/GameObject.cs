@@ -445,13 +445,12 @@ namespace UnityEngine
                         Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
                         // an array of objects: the number of blank elements, or each one's description or path; else the values
                         var a = Array.CreateInstance(et, v.ValueKind == System.Text.Json.JsonValueKind.Array ? v.GetArrayLength() : v.GetInt32());
-                        object field = list ? Activator.CreateInstance(ft, a) : a;
+                        var field = list ? (IList)Activator.CreateInstance(ft, a) : a;
                         for (int i = 0; i < a.Length; i++)
                         {
                             int at = i;
-                            object x = v.ValueKind != System.Text.Json.JsonValueKind.Array ? Blank(et, f.Name + i, c.go, chain, depth)
-                                : Value(v[i], et, f.Name + i, c, chain, depth, o => { if (list) ((IList)field)[at] = o; else a.SetValue(o, at); });
-                            if (list) ((IList)field)[i] = x; else a.SetValue(x, i);
+                            field[i] = v.ValueKind != System.Text.Json.JsonValueKind.Array ? Blank(et, f.Name + i, c.go, chain, depth)
+                                : Value(v[i], et, f.Name + i, c, chain, depth, o => field[at] = o);
                         }
                         f.SetValue(c, field);
                     }

@@ -48,7 +48,7 @@ namespace UnityEngine
             Time.gameTime += Time.deltaTime;
 
             foreach (MonoBehaviour mb in Scripts())
-                if (!mb.started && !mb.destroyed && mb.enabledFlag && mb.go.activeInHierarchy) { mb.started = true; Messages.Call(mb, "Start", null); }
+                if (!mb.started && Live(mb)) { mb.started = true; Messages.Call(mb, "Start", null); }
 
             fixedTime += Time.deltaTime;
             float dt = Time.deltaTime;
@@ -101,9 +101,10 @@ namespace UnityEngine
                 foreach (Component c in g.comps) if (c is MonoBehaviour mb && mb.awoken && mb.enabledFlag && !mb.destroyed) list.Add(mb);
             return list;
         }
+        static bool Live(MonoBehaviour mb) => !mb.destroyed && mb.enabledFlag && mb.go.activeInHierarchy;
         static void CallLive(MonoBehaviour mb, string message)
         {
-            if (!mb.destroyed && mb.enabledFlag && mb.go.activeInHierarchy) Messages.Call(mb, message, null);
+            if (Live(mb)) Messages.Call(mb, message, null);
         }
 
         /// <summary>Destroys every object (kept ones too), coroutines and invocations; for tests.</summary>
