@@ -84,7 +84,7 @@ public static class GameWorld
 		Load("LoginScene");
 		Run("send InitGame LogoEnd");
 		Until(() => Find("InitGame/UI_StartGameBtn") != null);
-		Run("send InitGame onLoginClicked");
+		Run("send InitGame/UI_StartGameBtn OnClick");
 		Until(() => Find("ChooseServer(Clone)/UI_NewTourButton") != null);
 	}
 
@@ -93,9 +93,9 @@ public static class GameWorld
 	public static void ToMainMenu()
 	{
 		Login();
-		Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		Run("send ChooseServer(Clone)/UI_NewTourButton OnClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
 		Until(() => Find("Story(Clone)") != null);
-		for (int i = 0; i < 7; i++) Run("send Story(Clone) PlayNextGuide");
+		for (int i = 0; i < 7; i++) Run("wait 1.1", "send Story(Clone)/m_NextGuideButton OnClick");   // the button shows a second into each clip
 		Run("send ChoosePlant(Clone) StartGame");
 		Until(() => Application.loadedLevelName == "MainMenuScene" && Find("MainMenuUI") != null);
 		// the main menu asks for the continue-login award behind the waiting overlay

@@ -123,7 +123,7 @@ public class LoginChainTests
 	public void AnEmptyNicknameIsRefusedThenTheRoleCarriesTheGenderAndPortraitPicked()
 	{
 		GameWorld.Login();
-		GameWorld.Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput ", "send ChooseRole(Clone) OnCreatRoleClick");
+		GameWorld.Run("send ChooseServer(Clone)/UI_NewTourButton OnClick", "type ChooseRole(Clone)/UI_NickInput ", "send ChooseRole(Clone) OnCreatRoleClick");
 		Assert.Equal(StringInfo.getString(StringInfo.STR_INPUT_NICKNAME), Label("Toast(Clone)/UI_ToastText"));
 		GameWorld.Run("wait 1");
 		Assert.NotNull(GameWorld.Find("ChooseRole(Clone)"));
@@ -141,13 +141,13 @@ public class LoginChainTests
 	public void TheStoryPlaysSevenClipsThenOffersTheFirstPlants()
 	{
 		GameWorld.Login();
-		GameWorld.Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		GameWorld.Run("send ChooseServer(Clone)/UI_NewTourButton OnClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Story(Clone)") != null));
 		GameWorld.Run("wait 1");
 		Assert.Equal(StringInfo.getString(StringInfo.STR_STORY_1), Label("Story(Clone)/m_TextAni"));
-		for (int i = 0; i < 6; i++) GameWorld.Run("send Story(Clone) PlayNextGuide");
+		for (int i = 0; i < 6; i++) GameWorld.Run("wait 1.1", "send Story(Clone)/m_NextGuideButton OnClick");
 		Assert.Null(GameWorld.Find("ChoosePlant(Clone)"));
-		GameWorld.Run("send Story(Clone) PlayNextGuide");
+		GameWorld.Run("wait 1.1", "send Story(Clone)/m_NextGuideButton OnClick");
 		Assert.NotNull(GameWorld.Find("ChoosePlant(Clone)"));
 		Assert.Equal(3, GameWorld.Find("ChoosePlant(Clone)/UIListLayer(Clone)/mListParent").transform.childCount);
 	}
@@ -156,9 +156,9 @@ public class LoginChainTests
 	public void ChoosingTheFirstPlantSendsItsIdThenEntersTheGame()
 	{
 		GameWorld.Login();
-		GameWorld.Run("send ChooseServer(Clone) onStartGameClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
+		GameWorld.Run("send ChooseServer(Clone)/UI_NewTourButton OnClick", "type ChooseRole(Clone)/UI_NickInput Tester", "send ChooseRole(Clone) OnCreatRoleClick");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Story(Clone)") != null));
-		for (int i = 0; i < 7; i++) GameWorld.Run("send Story(Clone) PlayNextGuide");
+		for (int i = 0; i < 7; i++) GameWorld.Run("wait 1.1", "send Story(Clone)/m_NextGuideButton OnClick");
 		Assert.Contains("121602 CollectPlantsReq {\"plantId\":1001", Requests(121607, "send ChoosePlant(Clone) StartGame"));
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "MainMenuScene"));
 	}

@@ -227,19 +227,19 @@ public class PlantTests : IDisposable
 		Reply("221111", "{\"balanceInfo\":{\"balanceType\":2,\"balance\":90}}");
 		Enter();
 		GameWorld.Run("send SpriteHouseMainLayer ShowPlantSkillUpgrade", "wait 0.5", "send UIPlantSkillLayer(Clone)/m_UISkillSlotList0 OnClick", "wait 0.5");
-		Assert.Contains("121112 UpgradeSkillReq {\"playerPlantId\":\"p1\",\"skillId\":101,\"costType\":1", Heard("send StudyLayer(Clone)/m_upgradeInfo UpdateSkillByDiamond"));
+		Assert.Contains("121112 UpgradeSkillReq {\"playerPlantId\":\"p1\",\"skillId\":101,\"costType\":1", Heard("send StudyLayer(Clone)/m_upgradeInfo/m_upgrade OnClick"));
 		Assert.Equal("LV.2", Label("UIPlantSkillLayer(Clone)/m_UISkillSlotList0/m_skillLevel"));
 		Assert.Equal("800", Label("StudyLayer(Clone)/m_balanceCoinNum"));
 		GameWorld.Run("send StudyLayer(Clone) StudyClose");
 		// the passive slot: study skill 201 paying with its book (the first radio), equip it, then upgrade it
 		GameWorld.Run("send UIPlantSkillLayer(Clone)/m_UISkillSlotList1 OnClick", "wait 0.5", "send StudyLayer(Clone)/m_skillListGrid/SkillListItem(Clone) OnClick", "send StudyLayer(Clone)/m_studyInfo/radio1 OnClick");
-		string study = Heard("send StudyLayer(Clone)/m_studyInfo Study");
+		string study = Heard("send StudyLayer(Clone)/m_studyInfo/m_studyBtn OnClick");
 		Assert.Contains("121111 SkillStudyReq {\"playerPlantId\":\"p1\",\"operType\":1,\"consumeType\":1,\"studySkillId\":201", study);
 		Assert.Equal("90", Label("StudyLayer(Clone)/m_balanceDiamondNum"));
-		string equip = Heard("send StudyLayer(Clone)/m_upgradeInfo Equip");
+		string equip = Heard("send StudyLayer(Clone)/m_upgradeInfo/m_equip OnClick");
 		Assert.Contains("121111 SkillStudyReq {\"playerPlantId\":\"p1\",\"operType\":2,\"consumeType\":2,\"studySkillId\":201,\"replacedSkillId\":0", equip);
 		Assert.Equal("Skill 4", Label("UIPlantSkillLayer(Clone)/m_UISkillSlotList1/m_plantSkillName"));
-		Assert.Contains("\"skillId\":201,\"costType\":1", Heard("send StudyLayer(Clone)/m_upgradeInfo UpdateSkillByDiamond"));
+		Assert.Contains("\"skillId\":201,\"costType\":1", Heard("send StudyLayer(Clone)/m_upgradeInfo/m_upgrade OnClick"));
 		Assert.Equal("LV.2", Label("UIPlantSkillLayer(Clone)/m_UISkillSlotList1/m_skillLevel"));
 	}
 
@@ -257,7 +257,7 @@ public class PlantTests : IDisposable
 		Assert.Equal(new[] { "Material 1", "Material 2", "敬请期待" }, Labels("UIMaterialMix(Clone)/materialMixMap/m_materialRoadmapParent"));
 		Assert.Equal(2, GameWorld.Find("UIMaterialMix(Clone)/materialMixMap/m_materialRoadmapParent").GetComponentsInChildren<UISprite>().Length);
 		// the reply (221106) carries update tag 4: the material store is asked for again (221102)
-		string heard = Heard("send UIMaterialMix(Clone) OKButtonClick");
+		string heard = Heard("send UIMaterialMix(Clone)/m_okButton OnClick");
 		Assert.Contains("121106 ExchangeGoodsReq {\"exchangeId\":1,\"exchangeNum\":1", heard);
 		Assert.Contains("121102 GetRepositoryMaterialReq", heard);
 		GameWorld.Run("wait 0.5");

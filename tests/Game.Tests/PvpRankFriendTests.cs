@@ -30,7 +30,7 @@ public class PvpRankFriendTests
 
 		GameWorld.Run("send SettleSceneManager OnPVPSettleContinueClicked");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("MatchLayer(Clone)") != null && GameWorld.Find("LevelUpTip(Clone)") != null));
-		GameWorld.Run("send LevelUpTip(Clone) onBtnClicked", "send MatchLayer(Clone) Close", "wait 1", "send MatchMainLayer OnSoloItem");
+		GameWorld.Run("send LevelUpTip(Clone)/UI_OK_Btn OnClick", "send MatchLayer(Clone) Close", "wait 1", "send MatchMainLayer OnSoloItem");
 		Assert.True(GameWorld.Until(() => Label("MatchLayer(Clone)/m_playerLayerInfo/m_myRank") == "120"));
 		GameWorld.Run("wait 1");
 		Assert.Null(GameWorld.Find("LevelUpTip(Clone)"));

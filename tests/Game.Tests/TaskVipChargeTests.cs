@@ -84,7 +84,8 @@ public class TaskVipChargeTests
 		Assert.Equal(150, player.diamond);
 		Assert.Equal("Clear stage 1-2", Label(Tasks + "/taskListGrid/TaskCell/TaskName"));   // the server's new list
 		GameWorld.Run("send QuestTask(Clone) OnExitClicked");
-		Close("LevelUpTip(Clone)");
+		Tap("LevelUpTip(Clone)/UI_OK_Btn");
+		Assert.Null(GameWorld.Find("LevelUpTip(Clone)"));
 	}
 
 	[Fact]

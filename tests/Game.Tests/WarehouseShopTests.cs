@@ -31,15 +31,15 @@ public class WarehouseShopTests
 		Assert.Equal("Gift Package 1", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel"));
 
 		// open the gift package: the goods it held and the new coin balance
-		GameWorld.Run("send WarehouseLayer(Clone) Use");
+		GameWorld.Run("send WarehouseLayer(Clone)/m_warehouseLeftItem/m_magicUseBtn OnClick");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Dialog_Icon(Clone)") != null));
 		Assert.Equal("x2", Label("Dialog_Icon(Clone)/UI_Icon/UI_Number"));
 		Assert.Equal("1500", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/m_coinNum"));
-		GameWorld.Run("send Dialog_Icon(Clone) onBtnClicked");
+		GameWorld.Run("send Dialog_Icon(Clone)/UI_OK_Btn OnClick");
 		Settle();
 
 		// use a magic: its effect, then the list comes back with the magic still selected (the refreshed store, 221101, has no package)
-		GameWorld.Run("send WarehouseLayer(Clone)/mItemParent0/0 OnClick", "send WarehouseLayer(Clone) Use");
+		GameWorld.Run("send WarehouseLayer(Clone)/mItemParent0/0 OnClick", "send WarehouseLayer(Clone)/m_warehouseLeftItem/m_magicUseBtn OnClick");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Dialog_Text(Clone)") != null));
 		Assert.Equal("Skill Book 1 used", Label("Dialog_Text(Clone)/UI_Context"));
 		GameWorld.Run("send Dialog_Text(Clone) onOneClicked");
@@ -47,7 +47,7 @@ public class WarehouseShopTests
 		Assert.Equal("Skill Book 1", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel"));
 
 		// sell 3 of 5 with the slider: 3 x 20 coins shown, the new balance, the dialog stays for the other 2
-		GameWorld.Run("send WarehouseLayer(Clone) Sell", "send WarehouseLayer(Clone)/mSell Add", "send WarehouseLayer(Clone)/mSell Add");
+		GameWorld.Run("send WarehouseLayer(Clone)/m_warehouseLeftItem/m_magicSellBtn OnClick", "send WarehouseLayer(Clone)/mSell Add", "send WarehouseLayer(Clone)/mSell Add");
 		Assert.Equal("x 60", Label("WarehouseLayer(Clone)/mSell/m_num"));
 		GameWorld.Run("send WarehouseLayer(Clone)/mSell RealSell");
 		Assert.True(GameWorld.Until(() => Label("WarehouseLayer(Clone)/m_warehouseLeftItem/m_coinNum") == "1060"));
@@ -64,14 +64,14 @@ public class WarehouseShopTests
 		// the material tab: the second material, 2 of 4 sold with the slider
 		GameWorld.Run("send WarehouseLayer(Clone)/m_group/m_MenuGroup1 OnClick", "send WarehouseLayer(Clone)/mItemParent1/WarehouseItem(Clone)[1] OnClick");
 		Assert.Equal("Material 2", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel"));
-		GameWorld.Run("send WarehouseLayer(Clone) Sell", "send WarehouseLayer(Clone)/mSell Add");
+		GameWorld.Run("send WarehouseLayer(Clone)/m_warehouseLeftItem/m_materialSellBtn OnClick", "send WarehouseLayer(Clone)/mSell Add");
 		Assert.Contains("121109 QuickTradeReq {\"goodsId\":\"5002\",\"goodsType\":5,\"goodsNum\":2", PlantTests.Heard("send WarehouseLayer(Clone)/mSell RealSell"));
 		GameWorld.Run("send WarehouseLayer(Clone)/mSell HideSell");
 
 		// the temporary store: its first page, then take the good
 		GameWorld.Run("send WarehouseLayer(Clone)/m_group/m_MenuGroup2 OnClick");
 		Assert.True(GameWorld.Until(() => Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel") == "Material 1"));
-		GameWorld.Run("send WarehouseLayer(Clone) Take");
+		GameWorld.Run("send WarehouseLayer(Clone)/m_warehouseLeftItem/m_tempTakeBtn OnClick");
 		// (the sell's toast may still show: it came with the refreshed store)
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Toast(Clone)/UI_ToastText") != null && Label("Toast(Clone)/UI_ToastText") == StringInfo.getString(StringInfo.STR_TAKE_SUC)));
 		GameWorld.Run("send WarehouseLayer(Clone) Close", "wait 3");
