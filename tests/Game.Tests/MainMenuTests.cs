@@ -134,7 +134,7 @@ public class MainMenuTests
 		{
 			AutoDataUpdateHelper.getInstance().addAutoUpdateEvent(0, DataConfig.BGUPDATE_PLAYER_INFO);
 			Assert.True(GameWorld.Until(() => GameWorld.Find("Dialog_Text(Clone)") != null, 60));
-			GameWorld.Run("send Dialog_Text(Clone) onTwoeClicked");   // cancel
+			GameWorld.Run("send Dialog_Text(Clone)/UI_TwoBtn_Group/UI_TwoBtn_Right OnClick");   // cancel
 			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "LoginScene"));
 			Assert.Empty(GameWorld.Find("GameLogic").GetComponentsInChildren<BaseTimeTask>());
 		}
@@ -217,7 +217,7 @@ public class MainMenuTests
 		{
 			GameWorld.Run("send MainMenuUI OnPlayerIconClicked");
 			Assert.Equal("Tester", Label("PlayerInfo(Clone)/m_playerName"));
-			GameWorld.Run("send PlayerInfo(Clone) ChangeIDButton", "send Dialog_Text(Clone) onTwoeClicked");   // OK
+			GameWorld.Run("send PlayerInfo(Clone) ChangeIDButton", "send Dialog_Text(Clone)/UI_TwoBtn_Group/UI_TwoBtn_Right OnClick");   // OK
 			Assert.True(GameWorld.Until(() => Application.loadedLevelName == "LoginScene"));
 			Assert.True(loggedOut);
 			Assert.Empty(GameWorld.Find("GameLogic").GetComponentsInChildren<BaseTimeTask>());
@@ -270,7 +270,7 @@ public class MainMenuTests
 		Input.keysDown.Add(KeyCode.Escape);
 		GameWorld.Run("wait 0.1");
 		Assert.Equal(StringInfo.STR_EXIT_GAME, Label("Dialog_Text(Clone)/UI_Context"));
-		GameWorld.Run("send Dialog_Text(Clone) onTwoeClicked");   // OK
+		GameWorld.Run("send Dialog_Text(Clone)/UI_TwoBtn_Group/UI_TwoBtn_Right OnClick");   // OK
 		Assert.True(Application.isQuitting);
 		GameWorld.Run("send Dialog_Text(Clone) onCloseClicked");
 	}

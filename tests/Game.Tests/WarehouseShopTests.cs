@@ -42,7 +42,7 @@ public class WarehouseShopTests
 		GameWorld.Run("send WarehouseLayer(Clone)/mItemParent0/0 OnClick", "send WarehouseLayer(Clone)/m_warehouseLeftItem/m_magicUseBtn OnClick");
 		Assert.True(GameWorld.Until(() => GameWorld.Find("Dialog_Text(Clone)") != null));
 		Assert.Equal("Skill Book 1 used", Label("Dialog_Text(Clone)/UI_Context"));
-		GameWorld.Run("send Dialog_Text(Clone) onOneClicked");
+		GameWorld.Run("send Dialog_Text(Clone)/UI_OneBtn_Group/UI_OneBtn_Center OnClick");
 		Settle();
 		Assert.Equal("Skill Book 1", Label("WarehouseLayer(Clone)/m_warehouseLeftItem/mNameLabel"));
 
@@ -58,7 +58,7 @@ public class WarehouseShopTests
 		// a locked cell: 20 unlocked, the 22nd clicked buys cells 21 and 22 (cap_repository_unlock: 21 + 22 diamonds)
 		GameWorld.Run("send WarehouseLayer(Clone)/mItemParent0/WarehouseItem(Clone)[20] OnClick");
 		Assert.Contains("43", Label("Dialog_Text(Clone)/UI_Context"));
-		GameWorld.Run("send Dialog_Text(Clone) onTwoeClicked");
+		GameWorld.Run("send Dialog_Text(Clone)/UI_TwoBtn_Group/UI_TwoBtn_Right OnClick");
 		Assert.True(GameWorld.Until(() => Label("WarehouseLayer(Clone)/m_warehouseLeftItem/m_diamondNum") == "97"));
 
 		// the material tab: the second material, 2 of 4 sold with the slider
