@@ -56,13 +56,16 @@ namespace TaltaNex.Communion
 				}			
 				using (HttpWebResponse response = (HttpWebResponse)request.GetResponse()) {
 					if (response.StatusCode == HttpStatusCode.OK || response.StatusCode == HttpStatusCode.PartialContent) {
+						if (response.StatusCode == HttpStatusCode.OK) {
+							fileSize = 0;
+						}
 						long responseLength = response.ContentLength;
 						using (Stream httpStream = response.GetResponseStream()) {
-							using (FileStream fsStream = File.Open(m_SavePath, FileMode.OpenOrCreate)) {
+							using (FileStream fsStream = File.Open(m_SavePath, fileSize > 0 ? FileMode.OpenOrCreate : FileMode.Create)) {
 								fsStream.Seek(fileSize, SeekOrigin.Current);
 								int currentSize = 0;
 								int recvSize = 0;
-								while (fileSize + currentSize < responseLength) {
+								while (responseLength < 0 || currentSize < responseLength) {
 									recvSize = httpStream.Read(byteBuff, 0, byteBuff.Length);
 									if (recvSize <= 0) {
 										break;
@@ -70,7 +73,9 @@ namespace TaltaNex.Communion
 									fsStream.Write(byteBuff, 0, recvSize);
                                     fsStream.Flush();
 									currentSize += recvSize;
-									m_DownloadProgress = (float)(fileSize + currentSize) / (float)responseLength;
+									if (responseLength > 0) {
+										m_DownloadProgress = (float)(fileSize + currentSize) / (float)(fileSize + responseLength);
+									}
 								}
 							}
 						}
