@@ -115,7 +115,7 @@ namespace TaltaNex.Database
         /// </summary>
         public T getDataObject<T>(SqliteDataReader reader) where T : new()
         {
-            T obj = default(T);
+            object obj = default(T);
             // Only reference types start as null and get a new instance here.
             if (obj == null)
             {
@@ -175,7 +175,7 @@ namespace TaltaNex.Database
                     throw ex;
                 }
             }
-            return obj;
+            return (T)obj;
         }
     }
 
