@@ -231,6 +231,8 @@ namespace TaltaNex.Resource
 				res_data resData = JRPersistenceResourceData.getInstance ().getResourceByteFlow ("base.db");
 				if (resData != null) {
 					UnPackBaseDBAndUpdateFileEnd (resData.res_content);
+				} else {
+					UpdateResourceEnd ();
 				}
 
 			} else {
@@ -405,6 +407,7 @@ namespace TaltaNex.Resource
 		//发出资源更新完成消息------外部统一关闭更新的入口
 		public void I_UpdateEnd (int code, string error)
 		{
+			m_isResUpdating = false;
 			//发出委托,让游戏部分自行处理
 			if (m_updateEnd != null) {
 				m_updateEnd (code, error);
