@@ -89,8 +89,11 @@ namespace TaltaNex.Resource
 			SqliteDataReader reader = null;
 			SDKResourceInfo info = new SDKResourceInfo();
 			res_info resourceInfo = this.getResourceInfo();
-			// With no res_info row the lookup is skipped and an empty info object is returned, not
-			// null.
+			// With no res_info row the lookup is skipped and null is returned.
+			if (resourceInfo == null)
+			{
+				return null;
+			}
 			if (resourceInfo != null)
 			{
 				int cachedResVer = resourceInfo.res_version;
