@@ -125,23 +125,6 @@ namespace Game.Tests
 			return manager;
 		}
 
-		static int UpdateEndCode(Action send)
-		{
-			int code = -1;
-			JRResourceUpdate.UpdateEnd onEnd = (resCode, message) => code = resCode;
-			JRResourceUpdate.getInstance().m_updateEnd += onEnd;
-			try
-			{
-				send();
-				Assert.True(RunFramesUntil(() => code != -1), "the update never ended");
-				return code;
-			}
-			finally
-			{
-				JRResourceUpdate.getInstance().m_updateEnd -= onEnd;
-			}
-		}
-
 		[Fact]
 		public void PlantResRequestGetsDecodedReply()
 		{
@@ -164,12 +147,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SendWithNothingListeningEndsTheUpdateWithAnError()
+		public void SendWithNothingListeningHandsTheFailureToItsSender()
 		{
 			bool answered = false;
-			int code = UpdateEndCode(() => ManagerOn(LoopbackResourceServer.FreePort()).sendRequest(JRNetConfig.RESOURCE_SERVER_TAG,
-				JRMessageCodeConfig.GetUpdatePlantResReq_Code, CodecTests.PlantResRequest(), msg => answered = true, null));
-			Assert.Equal(JRNetConfig.RES_UPDATE_RES_ERROR, code);
+			JRCom_Message failed = null;
+			ManagerOn(LoopbackResourceServer.FreePort()).sendRequest(JRNetConfig.RESOURCE_SERVER_TAG,
+				JRMessageCodeConfig.GetUpdatePlantResReq_Code, CodecTests.PlantResRequest(), msg => answered = true, msg => failed = msg);
+			Assert.True(RunFramesUntil(() => failed != null), "the sender never heard of the failure");
 			Assert.False(answered);
 		}
 

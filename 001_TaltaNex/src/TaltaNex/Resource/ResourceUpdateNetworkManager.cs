@@ -214,8 +214,20 @@ namespace TaltaNex.Resource
 
         private void onMsgSendFail(JRCom_Message sendMsg)
         {
+            SendMessageArgs m = null;
+            if (m_SendMessages.TryGetValue(sendMsg.head.firstTransaction, out m))
+            {
+                m_SendMessages.Remove(sendMsg.head.firstTransaction);
+                if (m.sendFailCallback != null)
+                {
+                    m.sendFailCallback(sendMsg);
+                }
+            }
 
-            JRResourceUpdate.getInstance().I_UpdateEnd(JRNetConfig.RES_UPDATE_RES_ERROR, "");
+            if (JRResourceUpdate.getInstance().IsResUpdating())
+            {
+                JRResourceUpdate.getInstance().I_UpdateEnd(JRNetConfig.RES_UPDATE_RES_ERROR, "");
+            }
         }
 
         void onRetryClicked(object obj)
