@@ -68,8 +68,8 @@ public class AtlasNum : MonoBehaviour
         if (cornor == Cornor.CENTER)
         {
             // Centres the row around the origin; with mPicWidth 20, no xOffset and 3 digits, the
-            // positions are -30, -10 and 10 in integer math.
-            image.transform.localPosition = new Vector3(index * mPicWidth + index * xOffset - mPicWidth * mNumCount / 2 - (mNumCount - 1) * xOffset, 0, 0);
+            // positions are -20, 0 and 20 in integer math.
+            image.transform.localPosition = new Vector3(index * mPicWidth + index * xOffset - mPicWidth * mNumCount / 2 + mPicWidth / 2 - (mNumCount - 1) * xOffset / 2, 0, 0);
         }
         else if (cornor == Cornor.LEFT)
         {
