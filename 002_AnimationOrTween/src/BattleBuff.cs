@@ -29,6 +29,7 @@ public class BattleBuff : MonoBehaviour {
 	/// </summary>
 	public float playAnimationWithDelay(float delay)
 	{
+		gameObject.active = true;
 		StartCoroutine(delayPlayAnimation(delay));
 		
 		return animation["buff"].length;
