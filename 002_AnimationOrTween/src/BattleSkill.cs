@@ -17,6 +17,7 @@ public class BattleSkill : MonoBehaviour {
 	
 	public float playAnimationWithDelay(float delay)
 	{
+		gameObject.active = true;
 		StartCoroutine(delayPlayAnimation(delay));
 		
 		// Length comes from the SkillAnimation setting, not from any clip.
