@@ -25,11 +25,12 @@ public class DialogText : MonoBehaviour
 	public System.Collections.Generic.List<Camera> m_cameraList;
 
 	/// <summary>
-	/// Static and shared by every instance: it picks the top layer or the special layer in both
-	/// Start and OnDestroy, so changing it while a dialog is open makes the two calls use different
-	/// layers.
+	/// Static and shared by every instance: Start reads it to pick the top layer or the special
+	/// layer, and OnDestroy removes the dialog from the layer chosen in Start.
 	/// </summary>
 	public  static bool isCommon = false;
+
+	private bool m_inSpecialLayer = false;
 
 	/// <summary>
 	/// Resets the title and every button caption before each show, so a caption from an earlier
@@ -50,6 +51,7 @@ public class DialogText : MonoBehaviour
 
 	void  Start()
 	{
+		m_inSpecialLayer = isCommon;
 		if (!isCommon) {
 						LayerManager.getInstance ().addTopLayer (gameObject);
 				} else {
@@ -59,7 +61,7 @@ public class DialogText : MonoBehaviour
 	
 	void  OnDestroy()
 	{
-		if (! isCommon) {
+		if (! m_inSpecialLayer) {
 						LayerManager.removeTopLayer (gameObject);
 				} else {
 						LayerManager.removeSpecialLayer (gameObject);
@@ -114,9 +116,8 @@ public class DialogText : MonoBehaviour
         {
             if (m_CancelBtnDefine != null)
             {
-                // The cancel listener is sent the centre or left button's obj, not the cancel
-                // define's own obj.
-                m_CancelBtnDefine.ClickBtnListener.SendMessage(m_CancelBtnDefine.ClickFuncName, m_OneBtnDefine.obj, SendMessageOptions.DontRequireReceiver);
+                // The cancel listener is sent the cancel define's own obj.
+                m_CancelBtnDefine.ClickBtnListener.SendMessage(m_CancelBtnDefine.ClickFuncName, m_CancelBtnDefine.obj, SendMessageOptions.DontRequireReceiver);
             }
         }
         catch (System.Exception err) { }
