@@ -388,7 +388,7 @@ public class GetBlessResp : ResponseGameHead
     [JRCom_Field(fieldIndex = 20)]
     public List<BalanceInfo> balanceInfo;
 
-    [JRCom_Field(fieldIndex = 20)]
+    [JRCom_Field(fieldIndex = 21)]
     public String blessDesc;
 };
 
@@ -437,6 +437,7 @@ public class GetBuddyMsgNotifyReq : RequestPlatformHead
 [JRCom_Message(encrypt = true, autoRetry = true)]
 public class GetBuddyMsgNotifyResp : BaseResponseHead
 {
+    [JRCom_Field(fieldIndex = 20)]
     public List <MessageNotify> buddyMsgNotifyList;
 };
 
