@@ -77,6 +77,7 @@ public class ManageEvolutionInfo : MonoBehaviour {
 		// Clears the previous plant first, so every early return below leaves blank labels and a
 		// disabled button.
 		resumeInitState();
+		usedMaterialCost = null;
 		
 		//初始化左侧植物基础信息
 		int oriPlantId = plantInfo.plantDetail.plant_id;
