@@ -119,7 +119,7 @@ public class ManageEvolutionMap : MonoBehaviour {
 				//arrow layout
 				UISprite sprite = arrow.GetComponentInChildren<UISprite>() as UISprite;
 				// The 180 component rotates the arrow to point left on reversed lines.
-				sprite.transform.localRotation = oddLine ? new Quaternion(0f, 0f, 0f, 0f) : new Quaternion(0f, 180f, 0f, 0f);
+				sprite.transform.localRotation = oddLine ? Quaternion.identity : new Quaternion(0f, 180f, 0f, 0f);
 			}
 			else if(row_num == 1)
 			{
@@ -131,7 +131,7 @@ public class ManageEvolutionMap : MonoBehaviour {
 				
 				//arrow layout
 				UISprite sprite = arrow.GetComponentInChildren<UISprite>() as UISprite;
-				sprite.transform.localRotation = oddLine ? new Quaternion(0f, 0f, 0f, 0f) : new Quaternion(0f, 180f, 0f, 0f);
+				sprite.transform.localRotation = oddLine ? Quaternion.identity : new Quaternion(0f, 180f, 0f, 0f);
 			}
 			else if(row_num == 2)
 			{
