@@ -114,6 +114,7 @@ public class ManagePlantArray : MonoBehaviour {
 		initBaseGrid();
 		// The grid has nine cells, so there are at most nine entries.
 		plantArrayList = new List<GameObject>(9);
+		if(plantList != null)
 		foreach(PlayerArrayInfo plantInfo in plantList){
 			GameObject plantCell = CommonFunc.CreateGameObject(gameObject, plantCellPrefab);
 			plantCell.transform.localScale = plantCell.transform.localScale;
