@@ -10,11 +10,24 @@ public class MessageListNode : MonoBehaviour {
 	public GameObject m_addFriendReq;/// 好友请求
 	public GameObject m_hello;
 	
+	private bool m_widthSaved;
+	private int m_defaultLineWidth;
+	
+	private void SaveLineWidth()
+	{
+		if(!m_widthSaved)
+		{
+			m_defaultLineWidth=m_content.lineWidth;
+			m_widthSaved=true;
+		}
+	}
+	
 	public void SetNodeInfo(string content,	string time,	int level,	int playerIcon,	int type) {
 		m_content.text = content;
 		m_level.text="LV "+level;
 		m_plantIcon.SetIconById(Globe.ICON_TYPE.ICON_TYPE_PLAYER,playerIcon);
 		m_time.text=time;
+		SaveLineWidth();
 		// Type 3 hides the hello button and keeps the friend request buttons. Type 5 does the
 		// reverse.
 		if(type==3)
@@ -38,13 +51,18 @@ public class MessageListNode : MonoBehaviour {
 	{
 		// Must match the rules in SetNodeInfo, because rows that are reused are updated through
 		// this method.
+		SaveLineWidth();
 		if(type==3)
 		{
 			m_hello.SetActiveRecursively(false);
+			m_addFriendReq.SetActiveRecursively(true);
+			m_content.lineWidth=m_defaultLineWidth;
 		}
 		else if(type==5)
 		{
 			m_addFriendReq.SetActiveRecursively(false);
+			m_hello.SetActiveRecursively(true);
+			m_content.lineWidth=m_defaultLineWidth;
 		}
 		else
 		{
