@@ -13,13 +13,13 @@ public class SettlePlantWidget : MonoBehaviour
 
 	/// <summary>
 	/// The quality value is mapped to the background through CommonFunc.GetPlantBgQuantity and
-	/// written to the sprite object's name.
+	/// set as the sprite's spriteName.
 	/// </summary>
 	public void showPlant(int plantId,string plantName,int planQuantity,int plantLevel,int plantDeltaExp,bool isLevelUp,bool isLevelMax)
 	{
 		UI_PlantName.text = plantName;
         ResourceLoader.getInstance().getIconById( plantId, UI_PlantIcon);
-	    UI_PlantBg.name = CommonFunc.GetPlantBgQuantity(planQuantity);
+	    UI_PlantBg.spriteName = CommonFunc.GetPlantBgQuantity(planQuantity);
 		UI_PlantLv.text = "LV." + plantLevel.ToString();
         if (isLevelUp)
         {
