@@ -126,8 +126,8 @@ public class StageMap : UnityEngine.MonoBehaviour
 	{
 		foreach(UIStageBtnWidget stageBtn in UI_StageBtns)
 		{
-			// Throws if a button has never been filled, since Stage is then unset.
-			if(stageBtn.Stage.stage_id == CurrectInstanceInfo.getInstance().StageInfo.stage_id)
+			// A button that has never been filled has no Stage and stays off.
+			if(stageBtn.Stage != null && stageBtn.Stage.stage_id == CurrectInstanceInfo.getInstance().StageInfo.stage_id)
 			{
 				stageBtn.SwitchOn = true;
 			}
@@ -216,6 +216,7 @@ public class StageMap : UnityEngine.MonoBehaviour
 	{
 		if(!UserInstanceData.getInstance().isStageAvailable(CurrectInstanceInfo.getInstance().InstanceInfo.instance_id, CurrectInstanceInfo.getInstance().StageInfo.stage_id, CurrectInstanceInfo.getInstance().Mode))
 		{
+			m_QuickBattle = false;
 			Toast.showToast(StringInfo.getString(StringInfo.STR_CAN_NOT_DO_TASK), ToastConfig.ToastShowLength.minddleLen);
 			return;
 		}
@@ -244,8 +245,7 @@ public class StageMap : UnityEngine.MonoBehaviour
 
 	private void onQuickBattleClicked()
 	{
-		// Never reset to false in this class, so a later normal battle from the same instance of
-		// this screen also goes to the settle scene.
+		// Reset to false once the request is refused, fails or gets an error reply.
 		m_QuickBattle = true;
 		onNormalBattleClicked();
 	}
@@ -322,6 +322,7 @@ public class StageMap : UnityEngine.MonoBehaviour
 			    PKNPCResp pkData = (PKNPCResp)recvData.message;	
 				if(pkData.errorCode != 0)
 				{
+					m_QuickBattle = false;
 					Toast.showToast(pkData.errorMessage, ToastConfig.ToastShowLength.longLen);
 					return;
 				}
@@ -387,6 +388,7 @@ public class StageMap : UnityEngine.MonoBehaviour
 			break;
 		case 122003:
 			Waiting.HideWaiting();
+			m_QuickBattle = false;
 			break;
 		}
 	}

@@ -123,6 +123,14 @@ public class InstanceBattleTests
 	public void AVipSkipsTheReplayOfAClearedStageThenFightsItQuickly()
 	{
 		ChooseStageAsVipWithInstanceCleared();
+		// a quick fight the server refuses, then the normal one still plays
+		Reply(222003, "{ \"errorCode\": 1, \"errorMessage\": \"Busy\" }");
+		try
+		{
+			GameWorld.Run("send StageMap/UI_QuickBattleBtn OnClick");
+			Assert.True(GameWorld.Until(() => GameWorld.Find("Toast(Clone)/UI_ToastText") != null && Label("Toast(Clone)/UI_ToastText") == "Busy"));
+		}
+		finally { Reply(222003, null); }
 		GameWorld.Run("send StageMap onNormalBattleClicked");
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene" && Time.timeScale == 1.5f));
 		GameWorld.Run("send BattleSceneManager/UI_Battle/UI_Skip_Btn OnClick");
