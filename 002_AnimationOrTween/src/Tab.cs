@@ -9,7 +9,7 @@ public class Tab : MonoBehaviour
 {
     public List<GameObject> buttonGameObject;
     /// <summary>
-    /// Holds only 3 entries, so Start fails for more than 3 buttons.
+    /// Native depth of each button sprite, recorded in Start.
     /// </summary>
     private List<int> buttonSpriteDepth = new List<int>() { 0, 0, 0 };
     private int mSelectBtn = 0;
@@ -55,9 +55,10 @@ public class Tab : MonoBehaviour
     void Start()
     {
         //here we need remmenber all native depth;
+        buttonSpriteDepth.Clear();
         for (int i = 0; i < buttonGameObject.Count; i++)
         {
-            buttonSpriteDepth[i] = buttonGameObject[i].GetComponentInChildren<UISlicedSprite>().depth;
+            buttonSpriteDepth.Add(buttonGameObject[i].GetComponentInChildren<UISlicedSprite>().depth);
         }
         InitTabSelectBtn();
     }
