@@ -76,5 +76,6 @@ public class UIChoosePlant : MonoBehaviour
 	
 	private void onNetworkFail(JRCom_Message sendData)
 	{
+		Waiting.HideWaiting();
 	}
 }
