@@ -30,7 +30,9 @@ public class UIMailLayer : MonoBehaviour
         // object.
         LayerManager.removeLayer(this.gameObject);
         // Lets the main menu recount unread mails after reads or deletes made here.
-        m_MainMenuUI.MailClose();
+        if (m_MainMenuUI != null) {
+            m_MainMenuUI.MailClose();
+        }
         Object.Destroy(this.gameObject);
     }
     //设置当前邮件
