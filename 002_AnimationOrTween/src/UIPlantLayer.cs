@@ -227,13 +227,19 @@ public class UIPlantLayer : MonoBehaviour
 		Debug.Log("currentPlantInfo.expGap="+playerPlantInfo.expGap);
 		Debug.Log("is not ReachMaxLevel");
 		
-		m_exp.text = playerPlantInfo.effortExp.ToString()+" / "+playerPlantInfo.expGap.ToString();
-		// The fill is the fraction of the level gained, for example 30 / 120 gives 0.25. An expGap
-		// of 0 divides a float by zero.
-		m_expBg.sliderValue = (float)playerPlantInfo.effortExp / (float)playerPlantInfo.expGap;
-		m_exp.gameObject.SetActiveRecursively(true);
-		m_expBg.gameObject.SetActiveRecursively(true);
-		m_levelMaxFlag.gameObject.SetActiveRecursively(false);
+		if (playerPlantInfo.isReachMaxLevel == 1) {
+			m_exp.gameObject.SetActiveRecursively(false);
+			m_expBg.gameObject.SetActiveRecursively(false);
+			m_levelMaxFlag.gameObject.SetActiveRecursively(true);
+		} else {
+			m_exp.text = playerPlantInfo.effortExp.ToString()+" / "+playerPlantInfo.expGap.ToString();
+			// The fill is the fraction of the level gained, for example 30 / 120 gives 0.25. A plant
+			// at its level cap shows the max-level flag instead.
+			m_expBg.sliderValue = (float)playerPlantInfo.effortExp / (float)playerPlantInfo.expGap;
+			m_exp.gameObject.SetActiveRecursively(true);
+			m_expBg.gameObject.SetActiveRecursively(true);
+			m_levelMaxFlag.gameObject.SetActiveRecursively(false);
+		}
 		plantLayerInfo.SetSumAptitudeAndAptitudeGrade(playerPlantInfo.plantAptitudeInfo.sumAptitude.ToString(), playerPlantInfo.plantAptitudeInfo.aptitudeGrade.ToString());
 		plantLayerInfo.ShowPolygen(playerPlantInfo, currentUserPlantInfo.plantInfo.plantId);
 	}
