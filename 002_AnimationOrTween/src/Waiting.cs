@@ -57,6 +57,7 @@ public class Waiting : MonoBehaviour
             LayerManager.removeTopLayer(mWaitingGo);
             mWaitingGo = null;
         }
+        nRetryTimes = 0;
     }
 
     void DialogOk(string data)
