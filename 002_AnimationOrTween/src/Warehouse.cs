@@ -345,7 +345,7 @@ public class Warehouse : MonoBehaviour
 
                 WarehouseItemInfo item = new WarehouseItemInfo();
                 item.iconId = m_MaterialList[idx].materialInfo.materiallnfo.materialIconId;
-                item.name = m_MaterialList[idx].materialDetail.material_name;
+                item.name = m_MaterialList[idx].materialDetail != null ? m_MaterialList[idx].materialDetail.material_name : string.Empty;
                 item.num = m_MaterialList[idx].materialInfo.materialNum;
                 item.coin = m_MaterialList[idx].materialInfo.materiallnfo.materialSellPrice;
                 SetCurrentWarehouseItem(item);
@@ -802,7 +802,7 @@ public class Warehouse : MonoBehaviour
             // response uses this flag to pick the entry one place earlier when it restores the
             // selection.
             if((m_MagicList[mSelectIdx - mPlayerPackageInfoList.Count].magicInfo.magicNum) == num &&
-                    (mSelectIdx == m_MagicList.Count))
+                    (mSelectIdx - mPlayerPackageInfoList.Count == m_MagicList.Count))
             {
                 ifLastMagicNull = true;
             }
