@@ -185,6 +185,12 @@ public class DownloadFileHelper
                 mDownloadFileState = DOWNLOAD_FAILED;
                 throw new Exception();
                 }
+            // A server that ignores the range sends the whole file, which replaces the saved part.
+            if (rsponse.StatusCode == HttpStatusCode.OK)
+            {
+                fileStream.SetLength(0);
+                tempFileLen = 0;
+            }
 
             {
                 //读取数据
