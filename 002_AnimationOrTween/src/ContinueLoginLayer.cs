@@ -129,12 +129,9 @@ public class ContinueLoginLayer : MonoBehaviour
         }
     }
     
-    /// <summary>
-    /// Does nothing, so a failed send leaves the waiting indicator up.
-    /// </summary>
     void onNetworkFail(JRCom_Message sendData)
     {
-        
+        Waiting.HideWaiting();
     }
     
     private void Close()
