@@ -161,5 +161,6 @@ public class UINewRole : MonoBehaviour
 
     private void onNetworkFail(JRCom_Message sendData)
     {
+        Waiting.HideWaiting();
     }
 }
