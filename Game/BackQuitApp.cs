@@ -24,8 +24,8 @@ class BackQuitApp : MonoBehaviour {
                     ok.BtnText = StringInfo.getString(StringInfo.STR_OK);
                     ok.ClickBtnListener = gameObject;
                     ok.ClickFuncName = "quitApp";
-                    // Closing on confirm leaves m_dialog pointing at a hidden dialog, so the next
-                    // press calls hideDialog on it.
+                    // Closing on confirm destroys the dialog, and a destroyed dialog compares equal
+                    // to null, so the next press opens a new one.
                     ok.closeDialog = true;
                     m_dialog = DialogManager.showTwoBtnTextDialog(StringInfo.getString(StringInfo.STR_EXIT_GAME),back,ok);
                 }
