@@ -67,7 +67,7 @@ public class ActivityLayer : MonoBehaviour
 		getActivityReq.token = UserData.getInstance().getPlayerInfoToken();
 		
 		NetworkManager.getInstance().sendRequest(
-        	20,121127,getActivityReq,
+        	NetConfig.GAME_SERVER_TAG,MessageCodeConfig.GetActivitiesInfoReq_Code,getActivityReq,
             new NetworkManager.ResponseDelegate(onNetworkResponse),
             new NetworkManager.SendFailDelegate(onNetworkFail));
 
@@ -86,7 +86,7 @@ public class ActivityLayer : MonoBehaviour
         // payload is cast to.
         switch(recvData.head.code)
         {
-			case 221127://获取活动信息返回
+			case MessageCodeConfig.GetActivitiesInfoResp_Code://获取活动信息返回
 
 				GetActivitiesInfoResp getActivitiesInfoResp = (GetActivitiesInfoResp)recvData.message;
 				if(getActivitiesInfoResp.errorCode==0)
@@ -170,7 +170,7 @@ public class ActivityLayer : MonoBehaviour
 				}
 			break;
 
-			case 221124://领取奖励响应
+			case MessageCodeConfig.ReceivePrizeResp_Code://领取奖励响应
 
 				ReceivePrizeResp receivePrizeResp  = (ReceivePrizeResp)recvData.message;
 				if(receivePrizeResp.errorCode==0)
@@ -246,11 +246,11 @@ public class ActivityLayer : MonoBehaviour
 	{
         switch(sendData.head.code)
         {
-            case 121127://获取活动信息请求
+            case MessageCodeConfig.GetActivitiesInfoReq_Code://获取活动信息请求
                 Waiting.HideWaiting();
                 break;
 
-            case 121124://领取奖励请求
+            case MessageCodeConfig.ReceivePrizeReq_Code://领取奖励请求
                 Waiting.HideWaiting();
                 break;
         }
@@ -380,7 +380,7 @@ public class ActivityLayer : MonoBehaviour
 		receivePrizeReq.bizType = activityItem.m_bizType;
 		
 		NetworkManager.getInstance().sendRequest(
-        	20,121124,receivePrizeReq,
+        	NetConfig.GAME_SERVER_TAG,MessageCodeConfig.ReceivePrizeReq_Code,receivePrizeReq,
             new NetworkManager.ResponseDelegate(onNetworkResponse),
             new NetworkManager.SendFailDelegate(onNetworkFail));
 

@@ -69,7 +69,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 GetRepositoryMagicReq repositoryMagicReq = new GetRepositoryMagicReq();
                 repositoryMagicReq.id = UserData.getInstance().getPlayerInfoId();
                 repositoryMagicReq.token = UserData.getInstance().getPlayerInfoToken();
-                NetworkManager.getInstance().sendRequest(20, 121101,
+                NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetRepositoryMagicReq_Code,
                                                          repositoryMagicReq,
                                                          new NetworkManager.ResponseDelegate(this.onNetworkResponse),
                                                          new NetworkManager.SendFailDelegate(this.onNetworkFail));
@@ -79,7 +79,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 GetRepositoryMaterialReq repositoryMaterialReq = new GetRepositoryMaterialReq();
                 repositoryMaterialReq.id = UserData.getInstance().getPlayerInfoId();
                 repositoryMaterialReq.token = UserData.getInstance().getPlayerInfoToken();
-                NetworkManager.getInstance().sendRequest(20, 121102,
+                NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetRepositoryMaterialReq_Code,
                                                          repositoryMaterialReq,
                                                          new NetworkManager.ResponseDelegate(this.onNetworkResponse),
                                                          new NetworkManager.SendFailDelegate(this.onNetworkFail));
@@ -89,7 +89,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 GetPlayerInfoReq playerInfoReq = new GetPlayerInfoReq();
                 playerInfoReq.id = UserData.getInstance().getPlayerInfoId();
                 playerInfoReq.token = UserData.getInstance().getPlayerInfoToken();
-                NetworkManager.getInstance().sendRequest(20, 121604,
+                NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetPlayerInfoReq_Code,
                                                          playerInfoReq,
                                                          new NetworkManager.ResponseDelegate(this.onNetworkResponse),
                                                          new NetworkManager.SendFailDelegate(this.onNetworkFail));
@@ -99,7 +99,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 GetElvesHouseListReq plantListReq = new GetElvesHouseListReq();
                 plantListReq.id = UserData.getInstance().getPlayerInfoId();
                 plantListReq.token = UserData.getInstance().getPlayerInfoToken();
-                NetworkManager.getInstance().sendRequest(20, 121110,
+                NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetElvesHouseListReq_Code,
                                                          plantListReq,
                                                          new NetworkManager.ResponseDelegate(this.onNetworkResponse),
                                                          new NetworkManager.SendFailDelegate(this.onNetworkFail));
@@ -113,7 +113,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 // The slient flag is passed as spelled by the request type.
                 mailReq.slient = true;
                 mailReq.type = 0;
-                NetworkManager.getInstance().sendRequest(20, 105002,
+                NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetMailListReq_Code,
                                                          mailReq,
                                                          new NetworkManager.ResponseDelegate(this.onNetworkResponse),
                                                          new NetworkManager.SendFailDelegate(this.onNetworkFail));
@@ -123,7 +123,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 announceReq.id = UserData.getInstance().getPlayerInfo().playerInfoId;
                 announceReq.token = UserData.getInstance().getPlayerInfoToken();
                 announceReq.slient = true;
-                NetworkManager.getInstance().sendRequest(20, 121605,
+                NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetAnnouncementReq_Code,
                                                          announceReq,
                                                          new NetworkManager.ResponseDelegate(this.onNetworkResponse),
                                                          new NetworkManager.SendFailDelegate(this.onNetworkFail));
@@ -164,7 +164,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
     {
         switch (recvData.head.code)
         {
-            case 221101:
+            case MessageCodeConfig.GetRepositoryMagicResp_Code:
                 GetRepositoryMagicResp repositoryMagicResp = (GetRepositoryMagicResp)recvData.message;
 
                 if(repositoryMagicResp.errorCode == 0)
@@ -179,7 +179,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                     WarehouseMagicData.getInstance().setDataState(DataConfig.DATA_STATE.REFRESH_FAILED);
                 }
                 break;
-            case 221102:
+            case MessageCodeConfig.GetRepositoryMaterialResp_Code:
                 GetRepositoryMaterialResp repositoryMaterialResp = (GetRepositoryMaterialResp)recvData.message;
 
                 if (repositoryMaterialResp.errorCode == 0)
@@ -193,7 +193,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                     WarehouseMaterialData.getInstance().setDataState(DataConfig.DATA_STATE.REFRESH_FAILED);
                 }
                 break;
-            case 221604:
+            case MessageCodeConfig.GetPlayerInfoResp_Code:
                 GetPlayerInfoResp playerInfoResp = (GetPlayerInfoResp)recvData.message;
 
                 if(playerInfoResp.errorCode == 0)
@@ -206,7 +206,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                     UserData.getInstance().setDataState(DataConfig.DATA_STATE.REFRESH_FAILED);
                 }
                 break;
-            case 221110:
+            case MessageCodeConfig.GetElvesHouseListResp_Code:
                 GetElvesHouseListResp plantListResp = (GetElvesHouseListResp)recvData.message;
 
                 if (plantListResp.errorCode == 0)
@@ -222,7 +222,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 break;
             // Reply 222001 is handled although this helper never sends its request, so it must
             // come from another sender that shares this handler.
-            case 222001:
+            case MessageCodeConfig.GetPlayerInstancesProcessResp_Code:
                 GetPlayerInstancesProcessResp instancesResp = (GetPlayerInstancesProcessResp)recvData.message;
 
                 if (instancesResp.errorCode == 0)
@@ -238,7 +238,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 break;
             // The state is set CLEAN before the error check, so only a failed reply ends in
             // REFRESH_FAILED.
-            case 221605:
+            case MessageCodeConfig.GetAnnouncementResp_Code:
                 NoticeData.getInstance().setDataState(DataConfig.DATA_STATE.CLEAN);
                 GetAnnouncementResp announceResp = (GetAnnouncementResp)recvData.message;
 
@@ -253,7 +253,7 @@ public class AutoDataUpdateHelper: MonoBehaviour
                 break;
             // Mail follows the same order as announcements: CLEAN first, then REFRESH_FAILED on
             // error.
-            case 205002:
+            case MessageCodeConfig.GetMailListResp_Code:
                 MailData.getInstance().setDataState(DataConfig.DATA_STATE.CLEAN);
                 GetMailListResp mailListResp = (GetMailListResp)recvData.message;
 
@@ -300,25 +300,25 @@ public class AutoDataUpdateHelper: MonoBehaviour
     {
         switch (sendData.head.code)
         {
-            case 121101:
+            case MessageCodeConfig.GetRepositoryMagicReq_Code:
                 this.onQuitClicked();
                 break;
-            case 121102:
+            case MessageCodeConfig.GetRepositoryMaterialReq_Code:
                 this.onQuitClicked();
                 break;
-            case 121604:
+            case MessageCodeConfig.GetPlayerInfoReq_Code:
                 this.onQuitClicked();
                 break;
-            case 121110:
+            case MessageCodeConfig.GetElvesHouseListReq_Code:
                 this.onQuitClicked();
                 break;
-            case 122001:
+            case MessageCodeConfig.GetPlayerInstancesProcessReq_Code:
                 UserInstanceData.getInstance().setDataState(DataConfig.DATA_STATE.REFRESH_FAILED);
                 break;
-            case 121605:
+            case MessageCodeConfig.GetAnnouncementReq_Code:
                 NoticeData.getInstance().setDataState(DataConfig.DATA_STATE.REFRESH_FAILED);
                 break;
-            case 105002:
+            case MessageCodeConfig.GetMailListReq_Code:
                 MailData.getInstance().setDataState(DataConfig.DATA_STATE.REFRESH_FAILED);
                 break;
             default:

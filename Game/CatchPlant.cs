@@ -46,7 +46,7 @@ public class CatchPlant : MonoBehaviour {
 		req.id = UserData.getInstance().getPlayerInfoId();
 		req.token = UserData.getInstance().getPlayerInfoToken();
 		req.magicId = currentElfBallId;
-		NetworkManager.getInstance().sendRequest(20, 122009, req, onNetworkResponse, onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.CapturePlantReq_Code, req, onNetworkResponse, onNetworkFail);
 	}
 	
 	void OnExitClicked(GameObject go)

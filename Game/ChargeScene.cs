@@ -125,7 +125,7 @@ public class ChargeScene : MonoBehaviour
 		req.id = UserData.getInstance().getPlayerInfo().playerInfoId;
 		req.token = UserData.getInstance().getPlayerInfoToken();
 		
-		NetworkManager.getInstance().sendRequest(20, 121608, req,
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetChargeListReq_Code, req,
 				new NetworkManager.ResponseDelegate(onNetworkResponse), new NetworkManager.SendFailDelegate(onNetworkFail));
 	}
 	
@@ -195,7 +195,7 @@ public class ChargeScene : MonoBehaviour
 		req.moneyType = (byte)currentMoneyType;
 		req.requestAmount = (Int32)currentChargePrice;
 		
-		NetworkManager.getInstance().sendRequest(20, 121606, req,
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetRechargeOrderIdReq_Code, req,
 			new NetworkManager.ResponseDelegate(onNetworkResponse), new NetworkManager.SendFailDelegate(onNetworkFail));
 	}
 	
@@ -234,7 +234,7 @@ public class ChargeScene : MonoBehaviour
 			PayReq req = new PayReq();
 			req.payInfo = payInfo;
 			
-			NetworkManager.getInstance().sendRequest(10, 188401, req,
+			NetworkManager.getInstance().sendRequest(NetConfig.PAY_SERVER_TAG, MessageCodeConfig.PayReq_Code, req,
 				new NetworkManager.ResponseDelegate(onNetworkResponse), new NetworkManager.SendFailDelegate(onNetworkFail));
 			
 			break;
@@ -244,7 +244,7 @@ public class ChargeScene : MonoBehaviour
 			AliPayReq req = new AliPayReq();
 			req.payInfo = payInfo;
 			
-			NetworkManager.getInstance().sendRequest(10, 188403, req,
+			NetworkManager.getInstance().sendRequest(NetConfig.PAY_SERVER_TAG, MessageCodeConfig.AliPayReq_Code, req,
 				new NetworkManager.ResponseDelegate(onNetworkResponse), new NetworkManager.SendFailDelegate(onNetworkFail));
 			
 			break;
@@ -255,7 +255,7 @@ public class ChargeScene : MonoBehaviour
 			req.payInfo = payInfo;
 			req.dangLeBackUrl = "djconnect://payment";
 			
-			NetworkManager.getInstance().sendRequest(10, 188404, req,
+			NetworkManager.getInstance().sendRequest(NetConfig.PAY_SERVER_TAG, MessageCodeConfig.DangLePayReq_Code, req,
 				new NetworkManager.ResponseDelegate(onNetworkResponse), new NetworkManager.SendFailDelegate(onNetworkFail));
 			break;
 		}
@@ -275,7 +275,7 @@ public class ChargeScene : MonoBehaviour
 	{
 		switch(recvData.head.code)
 		{
-		case 221606:
+		case MessageCodeConfig.GetRechargeOrderIdResp_Code:
 		{
 			GetRechargeOrderIdResp resp = (GetRechargeOrderIdResp)recvData.message;
 			if (resp.errorCode == 0)
@@ -291,7 +291,7 @@ public class ChargeScene : MonoBehaviour
 			}
 			break;
 		}
-		case 288401:
+		case MessageCodeConfig.PayResp_Code:
 		{
 			PayResp resp = (PayResp)recvData.message;
 			if (resp.errorCode == 0)
@@ -308,7 +308,7 @@ public class ChargeScene : MonoBehaviour
 			}
 			break;
 		}
-		case 288403:
+		case MessageCodeConfig.AliPayResp_Code:
 		{
 			AliPayResp aliResp = (AliPayResp)recvData.message;
 			if (aliResp.errorCode == 0)
@@ -331,7 +331,7 @@ public class ChargeScene : MonoBehaviour
 			}
 			break;
 		}
-		case 288404:
+		case MessageCodeConfig.DangLePayResp_Code:
 		{
 			DangLePayResp dangleResp = (DangLePayResp)recvData.message;
 			if (dangleResp.errorCode == 0)
@@ -348,7 +348,7 @@ public class ChargeScene : MonoBehaviour
 			}
 			break;
 		}
-		case 221608:
+		case MessageCodeConfig.GetChargeListResp_Code:
 		{
 			Waiting.HideWaiting();
 			GetChargeListResp resp = (GetChargeListResp)recvData.message;

@@ -660,8 +660,8 @@ public class CommonFunc : MonoBehaviour {
 		req.moneyType = (byte)PlatformData.getInstance().getMoneyType();
 		req.requestAmount = currentChargePrice;
 
-		NetworkManager.getInstance().sendRequest (20,
-		                                         121606,
+		NetworkManager.getInstance().sendRequest (NetConfig.GAME_SERVER_TAG,
+		                                         MessageCodeConfig.GetRechargeOrderIdReq_Code,
 		                                         req,                                         
 		                                         onNetworkResponse,
 		                                         onNetworkFail);

@@ -47,7 +47,7 @@ public class ContinueLoginLayer : MonoBehaviour
         req.token = UserData.getInstance().getPlayerInfoToken();
         
         NetworkManager.getInstance().sendRequest(
-                            20, 121028, req,
+                            NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetContinueLoginReq_Code, req,
                             new NetworkManager.ResponseDelegate(onNetworkResponse),
                             new NetworkManager.SendFailDelegate(onNetworkFail));
         Waiting.ShowWaiting();
@@ -76,7 +76,7 @@ public class ContinueLoginLayer : MonoBehaviour
         req.token = UserData.getInstance().getPlayerInfoToken();
         
         NetworkManager.getInstance().sendRequest(
-                            20, 121029, req,
+                            NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetContinueLoginAwardReq_Code, req,
                             new NetworkManager.ResponseDelegate(onNetworkResponse),
                             new NetworkManager.SendFailDelegate(onNetworkFail));
         Waiting.ShowWaiting();
@@ -88,7 +88,7 @@ public class ContinueLoginLayer : MonoBehaviour
         Waiting.HideWaiting();
         switch(recvData.head.code)
         {
-        case 221028:
+        case MessageCodeConfig.GetContinueLoginResp_Code:
             GetContinueLoginResp resp = (GetContinueLoginResp)(recvData.message);
             if (resp.errorCode == 0)
             {
@@ -109,7 +109,7 @@ public class ContinueLoginLayer : MonoBehaviour
                 Toast.showToast(resp.errorMessage, ToastConfig.ToastShowLength.longLen);
             } 
             break;
-        case 221029:
+        case MessageCodeConfig.GetContinueLoginAwardResp_Code:
             GetContinueLoginAwardResp resp1 = (GetContinueLoginAwardResp)(recvData.message);
             if (resp1.errorCode == 0)
             {

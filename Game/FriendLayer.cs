@@ -62,7 +62,7 @@ public class FriendLayer : MonoBehaviour {
 		getBuddyMsgNotifyReq.zoneId = UserData.getInstance().getCurrectZoneId();		
 		// Every request goes through the same response and fail handlers. The reply code is the
 		// request code plus 100000, for example 120018 gets 220018.
-		NetworkManager.getInstance().sendRequest(20, 120018, getBuddyMsgNotifyReq, 
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetBuddyMsgNotifyReq_Code, getBuddyMsgNotifyReq, 
 			onNetworkResponse, onNetworkFail);
 		Waiting.ShowWaiting();
 	}
@@ -89,7 +89,7 @@ public class FriendLayer : MonoBehaviour {
 		searchUserReq.playerInfoId = UserData.getInstance().getPlayerInfo().playerInfoId;				
 		searchUserReq.token = UserData.getInstance().getPlayerInfoToken();		
 		searchUserReq.keyword = keyword;
-		NetworkManager.getInstance().sendRequest(20, 120011, searchUserReq, 
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.SearchUserReq_Code, searchUserReq, 
 			onNetworkResponse, onNetworkFail);		
 		Waiting.ShowWaiting();
 	}
@@ -103,7 +103,7 @@ public class FriendLayer : MonoBehaviour {
 		delBuddyReq.playerInfoId = UserData.getInstance().getPlayerInfo().playerInfoId;		
 		delBuddyReq.token = UserData.getInstance().getPlayerInfoToken();		
 		delBuddyReq.dstUserId = dstUserId;			
-		NetworkManager.getInstance().sendRequest(20, 120006, delBuddyReq, 
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.DelBuddyReq_Code, delBuddyReq, 
 			onNetworkResponse, onNetworkFail);		
 		Waiting.ShowWaiting();
 	}
@@ -130,7 +130,7 @@ public class FriendLayer : MonoBehaviour {
 		// One user per page. The response handler asks for the next page until FriendData says no
 		// more is needed.
 		getBuddyListReq.pageSize = 1;
-		NetworkManager.getInstance().sendRequest(20, 120003, getBuddyListReq, 
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetBuddyListReq_Code, getBuddyListReq, 
 							onNetworkResponse, onNetworkFail);	
 		// Only the first page shows the waiting overlay, so later pages load in the background.
 		// The fail handler checks the page the same way.
@@ -299,7 +299,7 @@ public class FriendLayer : MonoBehaviour {
 	{
 		Waiting.HideWaiting();
 		
-		if (recvData.head.code == 220006 )
+		if (recvData.head.code == MessageCodeConfig.DelBuddyResp_Code )
 		{
 			DelBuddyResp requestJoyId = (DelBuddyResp)recvData.message;
 			if( requestJoyId.errorCode == 0)
@@ -318,7 +318,7 @@ public class FriendLayer : MonoBehaviour {
 			
 		}
 		// 好友列表
-		else if (recvData.head.code == 220003 )
+		else if (recvData.head.code == MessageCodeConfig.GetBuddyListResp_Code )
 		{
 			GetBuddyListResp getBuddyListResp = (GetBuddyListResp)recvData.message;
 			if( getBuddyListResp.errorCode == 0)
@@ -361,7 +361,7 @@ public class FriendLayer : MonoBehaviour {
 				}
 			}
 		}
-		else if (recvData.head.code == 220018 )
+		else if (recvData.head.code == MessageCodeConfig.GetBuddyMsgNotifyResp_Code )
 		{
 			GetBuddyMsgNotifyResp resp = (GetBuddyMsgNotifyResp)recvData.message;
 			if(resp.errorCode==0)
@@ -372,7 +372,7 @@ public class FriendLayer : MonoBehaviour {
 			// left empty.
 			ShowFriendList();
 		}
-		else if(recvData.head.code == 220017 )
+		else if(recvData.head.code == MessageCodeConfig.GetSystemMsgResp_Code )
 		{
 			Waiting.HideWaiting();
 			GetSystemMsgResp resp = (GetSystemMsgResp)recvData.message;
@@ -387,7 +387,7 @@ public class FriendLayer : MonoBehaviour {
 			}
 			
 		}
-		else if (recvData.head.code == 220005 )
+		else if (recvData.head.code == MessageCodeConfig.AcceptBuddyResp_Code )
 		{	
 			Waiting.HideWaiting();
 		
@@ -426,7 +426,7 @@ public class FriendLayer : MonoBehaviour {
 
 			
 		}
-		else if (recvData.head.code == 220004 )
+		else if (recvData.head.code == MessageCodeConfig.InviteBuddyResp_Code )
 		{
 			Waiting.HideWaiting();
 			InviteBuddyResp inviteBuddyResp = (InviteBuddyResp)recvData.message;
@@ -439,7 +439,7 @@ public class FriendLayer : MonoBehaviour {
 				Toast.showToast(inviteBuddyResp.errorMessage,ToastConfig.ToastShowLength.longLen);
 			}
 		}
-		else if (recvData.head.code == 220011 )
+		else if (recvData.head.code == MessageCodeConfig.SearchUserResp_Code )
 		{
 			Waiting.HideWaiting();
 			
@@ -455,7 +455,7 @@ public class FriendLayer : MonoBehaviour {
 				Toast.showToast(searchUserResp.errorMessage,ToastConfig.ToastShowLength.longLen);
 			}
 		}
-		else if (recvData.head.code == 220002)
+		else if (recvData.head.code == MessageCodeConfig.GetRecommandUserResp_Code)
 		{
 			Waiting.HideWaiting();
 			GetRecommandUserResp resp = (GetRecommandUserResp)recvData.message;
@@ -473,40 +473,40 @@ public class FriendLayer : MonoBehaviour {
 	private void onNetworkFail(JRCom_Message sendData)
 	{
 		Waiting.HideWaiting();
-		if (sendData.head.code == 120018)
+		if (sendData.head.code == MessageCodeConfig.GetBuddyMsgNotifyReq_Code)
 		{
 			Waiting.HideWaiting();
 			// A failed notify request still opens the friend list, with no news marks.
 			ShowFriendList();
 		}
-		else if( sendData.head.code==120003)
+		else if( sendData.head.code==MessageCodeConfig.GetBuddyListReq_Code)
 		{
 			// Matches GetBuddyList: only the first page showed the overlay.
 			int num=FriendData.getInstance().getCurrentPage(FriendData.FriendDataType.Friend);
 			if(num==0)
 				Waiting.HideWaiting();
 		}	
-		else if(sendData.head.code==120011)
+		else if(sendData.head.code==MessageCodeConfig.SearchUserReq_Code)
 		{
 			Waiting.HideWaiting();
 		}
-		else if(sendData.head.code==120006)
+		else if(sendData.head.code==MessageCodeConfig.DelBuddyReq_Code)
 		{
 			Waiting.HideWaiting();
 		}
-		else if(sendData.head.code==120002)
+		else if(sendData.head.code==MessageCodeConfig.GetRecommandUserReq_Code)
 		{
 			Waiting.HideWaiting();
 		}
-		else if(sendData.head.code==120004)
+		else if(sendData.head.code==MessageCodeConfig.InviteBuddyReq_Code)
 		{
 			Waiting.HideWaiting();
 		}
-		else if(sendData.head.code==120005)
+		else if(sendData.head.code==MessageCodeConfig.AcceptBuddyReq_Code)
 		{
 			Waiting.HideWaiting();
 		}
-		else if(sendData.head.code == 120017)
+		else if(sendData.head.code == MessageCodeConfig.GetSystemMsgReq_Code)
 		{
 			Waiting.HideWaiting();
 		}
@@ -544,7 +544,7 @@ public class FriendLayer : MonoBehaviour {
 		Debug.Log (dstUserId);
 		// The invite is always sent with an empty message.
 		inviteBuddyReq.inviteMsg = "";
-		NetworkManager.getInstance().sendRequest(20, 120004, inviteBuddyReq, 
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.InviteBuddyReq_Code, inviteBuddyReq, 
 			onNetworkResponse, onNetworkFail);	
 		Waiting.ShowWaiting();
 	}
@@ -561,7 +561,7 @@ public class FriendLayer : MonoBehaviour {
 		// handle 0 means accept and 1 means decline, as OnAcceptClick and OnRejectClick pass them.
 		handleInviteBuddyReq.handle = addBuddy;
 		handleInviteBuddyReq.msgId = msgId;
-		NetworkManager.getInstance().sendRequest(20, 120005, handleInviteBuddyReq, 
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.AcceptBuddyReq_Code, handleInviteBuddyReq, 
 			onNetworkResponse, onNetworkFail);
 		Waiting.ShowWaiting();
 	}
@@ -614,7 +614,7 @@ public class FriendLayer : MonoBehaviour {
 		getRecommandUserReq.appId = Globe.APPID;
 		getRecommandUserReq.playerInfoId = UserData.getInstance().getPlayerInfo().playerInfoId;		
 		getRecommandUserReq.token = UserData.getInstance().getPlayerInfoToken();		
-		NetworkManager.getInstance().sendRequest(20, 120002, getRecommandUserReq, 
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetRecommandUserReq_Code, getRecommandUserReq, 
 			onNetworkResponse, onNetworkFail);
 		Waiting.ShowWaiting();
 	}
@@ -655,7 +655,7 @@ public class FriendLayer : MonoBehaviour {
 		systemMessageReq.appId = Globe.APPID;		
 		systemMessageReq.playerInfoId = UserData.getInstance().getPlayerInfo().playerInfoId;		
 		systemMessageReq.token = UserData.getInstance().getPlayerInfoToken();	
-		NetworkManager.getInstance().sendRequest(20, 120017, systemMessageReq, 
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetSystemMsgReq_Code, systemMessageReq, 
 			onNetworkResponse, onNetworkFail);
 		Waiting.ShowWaiting();
 	}

@@ -31,7 +31,7 @@ public class HealthComplement: MonoBehaviour
 
     void Start()
     {
-        NetworkManager.getInstance().connectServer(20);
+        NetworkManager.getInstance().connectServer(NetConfig.GAME_SERVER_TAG);
         
         // 初始化体力条时改变
         currentHealthValue = UserData.getInstance().getPlayerInfo().physical; // 玩家当前体力
@@ -176,7 +176,7 @@ public class HealthComplement: MonoBehaviour
         healthComplement.buyNum = (int)(changedHealthValue - currentHealthValue);
         healthComplement.costType = 2;
         
-        NetworkManager.getInstance().sendRequest(20, 121118,
+        NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.QuickPurchaseReq_Code,
                                                  healthComplement, 
                                                  new NetworkManager.ResponseDelegate(onNetworkResponse),
                                                  new NetworkManager.SendFailDelegate(onNetworkFail));

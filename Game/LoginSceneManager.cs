@@ -78,7 +78,7 @@ public class LoginSceneManager : MonoBehaviour
 		GetPlayerGameInitialInfoReq _data = new GetPlayerGameInitialInfoReq();
 		_data.id = UserData.getInstance().getPlayerInfoId();
 		_data.token = UserData.getInstance().getPlayerInfoToken();
-		NetworkManager.getInstance().sendRequest(20, 121607,_data, onNetworkResponse,onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetPlayerGameInitialInfoReq_Code,_data, onNetworkResponse,onNetworkFail);
 		TimeTaskManager.getInstance().clearAllTask();
 		TimeTaskManager.getInstance().addTask<PhysicalTimeTask>(AppConfigData.getInstance().getAutoRefreshPhysicalSecond());
 		TimeTaskManager.getInstance().addTask<MailAndNoticeTimeTask>(AppConfigData.getInstance().getAutoRefreshMailSecond());

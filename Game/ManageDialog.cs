@@ -78,7 +78,7 @@ public class ManageDialog : MonoBehaviour
         request.token = UserData.getInstance().getPlayerInfoToken();
         request.taskId = currentTaskInfo.taskId;
         request.taskType = currentTaskInfo.taskType;
-        NetworkManager.getInstance().sendRequest(20, 121047, request, onNetworkResponse,onNetworkFail);
+        NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.AcceptTaskReq_Code, request, onNetworkResponse,onNetworkFail);
 
     }
 
@@ -90,7 +90,7 @@ public class ManageDialog : MonoBehaviour
         request.token = UserData.getInstance().getPlayerInfoToken();
         request.taskId = currentTaskInfo.taskId;
         request.taskType = currentTaskInfo.taskType;
-        NetworkManager.getInstance().sendRequest(20, 121031, request, onNetworkResponse,onNetworkFail);
+        NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.SubmitTaskAwardReq_Code, request, onNetworkResponse,onNetworkFail);
 
     }
 
@@ -137,7 +137,7 @@ public class ManageDialog : MonoBehaviour
     private void onNetworkResponse(TaltaNex.Communion.JRCom_Message recvData)
     {
 		Waiting.HideWaiting();
-        if (recvData.head.code == 221047)
+        if (recvData.head.code == MessageCodeConfig.AcceptTaskResp_Code)
         {
             AcceptTaskResp resp = recvData.message as AcceptTaskResp;
             if (resp.errorCode == 0)
@@ -152,7 +152,7 @@ public class ManageDialog : MonoBehaviour
                 GuideManager.getInstance().EndGuid();
             }
         }
-        else if (recvData.head.code == 221031)
+        else if (recvData.head.code == MessageCodeConfig.SubmitTaskAwardResp_Code)
         {
             SubmitTaskAwardResp resp = recvData.message as SubmitTaskAwardResp;
             if (resp.errorCode == 0)

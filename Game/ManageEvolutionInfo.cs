@@ -319,7 +319,7 @@ public class ManageEvolutionInfo : MonoBehaviour {
 		req.plantEvolutionId = currentEvolutionId;
 		
 		// The ids come from the last successful initEvolutionInfo call.
-		NetworkManager.getInstance().sendRequest(20,121115,req,onNetworkResponse,onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,MessageCodeConfig.EvolutionPlantReq_Code,req,onNetworkResponse,onNetworkFail);
 	}
 	
 	/// <summary>

@@ -39,7 +39,7 @@ public class MatchLayer : MonoBehaviour
 		getPvPListReq.token = UserData.getInstance().getPlayerInfoToken();
 		// Command 122010 is answered with code 222010. The waiting overlay stays up until
 		// onNetworkResponse or onNetworkFail hides it.
-		NetworkManager.getInstance().sendRequest( 21, 122010,
+		NetworkManager.getInstance().sendRequest( NetConfig.PVP_SERVER_TAG, MessageCodeConfig.GetPvPListReq_Code,
             getPvPListReq, new NetworkManager.ResponseDelegate(onNetworkResponse), new NetworkManager.SendFailDelegate(onNetworkFail) );
         Waiting.ShowWaiting();
 	}
@@ -48,7 +48,7 @@ public class MatchLayer : MonoBehaviour
         Waiting.HideWaiting();
 		switch( recvData.head.code )
 		{
-		case 222010:
+		case MessageCodeConfig.GetPvPListResp_Code:
 			{
 				GetPvPListResp _resp = (GetPvPListResp)recvData.message;
 				if ( _resp.errorCode == 0 )
@@ -101,7 +101,7 @@ public class MatchLayer : MonoBehaviour
 				}
 			}
 			break;
-		case 222011:
+		case MessageCodeConfig.PKPvPResp_Code:
 			{
                 Waiting.HideWaiting();
 				PKPvPResp _resp = (PKPvPResp)recvData.message;
@@ -174,7 +174,7 @@ public class MatchLayer : MonoBehaviour
 		{
             // Only a failed list request ends the guide. A failed fight request only hides the
             // waiting overlay.
-            case 122010:
+            case MessageCodeConfig.GetPvPListReq_Code:
             {
                 GuideManager.getInstance().EndGuid();
             }
@@ -358,7 +358,7 @@ public class MatchLayer : MonoBehaviour
 		pkPVPReq.token = UserData.getInstance().getPlayerInfoToken();
 		pkPVPReq.dstRank = m_resp.pvpPlayerInfoList[idx].rank;
 		pkPVPReq.srcPalyerArrayInfoList = playerArray;
-		NetworkManager.getInstance().sendRequest( 21, 122011,
+		NetworkManager.getInstance().sendRequest( NetConfig.PVP_SERVER_TAG, MessageCodeConfig.PKPvPReq_Code,
             pkPVPReq, new NetworkManager.ResponseDelegate(onNetworkResponse), new NetworkManager.SendFailDelegate(onNetworkFail) );
         Waiting.ShowWaiting();
 	}

@@ -90,7 +90,7 @@ public class ModifyPlantName : MonoBehaviour {
 		req.playerPlantId = plantLayer.m_UserPlantList[plantLayer.m_plantIndex].plantInfo.playerPlantId;
 		req.nickName = UI_PlantNameInput.text;
 		
-		NetworkManager.getInstance().sendRequest(20,121128,req,onNetworkResponse,onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,MessageCodeConfig.ModifyPlayerPlantNameReq_Code,req,onNetworkResponse,onNetworkFail);
 		Waiting.ShowWaiting();
 	}
 	

@@ -113,7 +113,7 @@ public class Rank : MonoBehaviour
 		
 		// All four requests share the same handlers. Each response is routed by its code, which is
 		// the request code plus 100000 (121119 → 221119).
-		NetworkManager.getInstance().sendRequest(20, 121119, req, onNetworkResponse, onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetHeroesListReq_Code, req, onNetworkResponse, onNetworkFail);
 	}
 	
 	public void getCombatPowerDarenList(int pageNo)
@@ -126,7 +126,7 @@ public class Rank : MonoBehaviour
 		req.pageNo = (byte)pageNo;
         req.pageSize = pageSize;
 		
-		NetworkManager.getInstance().sendRequest(20, 121120, req, onNetworkResponse, onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetCombatPowerDarenListReq_Code, req, onNetworkResponse, onNetworkFail);
 	}
 	
 	public void getPlayerLevelList(int pageNo)
@@ -139,7 +139,7 @@ public class Rank : MonoBehaviour
 		req.pageNo = (byte)pageNo;
         req.pageSize = pageSize;
 		
-		NetworkManager.getInstance().sendRequest(20, 121121, req, onNetworkResponse, onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetPlayerLevelListReq_Code, req, onNetworkResponse, onNetworkFail);
 	}
 	
 	public void getHonorIntegrationList(int pageNo)
@@ -152,7 +152,7 @@ public class Rank : MonoBehaviour
 		req.pageNo = (byte)pageNo;
         req.pageSize = pageSize;
 		
-		NetworkManager.getInstance().sendRequest(20, 121122, req, onNetworkResponse, onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.GetHonorIntegrationListReq_Code, req, onNetworkResponse, onNetworkFail);
 	}
 	
 	/// <summary>
@@ -165,7 +165,7 @@ public class Rank : MonoBehaviour
 		
 		switch (recvData.head.code)
 		{
-		case 221119:
+		case MessageCodeConfig.GetHeroesListResp_Code:
 			{
 				GetHeroesListResp resp = (GetHeroesListResp)recvData.message;
 				if (resp.errorCode == 0)
@@ -213,7 +213,7 @@ public class Rank : MonoBehaviour
 			}
 			break;
 			
-		case 221120:
+		case MessageCodeConfig.GetCombatPowerDarenListResp_Code:
 			{
 				GetCombatPowerDarenListResp resp = (GetCombatPowerDarenListResp)recvData.message;
 				if (resp.errorCode == 0)
@@ -256,7 +256,7 @@ public class Rank : MonoBehaviour
 			}
 			break;
 			
-		case 221121:
+		case MessageCodeConfig.GetPlayerLevelListResp_Code:
 			{
 				GetPlayerLevelListResp resp = (GetPlayerLevelListResp)recvData.message;
 				if (resp.errorCode == 0)
@@ -299,7 +299,7 @@ public class Rank : MonoBehaviour
 			}
 			break;
 			
-		case 221122:
+		case MessageCodeConfig.GetHonorIntegrationListResp_Code:
 			{
 				GetHonorIntegrationListResp resp = (GetHonorIntegrationListResp)recvData.message;
 				if (resp.errorCode == 0)

@@ -239,8 +239,8 @@ public class StageMap : UnityEngine.MonoBehaviour
 		NetworkManager networkManager = NetworkManager.getInstance();
 		// The connection on channel 20 is opened here before sending; the explore request below
 		// sends without it.
-		networkManager.connectServer(20);
-		networkManager.sendRequest(20, 122003, sendData,onNetworkResponse,onNetworkFail);
+		networkManager.connectServer(NetConfig.GAME_SERVER_TAG);
+		networkManager.sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.PKNPCReq_Code, sendData,onNetworkResponse,onNetworkFail);
 	}
 
 	private void onQuickBattleClicked()
@@ -265,7 +265,7 @@ public class StageMap : UnityEngine.MonoBehaviour
 			sendData.id = UserData.getInstance().getPlayerInfoId();
 			sendData.token = UserData.getInstance().getPlayerInfoToken();
 			sendData.instancesInfo = _InstancesInfo;
-			NetworkManager.getInstance().sendRequest(20, 122008, sendData,onNetworkResponse,onNetworkFail);
+			NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.ExplorePlantReq_Code, sendData,onNetworkResponse,onNetworkFail);
 			Waiting.ShowWaiting();
 		}
 		else
@@ -294,7 +294,7 @@ public class StageMap : UnityEngine.MonoBehaviour
 		// Response codes are the request codes plus 100000, e.g. 122003 -> 222003.
 		switch(recvData.head.code)
 		{
-			case 222008:
+			case MessageCodeConfig.ExplorePlantResp_Code:
 				Waiting.HideWaiting();
 				ExplorePlantResp ExplorePlantRespData = (ExplorePlantResp)recvData.message;
 				if(ExplorePlantRespData.errorCode!=0)
@@ -317,7 +317,7 @@ public class StageMap : UnityEngine.MonoBehaviour
 					Toast.showToast(StringInfo.getString(StringInfo.STR_NO_HAVE_PLANT), ToastConfig.ToastShowLength.longLen);
 				}
 				break;
-			case 222003:
+			case MessageCodeConfig.PKNPCResp_Code:
 				Waiting.HideWaiting();
 			    PKNPCResp pkData = (PKNPCResp)recvData.message;	
 				if(pkData.errorCode != 0)
@@ -381,12 +381,12 @@ public class StageMap : UnityEngine.MonoBehaviour
 		// Failures arrive with the request code, not the response code.
 		switch(sendData.head.code)
 		{
-		case 122008:
+		case MessageCodeConfig.ExplorePlantReq_Code:
 			Waiting.HideWaiting();
 			// A failed explore shows the same toast as a capture that found no plant.
 			Toast.showToast(StringInfo.getString(StringInfo.STR_NO_HAVE_PLANT), ToastConfig.ToastShowLength.longLen);
 			break;
-		case 122003:
+		case MessageCodeConfig.PKNPCReq_Code:
 			Waiting.HideWaiting();
 			m_QuickBattle = false;
 			break;

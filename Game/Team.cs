@@ -100,8 +100,8 @@ public class Team : MonoBehaviour
 		req.token = UserData.getInstance().getPlayerInfoToken();
 		req.palyerArrayInfoList = info;
 		NetworkManager.getInstance().sendRequest(
-			20,
-			122002,
+			NetConfig.GAME_SERVER_TAG,
+			MessageCodeConfig.ResetPlayerArrayReq_Code,
 			req,
 			new NetworkManager.ResponseDelegate(onNetworkResponse),
 			new NetworkManager.SendFailDelegate(onNetworkFail));

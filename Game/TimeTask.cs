@@ -73,8 +73,8 @@ public class PhysicalTimeTask : BaseTimeTask
 		// This is a silent request, so no waiting UI appears.
 		infoReq.slient = true;
 		NetworkManager.getInstance().sendRequest(
-				20,
-				121603,
+				NetConfig.GAME_SERVER_TAG,
+				MessageCodeConfig.TimingOperateReq_Code,
 				infoReq,
 				onNetworkResponse,
 				onNetworkFail
@@ -127,8 +127,8 @@ public class ScrollMsgTimeTask : BaseTimeTask
 			scrollReq.token = UserData.getInstance().getPlayerInfoToken();
 			scrollReq.slient = true;
 			NetworkManager.getInstance().sendRequest(
-				20,
-				101039,
+				NetConfig.GAME_SERVER_TAG,
+				MessageCodeConfig.PullScrollMsgReq_Code,
 				scrollReq,
 				onNetworkResponse,
 				onNetworkFail

@@ -52,7 +52,7 @@ public class UIChoosePlant : MonoBehaviour
 		data.token = UserData.getInstance().getPlayerInfoToken();
 		// Sends the plant at the current index; -1 until showChoosePlant has run.
 		data.plantId = m_plantList[m_selectIdx].plantId;
-		NetworkManager.getInstance().sendRequest(20, 121602, data, onNetworkResponse, onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.CollectPlantsReq_Code, data, onNetworkResponse, onNetworkFail);
 		Waiting.ShowWaiting();
 	}
 	

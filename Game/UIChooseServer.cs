@@ -65,15 +65,15 @@ public class UIChooseServer : MonoBehaviour
         NetworkManager manager = NetworkManager.getInstance();
         if (PlatformData.getInstance().isDevBuild())
         {
-            manager.addServer(0, 0,
+            manager.addServer(NetConfig.LOBBY_SERVER_TAG, 0,
                     "connect-dev.example", 8011, true);
         }
         else
         {
-            manager.addServer(0, 0,
+            manager.addServer(NetConfig.LOBBY_SERVER_TAG, 0,
                     "connect.example", 8010, true);
         }
-        manager.connectServer(0);
+        manager.connectServer(NetConfig.LOBBY_SERVER_TAG);
 
         GetZoneServerReq data = new GetZoneServerReq();
         // The same game id 2 is sent in the zone-list, token-exchange, login and create-role
@@ -86,7 +86,7 @@ public class UIChooseServer : MonoBehaviour
 
         // Server slot 0 is the connect server added above; the reply comes back as code 298001 and
         // a failure as 198001 in the handlers below.
-        NetworkManager.getInstance().sendRequest(0, 198001, data,
+        NetworkManager.getInstance().sendRequest(NetConfig.LOBBY_SERVER_TAG, MessageCodeConfig.GetZoneServerReq_Code, data,
                        onNetworkResponse, onNetworkFail);
         Waiting.ShowWaiting();
     }
@@ -173,24 +173,24 @@ public class UIChooseServer : MonoBehaviour
             switch (server.moduleId)
             {
                 case 20:
-                    NetworkManager.getInstance().addServer(20,
+                    NetworkManager.getInstance().addServer(NetConfig.GAME_SERVER_TAG,
                         20, server.host, server.port, false);
-                    NetworkManager.getInstance().connectServer(20);
+                    NetworkManager.getInstance().connectServer(NetConfig.GAME_SERVER_TAG);
                     break;
                 case 21:
-                    NetworkManager.getInstance().addServer(21,
+                    NetworkManager.getInstance().addServer(NetConfig.PVP_SERVER_TAG,
                         21, server.host, server.port, false);
-                    NetworkManager.getInstance().connectServer(21);
+                    NetworkManager.getInstance().connectServer(NetConfig.PVP_SERVER_TAG);
                      break;
                 case 10:
-                    NetworkManager.getInstance().addServer(10,
+                    NetworkManager.getInstance().addServer(NetConfig.PAY_SERVER_TAG,
                         10, server.host, server.port, false);
-                    NetworkManager.getInstance().connectServer(10);
+                    NetworkManager.getInstance().connectServer(NetConfig.PAY_SERVER_TAG);
                      break;
                 case 11:
-                     NetworkManager.getInstance().addServer(11,
+                     NetworkManager.getInstance().addServer(NetConfig.CHAT_SERVER_TAG,
                          11, server.host, server.port, false);
-                     NetworkManager.getInstance().connectServer(11);
+                     NetworkManager.getInstance().connectServer(NetConfig.CHAT_SERVER_TAG);
                      break;
                    default:
                     break;
@@ -211,7 +211,7 @@ public class UIChooseServer : MonoBehaviour
         data.gameId = 2;
         data.terminalInfo = PlatformData.getInstance().getTerminalInfo();
 
-        NetworkManager.getInstance().sendRequest(20, 100099, data,
+        NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.ExchangeAppTokenReq_Code, data,
                       onNetworkResponse, onNetworkFail);
         Waiting.ShowWaiting();
     }
@@ -250,7 +250,7 @@ public class UIChooseServer : MonoBehaviour
         {
             // Zone list reply; on success it replaces the list and builds the buttons, so a second
             // reply would add a second set of buttons.
-            case 298001:
+            case MessageCodeConfig.GetZoneServerResp_Code:
                 {
                     GetZoneServerResp resp = (GetZoneServerResp)recvData.message;
                     if (resp.errorCode == 0)
@@ -265,7 +265,7 @@ public class UIChooseServer : MonoBehaviour
                     Waiting.HideWaiting();
                 }
                 break;         
-            case 200099:
+            case MessageCodeConfig.ExchangeAppTokenResp_Code:
                 {
                     Waiting.HideWaiting();
                     ExchangeAppTokenResp resp = (ExchangeAppTokenResp)recvData.message;
@@ -280,12 +280,12 @@ public class UIChooseServer : MonoBehaviour
                     // is for that zone.
                     data.zoneId = m_CurrectServer.zoneId;
 
-                    NetworkManager.getInstance().sendRequest(20, 121600, data,
+                    NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.LoginGameReq_Code, data,
                          onNetworkResponse, onNetworkFail);
                     Waiting.ShowWaiting();
                 }
                 break;
-            case 221600:
+            case MessageCodeConfig.LoginGameResp_Code:
                 {
                     Waiting.HideWaiting();
                     LoginGameResp resp = (LoginGameResp)recvData.message;
@@ -338,7 +338,7 @@ public class UIChooseServer : MonoBehaviour
         {
             // A failed token exchange is resent at once with no limit, so a server that never
             // answers keeps the waiting indicator up and retries forever.
-            case 100099:
+            case MessageCodeConfig.ExchangeAppTokenReq_Code:
                 {
                     Waiting.HideWaiting();
                     ExchangeAppToken();
@@ -346,10 +346,10 @@ public class UIChooseServer : MonoBehaviour
                 break;
             // A failed login or zone-list request only hides the waiting indicator; the player
             // must choose a zone again to retry.
-            case 121600:
+            case MessageCodeConfig.LoginGameReq_Code:
                 Waiting.HideWaiting();
                 break;
-            case 198001:
+            case MessageCodeConfig.GetZoneServerReq_Code:
                 Waiting.HideWaiting();
                 break;
         }

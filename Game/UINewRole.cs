@@ -135,7 +135,7 @@ public class UINewRole : MonoBehaviour
         data.headIcon = m_iconId;
         data.gameId = 2;
 
-        NetworkManager.getInstance().sendRequest(20, 121601, data,
+        NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.CreateRoleReq_Code, data,
                       onNetworkResponse, onNetworkFail);
         Waiting.ShowWaiting();        
     }

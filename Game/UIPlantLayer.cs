@@ -66,8 +66,8 @@ public class UIPlantLayer : MonoBehaviour
 		req.id = UserData.getInstance().getPlayerInfo().playerInfoId;
 		req.token = UserData.getInstance().getPlayerInfoToken();
 		
-		NetworkManager.getInstance().sendRequest(20,
-			121027,
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,
+			MessageCodeConfig.GetPlantHandbookReq_Code,
 			req, 
 			new NetworkManager.ResponseDelegate(onNetworkResponse),
 			new NetworkManager.SendFailDelegate(onNetworkFail));
@@ -364,8 +364,8 @@ public class UIPlantLayer : MonoBehaviour
 		req.token = UserData.getInstance().getPlayerInfoToken();
 		req.playerPlantId = playerPlantId;
 		
-		NetworkManager.getInstance().sendRequest(20,
-			121114,
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,
+			MessageCodeConfig.RefreshPlantAptitudeReq_Code,
 			req, 
 			new NetworkManager.ResponseDelegate(onNetworkResponse),
 			new NetworkManager.SendFailDelegate(onNetworkFail));
@@ -380,8 +380,8 @@ public class UIPlantLayer : MonoBehaviour
 		req.token = UserData.getInstance().getPlayerInfoToken();
 		req.playerPlantId = playerPlantId;
 		
-		NetworkManager.getInstance().sendRequest(20,
-			 121113,
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,
+			 MessageCodeConfig.RefreshPlantQualityReq_Code,
 			 req,
 			 new NetworkManager.ResponseDelegate(onNetworkResponse),
 			 new NetworkManager.SendFailDelegate(onNetworkFail));
@@ -421,7 +421,7 @@ public class UIPlantLayer : MonoBehaviour
 	void onNetworkResponse(JRCom_Message recvData)
 	{
 		Waiting.HideWaiting();
-		if (recvData.head.code == 221027) {
+		if (recvData.head.code == MessageCodeConfig.GetPlantHandbookResp_Code) {
 			GetPlantHandbookResp rsp = (GetPlantHandbookResp)recvData.message;
 			if (rsp.errorCode != (int) ErrorCode.ERROR_NONE) {
 				Toast.showToast(rsp.errorMessage, ToastConfig.ToastShowLength.longLen);
@@ -431,7 +431,7 @@ public class UIPlantLayer : MonoBehaviour
 			Debug.Log("handBook_Count="+m_handBookInfo.Count);
 			
 			ShowManualPlantList();
-		} else if (recvData.head.code == 221113) {
+		} else if (recvData.head.code == MessageCodeConfig.RefreshPlantQualityResp_Code) {
 			RefreshPlantQualityResp rsp = (RefreshPlantQualityResp)recvData.message;
 			if (rsp.errorCode == (int)ErrorCode.ERROR_NONE) {
 				// The cached data is updated before the redraw so that ShowPlantDetail reads the
@@ -452,7 +452,7 @@ public class UIPlantLayer : MonoBehaviour
 				SoundPlayer.getInstance().playSoundEffectById(18);
 				GuideManager.getInstance().EndGuid();
 			}
-		} else if (recvData.head.code == 221114) {
+		} else if (recvData.head.code == MessageCodeConfig.RefreshPlantAptitudeResp_Code) {
 			RefreshPlantAptitudeResp rsp = (RefreshPlantAptitudeResp)recvData.message;
 			if (rsp.errorCode == (int)ErrorCode.ERROR_NONE) {
 				ChangePlantAptitude (m_plantIndex, rsp.plantQualityPropertyInfo, rsp.plantAptitudePropertyInfo);
@@ -466,7 +466,7 @@ public class UIPlantLayer : MonoBehaviour
 				SoundPlayer.getInstance().playSoundEffectById(18);
 				GuideManager.getInstance().EndGuid();
 			}
-		} else if (recvData.head.code == 221109) {
+		} else if (recvData.head.code == MessageCodeConfig.QuickTradeResp_Code) {
 			Waiting.HideWaiting();
 			QuickTradeResp rsp = (QuickTradeResp)recvData.message;
 			if (rsp.errorCode == (int) ErrorCode.ERROR_NONE) {
@@ -495,15 +495,15 @@ public class UIPlantLayer : MonoBehaviour
 	void onNetworkFail(JRCom_Message sendData)
 	{
 		Waiting.HideWaiting();
-		if (sendData.head.code == 121114) {
+		if (sendData.head.code == MessageCodeConfig.RefreshPlantAptitudeReq_Code) {
 			Waiting.HideWaiting();
 			GuideManager.getInstance().EndGuid();
-		} else if (sendData.head.code == 121027) {
+		} else if (sendData.head.code == MessageCodeConfig.GetPlantHandbookReq_Code) {
 			Waiting.HideWaiting();	
-		} else if (sendData.head.code == 121113) {
+		} else if (sendData.head.code == MessageCodeConfig.RefreshPlantQualityReq_Code) {
 			Waiting.HideWaiting();
 			GuideManager.getInstance().EndGuid();
-		} else if (sendData.head.code == 121109) {
+		} else if (sendData.head.code == MessageCodeConfig.QuickTradeReq_Code) {
 			Waiting.HideWaiting();	
 		}
 	}
@@ -532,8 +532,8 @@ public class UIPlantLayer : MonoBehaviour
 		req.goodsType = (int)Globe.GOODS_TYPE.GOODS_TYPE_PLANT;
 		req.goodsNum = 1;
 		
-		NetworkManager.getInstance().sendRequest(20,
-			121109,
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,
+			MessageCodeConfig.QuickTradeReq_Code,
 			req, 
 			new NetworkManager.ResponseDelegate(onNetworkResponse),
 			new NetworkManager.SendFailDelegate(onNetworkFail));

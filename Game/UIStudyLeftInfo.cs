@@ -83,7 +83,7 @@ public class UIStudyLeftInfo:MonoBehaviour{
 		req.studySkillId = 0;
 		//学习
 		req.studySkillId = m_skillId;
-		NetworkManager.getInstance().sendRequest(20,121111,req,onNetworkResponse,onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,MessageCodeConfig.SkillStudyReq_Code,req,onNetworkResponse,onNetworkFail);
 		
 		req.operType = (byte)SKILL_OPERATOR_TYPE.STUDY;
 		

@@ -87,7 +87,7 @@ public class UIUpgradeInfo : MonoBehaviour {
 		request.skillId = m_skillId;
 		// costType 1 marks the diamond payment path for the upgrade request.
 		request.costType = 1;
-		NetworkManager.getInstance().sendRequest(20, 121112, request, onNetworkResponse,onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.UpgradeSkillReq_Code, request, onNetworkResponse,onNetworkFail);
 		Waiting.ShowWaiting();
 	}
 	
@@ -111,7 +111,7 @@ public class UIUpgradeInfo : MonoBehaviour {
 		}
 		request.studySkillId = m_skillId;
 	
-		NetworkManager.getInstance().sendRequest(20, 121111, request, onNetworkResponse,onNetworkFail);
+		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.SkillStudyReq_Code, request, onNetworkResponse,onNetworkFail);
 		// operType is set after sendRequest has been called.
 		request.operType = 2;
 		Waiting.ShowWaiting();
@@ -124,7 +124,7 @@ public class UIUpgradeInfo : MonoBehaviour {
 	private void onNetworkResponse(TaltaNex.Communion.JRCom_Message recvData) 
 	{
 		Waiting.HideWaiting();
-		if (recvData.head.code == 221112)
+		if (recvData.head.code == MessageCodeConfig.UpgradeSkillResp_Code)
 		{
 			UpgradeSkillResp resp = recvData.message as UpgradeSkillResp;
 			// On upgrade the balance is applied even when errorCode is nonzero; equip applies it
@@ -153,7 +153,7 @@ public class UIUpgradeInfo : MonoBehaviour {
 				GuideManager.getInstance().EndGuid();
 			}
 		}
-		else if (recvData.head.code == 221111)
+		else if (recvData.head.code == MessageCodeConfig.SkillStudyResp_Code)
 		{
 			SkillStudyResp resp = recvData.message as SkillStudyResp;
 

@@ -179,8 +179,8 @@ public class UserTaskData : AutoUpdateBase {
         req.token = UserData.getInstance().getPlayerInfoToken();
         req.taskType = 0;
         req.slient = isSilent;
-        NetworkManager.getInstance().sendRequest(20,
-            121030, req, onNetworkResponse, onNetworkFail);
+        NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,
+            MessageCodeConfig.GetTaskReq_Code, req, onNetworkResponse, onNetworkFail);
     }
 
     void onNetworkResponse(JRCom_Message recvData) {

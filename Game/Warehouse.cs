@@ -665,8 +665,8 @@ public class Warehouse : MonoBehaviour
         req.pageSize = 10;
 
         NetworkManager.getInstance().sendRequest(
-                      20,
-                      121107,
+                      NetConfig.GAME_SERVER_TAG,
+                      MessageCodeConfig.GetTempRepositoryReq_Code,
                       req,
                       onNetworkResponse,
                       onNetworkFail
@@ -832,8 +832,8 @@ public class Warehouse : MonoBehaviour
         req.goodsNum = num;
 
         NetworkManager.getInstance().sendRequest(
-                      20,
-                      121109,
+                      NetConfig.GAME_SERVER_TAG,
+                      MessageCodeConfig.QuickTradeReq_Code,
                       req,
                       onNetworkResponse,
                       onNetworkFail
@@ -937,8 +937,8 @@ public class Warehouse : MonoBehaviour
                 req.tempGoodsId = m_TempList[mSelectIdx].tempGoodsId;
 
                 NetworkManager.getInstance().sendRequest(
-                              20,
-                              121108,
+                              NetConfig.GAME_SERVER_TAG,
+                              MessageCodeConfig.ReceiveTempGoodsReq_Code,
                               req,
                               onNetworkResponse,
                               onNetworkFail
@@ -967,8 +967,8 @@ public class Warehouse : MonoBehaviour
                 req.magicId = m_MagicList[mSelectIdx - mPlayerPackageInfoList.Count].magicInfo.magicInfo.magicId;
 
                 NetworkManager.getInstance().sendRequest(
-                              20,
-                              121105,
+                              NetConfig.GAME_SERVER_TAG,
+                              MessageCodeConfig.UseRepoMagicReq_Code,
                               req,
                               onNetworkResponse,
                               onNetworkFail
@@ -984,8 +984,8 @@ public class Warehouse : MonoBehaviour
                 req.packageId = mPlayerPackageInfoList[mSelectIdx].packageInfo.packageId;
 
                 NetworkManager.getInstance().sendRequest(
-                              20,
-                              121104,
+                              NetConfig.GAME_SERVER_TAG,
+                              MessageCodeConfig.OpenGiftPackageReq_Code,
                               req,
                               onNetworkResponse,
                               onNetworkFail
@@ -1096,8 +1096,8 @@ public class Warehouse : MonoBehaviour
         req.repoType = type ;
 
         NetworkManager.getInstance().sendRequest(
-                      20,
-                      121103,
+                      NetConfig.GAME_SERVER_TAG,
+                      MessageCodeConfig.UnlockGridReq_Code,
                       req,
                       onNetworkResponse,
                       onNetworkFail
@@ -1183,7 +1183,7 @@ public class Warehouse : MonoBehaviour
     {
         switch (recvData.head.code)
         {
-            case 221107:
+            case MessageCodeConfig.GetTempRepositoryResp_Code:
                 Waiting.HideWaiting();
                 GetTempRepositoryResp resp1 = (GetTempRepositoryResp)recvData.message;
                 if (resp1.errorCode != 0)
@@ -1197,7 +1197,7 @@ public class Warehouse : MonoBehaviour
                 break;
             // This case handles the request code itself, not the 221107 response code. The overlay
             // is hidden only while exactly one page has been counted.
-            case 121107:
+            case MessageCodeConfig.GetTempRepositoryReq_Code:
                 int currentPageSize = WarehouseTempleteData.getInstance().getCurrentPageSize();
                 if (currentPageSize == 1)
                 {
@@ -1205,7 +1205,7 @@ public class Warehouse : MonoBehaviour
                 }
 
                 break;
-            case 221103:
+            case MessageCodeConfig.UnlockGridResp_Code:
                 Waiting.HideWaiting();
                 UnlockGridResp resp = (UnlockGridResp)recvData.message;
 
@@ -1229,7 +1229,7 @@ public class Warehouse : MonoBehaviour
                 SetCurrentUnLockGridsNum(GetCurrentUnlockGridsNum() + m_pursechaseGridsNum);
 
                 break;
-            case 221104:
+            case MessageCodeConfig.OpenGiftPackageResp_Code:
                 Waiting.HideWaiting();
                 OpenGiftPackageResp resp2 = (OpenGiftPackageResp)recvData.message;
                 if (resp2.errorCode != 0)
@@ -1270,7 +1270,7 @@ public class Warehouse : MonoBehaviour
                 DialogManager.showIconListDialog(StringInfo.getString(StringInfo.STR_TAKE_TITLE), ok, cancelBtn, iconDefineList);
 
                 break;
-            case 221105:
+            case MessageCodeConfig.UseRepoMagicResp_Code:
                 Waiting.HideWaiting();
                 UseRepoMagicResp resp3 = (UseRepoMagicResp)recvData.message;
                 if (resp3.errorCode != 0)
@@ -1285,7 +1285,7 @@ public class Warehouse : MonoBehaviour
                 ShowMagicAffect(resp3.magicAffectDesc);
 
                 break;
-            case 221108:
+            case MessageCodeConfig.ReceiveTempGoodsResp_Code:
                 Waiting.HideWaiting();
                 ReceiveTempGoodsResp resp4 = (ReceiveTempGoodsResp)recvData.message;
                 if (resp4.errorCode != 0)
@@ -1371,7 +1371,7 @@ public class Warehouse : MonoBehaviour
                     WarehouseTempleteData.getInstance().changeTempItemNumByIdx(mSelectIdx, resp4.residualNum);
                 }
                 break;
-            case 221109:
+            case MessageCodeConfig.QuickTradeResp_Code:
                 Waiting.HideWaiting();
                 QuickTradeResp resp5 = (QuickTradeResp)recvData.message;
                 if (resp5.errorCode != 0)
