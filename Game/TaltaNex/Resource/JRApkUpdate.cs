@@ -83,7 +83,7 @@ namespace TaltaNex.Resource
             info.identify = JRUserSetConfig.GetPackageName();
             info.modVer = JRPlatformFunction.GetVersionCode();
             req.apkInfo.Add(info);
-            ResourceUpdateNetworkManager.getInstance().sendRequest(JRNetConfig.RESOURCE_SERVER_TAG, 102006, req, onNetworkResponse, onNetworkFail);
+            ResourceUpdateNetworkManager.getInstance().sendRequest(JRNetConfig.RESOURCE_SERVER_TAG, JRMessageCodeConfig.GetUpdateModReq_Code, req, onNetworkResponse, onNetworkFail);
 
             I_APKUpdateStageChange(APKUpdateState.BeginUpdate);
         }

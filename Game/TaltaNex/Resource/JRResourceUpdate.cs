@@ -100,7 +100,7 @@ namespace TaltaNex.Resource
 			reqMessage.missFile = new List<FileVerInfoExt> ();
 			reqMessage.resVer = version;
 
-			ResourceUpdateNetworkManager.getInstance ().sendRequest (100, 102009,
+			ResourceUpdateNetworkManager.getInstance ().sendRequest (JRNetConfig.RESOURCE_SERVER_TAG, JRMessageCodeConfig.GetUpdatePlantResReq_Code,
 				reqMessage, onNetworkResponse, onNetworkFail);
 
 			if (m_stageChange != null) {
@@ -418,7 +418,7 @@ namespace TaltaNex.Resource
 		{
 			int code = recvData.head.code;
 			switch (code) {
-			case 202009:
+			case JRMessageCodeConfig.GetUpdatePlantResResp_Code:
 				GetUpdatePlantResResp msg = (GetUpdatePlantResResp)recvData.message;
 				if (msg.errorCode == 0) {
 					m_rootURL = msg.rootUrl;
@@ -448,7 +448,7 @@ namespace TaltaNex.Resource
 		{
 			int code = sendData.head.code;
 			switch (code) {
-			case 102009:
+			case JRMessageCodeConfig.GetUpdatePlantResReq_Code:
 				I_UpdateEnd (3, "");
 
 				break;
