@@ -65,12 +65,12 @@ public class UIChooseServer : MonoBehaviour
         NetworkManager manager = NetworkManager.getInstance();
         if (PlatformData.getInstance().isDevBuild())
         {
-            manager.addServer(NetConfig.LOBBY_SERVER_TAG, 0,
+            manager.addServer(NetConfig.LOBBY_SERVER_TAG, NetConfig.LOBBY_SERVER_ID,
                     "connect-dev.example", 8011, true);
         }
         else
         {
-            manager.addServer(NetConfig.LOBBY_SERVER_TAG, 0,
+            manager.addServer(NetConfig.LOBBY_SERVER_TAG, NetConfig.LOBBY_SERVER_ID,
                     "connect.example", 8010, true);
         }
         manager.connectServer(NetConfig.LOBBY_SERVER_TAG);
@@ -174,22 +174,22 @@ public class UIChooseServer : MonoBehaviour
             {
                 case 20:
                     NetworkManager.getInstance().addServer(NetConfig.GAME_SERVER_TAG,
-                        20, server.host, server.port, false);
+                        NetConfig.GAME_SERVER_ID, server.host, server.port, false);
                     NetworkManager.getInstance().connectServer(NetConfig.GAME_SERVER_TAG);
                     break;
                 case 21:
                     NetworkManager.getInstance().addServer(NetConfig.PVP_SERVER_TAG,
-                        21, server.host, server.port, false);
+                        NetConfig.PVP_SERVER_ID, server.host, server.port, false);
                     NetworkManager.getInstance().connectServer(NetConfig.PVP_SERVER_TAG);
                      break;
                 case 10:
                     NetworkManager.getInstance().addServer(NetConfig.PAY_SERVER_TAG,
-                        10, server.host, server.port, false);
+                        NetConfig.PAY_SERVER_ID, server.host, server.port, false);
                     NetworkManager.getInstance().connectServer(NetConfig.PAY_SERVER_TAG);
                      break;
                 case 11:
                      NetworkManager.getInstance().addServer(NetConfig.CHAT_SERVER_TAG,
-                         11, server.host, server.port, false);
+                         NetConfig.CHAT_SERVER_ID, server.host, server.port, false);
                      NetworkManager.getInstance().connectServer(NetConfig.CHAT_SERVER_TAG);
                      break;
                    default:

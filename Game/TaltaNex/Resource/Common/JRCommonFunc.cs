@@ -22,11 +22,11 @@ namespace TaltaNex.Resource.Common
                 if (JRUserSetConfig.GetDevBuild())
                 {
 
-                    ResourceUpdateNetworkManager.getInstance().addServer(JRNetConfig.RESOURCE_SERVER_TAG, 100, "dev.resupdate.example", 6667, false);
+                    ResourceUpdateNetworkManager.getInstance().addServer(JRNetConfig.RESOURCE_SERVER_TAG, JRNetConfig.RESOURCE_SERVER_ID, "dev.resupdate.example", 6667, false);
                 }
                 else
                 {
-                    ResourceUpdateNetworkManager.getInstance().addServer(JRNetConfig.RESOURCE_SERVER_TAG, 100, "download.resupdate.example", 6020, false);
+                    ResourceUpdateNetworkManager.getInstance().addServer(JRNetConfig.RESOURCE_SERVER_TAG, JRNetConfig.RESOURCE_SERVER_ID, "download.resupdate.example", 6020, false);
                 }
                 // The id given to connectServer must match the one passed to addServer.
                 ResourceUpdateNetworkManager.getInstance().connectServer(JRNetConfig.RESOURCE_SERVER_TAG);
