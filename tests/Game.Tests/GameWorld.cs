@@ -78,7 +78,7 @@ public static class GameWorld
 
 	public static GameObject Find(string path) => GameObject.Find(path);
 
-	/// <summary>The login scene as a returning player sees it, then the platform login and the zone list (J1-J4).</summary>
+	/// <summary>The login scene as a returning player sees it, then the platform login and the zone list.</summary>
 	public static void Login()
 	{
 		Load("LoginScene");
@@ -88,7 +88,7 @@ public static class GameWorld
 		Until(() => Find("ChooseServer(Clone)/UI_NewTourButton") != null);
 	}
 
-	/// <summary>A new user from the login to the main menu: role, story, first plant, enter game (J5-J8); each test
+	/// <summary>A new user from the login to the main menu: role, story, first plant, enter game; each test
 	/// starts from the state the servers' stand-in gives at login.</summary>
 	public static void ToMainMenu()
 	{

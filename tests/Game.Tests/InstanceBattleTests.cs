@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Instances, PvE battle and settlement, explore and capture, the guide, the loading tips (JOBS 2.F J42-J44, J50, J52),
+// Instances, PvE battle and settlement, explore and capture, the guide, the loading tips,
 // from the main menu through the world, instance and stage maps' buttons and the servers' stand-in.
 public class InstanceBattleTests
 {

@@ -6,7 +6,7 @@ using TaltaNex.Resource;
 using UnityEngine;
 using Xunit;
 
-// The login chain (JOBS 2.A), from the logo to the main menu, through the servers' stand-in.
+// The login chain, from the logo to the main menu, through the servers' stand-in.
 public class LoginChainTests
 {
 	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;

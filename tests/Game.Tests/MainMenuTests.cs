@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The main menu and its background jobs (JOBS 2.B, J21, J22), from the main menu through the servers' stand-in.
+// The main menu and its background jobs, from the main menu through the servers' stand-in.
 public class MainMenuTests
 {
 	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;

@@ -6,7 +6,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// The plant jobs (JOBS 2.D): the sprite house and the plant scene, through the servers' stand-in and base.db.
+// The plant jobs: the sprite house and the plant scene, through the servers' stand-in and base.db.
 public class PlantTests : IDisposable
 {
 	readonly List<string> replies = new List<string>();

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// PvP, rank lists and friends (JOBS 2.F: J45, J48, J51), from the main menu through the servers' stand-in.
+// PvP, rank lists and friends, from the main menu through the servers' stand-in.
 public class PvpRankFriendTests
 {
 	static string Label(string path) => GameWorld.Find(path)?.GetComponent<UILabel>().text;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Tasks, NPC talk, VIP, charge and activities (JOBS 2.C: J23, J25, J26, J28, J29), from the main menu through the servers' stand-in.
+// Tasks, NPC talk, VIP, charge and activities, from the main menu through the servers' stand-in.
 public class TaskVipChargeTests
 {
 	const string Tasks = "QuestTask(Clone)/taskListManager", Dialog = Tasks + "/dialogManager", Option = Dialog + "/optionButtonTransform";

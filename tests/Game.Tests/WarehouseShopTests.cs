@@ -3,7 +3,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// The warehouse and the shop (JOBS 2.E), from the main menu through the servers' stand-in.
+// The warehouse and the shop, from the main menu through the servers' stand-in.
 public class WarehouseShopTests
 {
 	static string Label(string path) => GameWorld.Find(path).GetComponent<UILabel>().text;
