@@ -131,8 +131,8 @@ public class MainMenuUI : MonoBehaviour {
     private void OnPhysicalClicked (GameObject obj) {
         GameObject go = CommonFunc.CreateGameObjectByPath ("Prefab/MainMenuScene/Complement/HealthComplement",
                                                             null, new Vector3 (0,0,-2));
-        HealthComplement behc = go.GetComponent <HealthComplement> ();
-        behc.mainMenuUIManager = this;
+        HealthComplement healthComplement = go.GetComponent <HealthComplement> ();
+        healthComplement.mainMenuUIManager = this;
     }
 
     // 显示声音图标
@@ -157,8 +157,8 @@ public class MainMenuUI : MonoBehaviour {
 	//跳转界面显示
     private void OnQuestClicked (GameObject obj) {
         GameObject go = CommonFunc.CreateGameObjectByPath ("Prefab/MainMenuScene/TaskLayer/QuestTask", this.transform.parent, Vector3.zero);
-        QuestTask behp = go.GetComponent <QuestTask> ();
-        behp.mainMenuUIManager = this;
+        QuestTask questTask = go.GetComponent <QuestTask> ();
+        questTask.mainMenuUIManager = this;
     }
 
     private void OnTalkClicked (GameObject obj) {
@@ -187,8 +187,8 @@ public class MainMenuUI : MonoBehaviour {
         // The mail layer calls back through m_MainMenuUI on close, so it is set right after
         // creating the layer.
         GameObject mailLayer = CommonFunc.CreateGameObjectByPath("Prefab/MainMenuScene/MailLayer/MailLayer", null, new Vector3(100,0,-1));
-        UIMailLayer behp = mailLayer.GetComponent<UIMailLayer>();
-        behp.m_MainMenuUI = this;
+        UIMailLayer mailLayerScript = mailLayer.GetComponent<UIMailLayer>();
+        mailLayerScript.m_MainMenuUI = this;
     }
 
     /// <summary>
@@ -223,8 +223,8 @@ public class MainMenuUI : MonoBehaviour {
 	private void OnTeamClicked(GameObject obj)
     {
         GameObject go = CommonFunc.CreateGameObjectByPath ("Prefab/Common/TeamLayer/Team", null, new Vector3 (0,0,-2));
-        Team behp = go.GetComponent <Team> ();
-        behp.mainMenuUIManager = this;
+        Team team = go.GetComponent <Team> ();
+        team.mainMenuUIManager = this;
     }
 
 	//培育之间选择

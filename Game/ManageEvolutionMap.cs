@@ -155,9 +155,9 @@ public class ManageEvolutionMap : MonoBehaviour {
 				UISprite sprite = arrow.GetComponentInChildren<UISprite>() as UISprite;
 				sprite.transform.Rotate(new Vector3(0, 0, 270));
 				
-				UILabel doubt = arrow.GetComponentInChildren<UILabel>() as UILabel;
+				UILabel levelLabel = arrow.GetComponentInChildren<UILabel>() as UILabel;
 				// The level label is shifted off the rotated arrow so it stays readable.
-				doubt.transform.localPosition =doubt.transform.localPosition + new Vector3(40f, -30f, 0f);
+				levelLabel.transform.localPosition =levelLabel.transform.localPosition + new Vector3(40f, -30f, 0f);
 			}
 			
 			child.transform.localPosition = new Vector3(x_vec, y_vec, 0);

@@ -55,10 +55,10 @@ public class UINewRole : MonoBehaviour
             m_iconId = 1;
             UI_Female.SetActiveRecursively(false);
             UI_Male.SetActiveRecursively(true);
-            MenuGroup men = UI_Male.GetComponent<MenuGroup>();
-            men.m_oldSelectItem = 0;
-            men.m_currentSelectItem = 0;
-            men.MenuGroupRefresh();
+            MenuGroup menuGroup = UI_Male.GetComponent<MenuGroup>();
+            menuGroup.m_oldSelectItem = 0;
+            menuGroup.m_currentSelectItem = 0;
+            menuGroup.MenuGroupRefresh();
         }
         else
         {
@@ -66,10 +66,10 @@ public class UINewRole : MonoBehaviour
             m_iconId = 5;
             UI_Female.SetActiveRecursively(true);
             UI_Male.SetActiveRecursively(false);
-            MenuGroup men = UI_Female.GetComponent<MenuGroup>();
-            men.m_oldSelectItem = 0;
-            men.m_currentSelectItem = 0;
-            men.MenuGroupRefresh();
+            MenuGroup menuGroup = UI_Female.GetComponent<MenuGroup>();
+            menuGroup.m_oldSelectItem = 0;
+            menuGroup.m_currentSelectItem = 0;
+            menuGroup.MenuGroupRefresh();
         }
     }
 

@@ -311,7 +311,7 @@ namespace TaltaNex.Resource
 				for (int i = 0; i < m_resLocationInfoList [j].fileVerInfo.Count; i++) {
 					SDKResourceInfo resource = JRPersistenceResourceData.getInstance ().GetSDKResourceInfo (m_resLocationInfoList [j].fileVerInfo [i].name, m_resLocationInfoList [j].fileVerInfo [i].ver);
 
-					bool lisibo_exist = resource.exist;
+					bool resourceExists = resource.exist;
 
 					if (resource.isNeedUpdate) {
 						SDKResourceInfo newResource = PersistenceSDKResourceData.getInstance ().GetSDKResourceInfo (m_resLocationInfoList [j].fileVerInfo [i].name, m_resLocationInfoList [j].fileVerInfo [i].ver);
@@ -326,7 +326,7 @@ namespace TaltaNex.Resource
 									updateabled = true;
 								} else {
 									//如果数据库有不需更新里面的文件，原有业务逻辑允许更新
-									if (lisibo_exist) {
+									if (resourceExists) {
 										updateabled = true;
 									}
 								}
