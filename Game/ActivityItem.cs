@@ -84,7 +84,7 @@ public class ActivityItem : MonoBehaviour
     {
         DateTime dt = new DateTime(1970, 1, 1);
         long lTime = dt.Ticks;
-        DateTime dtNew = new DateTime(lTime + (long)(time * 10000));
+        DateTime dtNew = new DateTime(lTime + time * 10000);
         // The DateTime kind is Unspecified, so ToLocalTime treats it as UTC and converts to device
         // time.
         dtNew = dtNew.ToLocalTime();

@@ -456,7 +456,7 @@ public class CommonFunc : MonoBehaviour {
     //hh:mm:ss显示，不足2位，前面补0
     public static string GetHHMMSS(long time)
     {
-        long timeSec = (long)(time/ 1000);
+        long timeSec = time/ 1000;
         if (timeSec > 0)
         {
             long minutes = timeSec / 60;
@@ -493,7 +493,7 @@ public class CommonFunc : MonoBehaviour {
         // Expects a child named "Background" with a UISprite and a BoxCollider on item; otherwise
         // it throws.
         GameObject backGroundGo = item.transform.FindChild("Background").gameObject;
-        UISprite sprite = (UISprite)((UISprite)backGroundGo.GetComponent(typeof(UISprite)));
+        UISprite sprite = (UISprite)backGroundGo.GetComponent(typeof(UISprite));
         sprite.color = new Color(0.7f, 0.7f, 0.7f);
         item.GetComponent<BoxCollider>().enabled = false;
 
@@ -595,8 +595,8 @@ public class CommonFunc : MonoBehaviour {
     {
         if (money >= 100000)//10w
         {
-            int first = (int)money / 10000;
-            int second = (int)money % 10000;
+            int first = money / 10000;
+            int second = money % 10000;
 
             if (second != 0)//有显示有余数
             {

@@ -123,7 +123,7 @@ public class DownloadFileHelper
         strHashData = System.BitConverter.ToString(arrbytHashValue);
         strHashData = strHashData.Replace("-", "");
         strResult = strHashData;
-        arrbytHashValue = (byte[])null;
+        arrbytHashValue = null;
             }
         catch (Exception ex)
         {

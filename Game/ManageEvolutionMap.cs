@@ -117,7 +117,7 @@ public class ManageEvolutionMap : MonoBehaviour {
 				a_y_vec = y_vec;
 				
 				//arrow layout
-				UISprite sprite = arrow.GetComponentInChildren<UISprite>() as UISprite;
+				UISprite sprite = arrow.GetComponentInChildren<UISprite>();
 				// The 180 component rotates the arrow to point left on reversed lines.
 				sprite.transform.localRotation = oddLine ? Quaternion.identity : new Quaternion(0f, 180f, 0f, 0f);
 			}
@@ -130,7 +130,7 @@ public class ManageEvolutionMap : MonoBehaviour {
 				a_x_vec = oddLine ? -origin_x/2f : origin_x/2f;
 				
 				//arrow layout
-				UISprite sprite = arrow.GetComponentInChildren<UISprite>() as UISprite;
+				UISprite sprite = arrow.GetComponentInChildren<UISprite>();
 				sprite.transform.localRotation = oddLine ? Quaternion.identity : new Quaternion(0f, 180f, 0f, 0f);
 			}
 			else if(row_num == 2)
@@ -152,10 +152,10 @@ public class ManageEvolutionMap : MonoBehaviour {
 				a_y_vec = y_vec - lineSpacing_y/2f;
 				
 				//arrow layout
-				UISprite sprite = arrow.GetComponentInChildren<UISprite>() as UISprite;
+				UISprite sprite = arrow.GetComponentInChildren<UISprite>();
 				sprite.transform.Rotate(new Vector3(0, 0, 270));
 				
-				UILabel levelLabel = arrow.GetComponentInChildren<UILabel>() as UILabel;
+				UILabel levelLabel = arrow.GetComponentInChildren<UILabel>();
 				// The level label is shifted off the rotated arrow so it stays readable.
 				levelLabel.transform.localPosition =levelLabel.transform.localPosition + new Vector3(40f, -30f, 0f);
 			}
@@ -179,7 +179,7 @@ public class ManageEvolutionMap : MonoBehaviour {
 		if(index == map.Count)
 		{
 			//最后一个单元格不需要箭头，处理一下
-			UILabel ToBe = plantCell.transform.FindChild("ToBe").GetComponent<UILabel>() as UILabel;
+			UILabel ToBe = plantCell.transform.FindChild("ToBe").GetComponent<UILabel>();
 			ToBe.text = StringInfo.getString(StringInfo.STR_TOBE);
 			
 			GameObject.Destroy(arrow);
@@ -189,13 +189,13 @@ public class ManageEvolutionMap : MonoBehaviour {
 		
 		evolution_roadmap curPlant = map[index];
 		
-		UILabel plantName = plantCell.transform.FindChild("PlantName").GetComponent<UILabel>() as UILabel;
+		UILabel plantName = plantCell.transform.FindChild("PlantName").GetComponent<UILabel>();
 		plantName.text = curPlant.plant_name;
 		
-		PlantIcon plantIcon = plantCell.GetComponentInChildren<PlantIcon>() as PlantIcon;
+		PlantIcon plantIcon = plantCell.GetComponentInChildren<PlantIcon>();
 		plantIcon.SetIconById(Globe.ICON_TYPE.ICON_TYPE_CHARACTER, curPlant.plant_icon);
 		
-		UILabel level = arrow.GetComponentInChildren<UILabel>() as UILabel;
+		UILabel level = arrow.GetComponentInChildren<UILabel>();
 		// A minimum level of zero leaves the arrow's label as the prefab has it.
 		if(curPlant.min_plant_level != 0)
 		{

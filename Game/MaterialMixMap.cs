@@ -66,7 +66,7 @@ public class MaterialMixMap : MonoBehaviour {
 		for(int i = 0 ; i < materialRoadmapList.Count ; i++)
 		{
 			GameObject obj = CommonFunc.CreateGameObject(m_materialRoadmapParent.gameObject,arrowObj);
-			UISprite sprite = obj.GetComponentInChildren<UISprite>() as UISprite ;
+			UISprite sprite = obj.GetComponentInChildren<UISprite>();
 			Vector3 pos = SetArrowPosition(i);
 			sprite.transform.localPosition = pos;
 			// Arrows at positions 2 and 5 of each six-node cycle join one row to the next and

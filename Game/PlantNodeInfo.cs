@@ -22,9 +22,9 @@ public class PlantNodeInfo : ListNode
 	
 	public override GameObject CreateNewItem (Transform parent, Vector3 localPosition, int idx, MenuGroup menuGroup)
 	{
-		GameObject obj = (GameObject)CommonFunc.CreateGameObjectByPath("Prefab/MainMenuScene/PlantLayer/PlantNode",
-			(Transform)parent,
-			(Vector3)localPosition);
+		GameObject obj = CommonFunc.CreateGameObjectByPath("Prefab/MainMenuScene/PlantLayer/PlantNode",
+			parent,
+			localPosition);
 		// When the prefab fails to load, null is returned and the caller skips the node.
 		if (obj) {
 			UIPlantListItem obj2 = obj.GetComponent<UIPlantListItem>();

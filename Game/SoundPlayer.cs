@@ -66,7 +66,7 @@ public class SoundPlayer : MonoBehaviour {
                 audioListener = go.AddComponent<AudioListener>();
             }
 
-            BgMusicPlayer = (AudioSource)go.AddComponent<AudioSource>();
+            BgMusicPlayer = go.AddComponent<AudioSource>();
             BgMusicPlayer.loop = true;
             BgMusicPlayer.volume = 1.0f;
             BgMusicPlayer.pitch = 1.0f;
@@ -127,13 +127,13 @@ public class SoundPlayer : MonoBehaviour {
                 audioListener = go.AddComponent<AudioListener>();
             }
 
-            AudioSource audio_source = (AudioSource)go.AddComponent<AudioSource>();
+            AudioSource audio_source = go.AddComponent<AudioSource>();
             audio_source.volume = 1.0f;
             audio_source.pitch = 1.0f;
 
             SoundEffectPlayers.Enqueue(audio_source);
 
-            AudioSource audio_source2 = (AudioSource)go.AddComponent<AudioSource>();
+            AudioSource audio_source2 = go.AddComponent<AudioSource>();
             audio_source2.volume = 1.0f;
             audio_source2.pitch = 1.0f;
 

@@ -49,7 +49,7 @@ public class UIMailLayer : MonoBehaviour
     }
 
     private void InitMailList(int nHilight) {
-        int playerId = (int)(UserData.getInstance().getPlayerInfo().playerInfoId);
+        int playerId = UserData.getInstance().getPlayerInfo().playerInfoId;
         // Trims storage to the newest 30 first, so the list read next matches the 30 grid items
         // built below. Example: 34 stored mails delete 4.
         if (PersistenceUserData.getInstance().getMailListByPlayerId(playerId).Count > 30) {

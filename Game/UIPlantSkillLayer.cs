@@ -241,7 +241,7 @@ public class UIPlantSkillLayer:MonoBehaviour{
 	/// on the slot's current skill id, which is -1 when the slot is empty.
 	/// </summary>
 	private void ShowSkillManager(int idx){
-		GameObject go = (GameObject)CommonFunc.CreateGameObjectByPath("Prefab/MainMenuScene/PlantLayer/Skill/StudyLayer",null,new Vector3(5,0,0));
+		GameObject go = CommonFunc.CreateGameObjectByPath("Prefab/MainMenuScene/PlantLayer/Skill/StudyLayer",null,new Vector3(5,0,0));
 		m_UISkillManager = go.GetComponent<UIPlantSkillManager>();
 		m_UISkillManager.m_skillLayer = this;
 		if(idx == 0){

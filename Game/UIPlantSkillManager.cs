@@ -194,7 +194,7 @@ public class UIPlantSkillManager:MonoBehaviour{
 		m_skillListGroup.m_MenuGroup.Clear();
 
 		for(int i =0; i < m_skillList.Count; i++){
-			GameObject go = (GameObject)CommonFunc.CreateGameObjectByPath("Prefab/MainMenuScene/PlantLayer/Skill/SkillListItem",m_skillListGrid.transform,new Vector3(0,0,0));			
+			GameObject go = CommonFunc.CreateGameObjectByPath("Prefab/MainMenuScene/PlantLayer/Skill/SkillListItem",m_skillListGrid.transform,new Vector3(0,0,0));			
 			UISkillListItem item = go.GetComponent<UISkillListItem>();
 			bool  isLock = IsSkillLock(m_skillList[i].skill_id);
 

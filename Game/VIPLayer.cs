@@ -532,7 +532,7 @@ public class VIPLayer : MonoBehaviour {
 	{
 		VIPGlobe.ListPanel = obj;
 		// VIPGlobe holds the scrolling state of the reward list. Each entry is 275 units wide.
-		VIPGlobe.list_minIndex = (short)(vipLevel);
+		VIPGlobe.list_minIndex = vipLevel;
 		for (int i = 1; i <= 10; ++i)
 		{
 			GameObject ob = (GameObject)Instantiate(VIPLevelPrizeInfo);

@@ -345,7 +345,7 @@ namespace TaltaNex.Communion
             {
                 if (field.fieldInfo.FieldType == typeof(byte))
                 {
-                    obj = (Byte)valueBytes[offset];
+                    obj = valueBytes[offset];
                     return sizeof(Byte);
                 }
                 else if (field.fieldInfo.FieldType == typeof(short) || field.fieldInfo.FieldType == typeof(Int16))
