@@ -396,8 +396,7 @@ public class PlatformFunction
 	{
         if(Application.platform == RuntimePlatform.Android) {
             checkPlatformClass();
-            byte[] marketlogobyte = m_GameInterface.CallStatic<byte[]>("GetMarketLogoByte");
-            return marketlogobyte;
+            return m_GameInterface.CallStatic<byte[]>("GetMarketLogoByte");
         }
         return null;
     }

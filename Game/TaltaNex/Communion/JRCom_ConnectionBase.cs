@@ -80,14 +80,12 @@ namespace TaltaNex.Communion
 		/// </summary>
 		public JRCom_Message getOneResponse()
 		{
-            JRCom_Message msg = m_RecvMessageQueue.dequeueMessage();
-            return msg;
+            return m_RecvMessageQueue.dequeueMessage();
 		}
 
         public JRCom_Message getOneFailMessage()
         {
-            JRCom_Message msg = m_FailMessageQueue.dequeueMessage();
-            return msg;
+            return m_FailMessageQueue.dequeueMessage();
         }
 
         /// <summary>

@@ -81,8 +81,7 @@ namespace TaltaNex.Resource
 
 			//重新发一次请求会尝试修复一些丢失的资源
 			m_resVersion = 0;
-			bool result = DealNativeResourceDB ();
-			return result;
+			return DealNativeResourceDB ();
 		}
 		//判断资源是否正常
 		
