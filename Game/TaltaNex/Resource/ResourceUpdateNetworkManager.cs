@@ -214,15 +214,7 @@ namespace TaltaNex.Resource
 
         private void onMsgSendFail(JRCom_Message sendMsg)
         {
-            SendMessageArgs m = null;
-            if (m_SendMessages.TryGetValue(sendMsg.head.firstTransaction, out m))
-            {
-                m_SendMessages.Remove(sendMsg.head.firstTransaction);
-                if (m.sendFailCallback != null)
-                {
-                    m.sendFailCallback(sendMsg);
-                }
-            }
+            onCancelClicked(sendMsg);
 
             if (JRResourceUpdate.getInstance().IsResUpdating())
             {
