@@ -11,7 +11,7 @@ public class Tab : MonoBehaviour
     /// <summary>
     /// Native depth of each button sprite, recorded in Start.
     /// </summary>
-    private List<int> buttonSpriteDepth = new List<int>() { 0, 0, 0 };
+    private List<int> buttonSpriteDepth = new List<int>();
     private int mSelectBtn = 0;
 
     //需要改变的图片
@@ -55,7 +55,6 @@ public class Tab : MonoBehaviour
     void Start()
     {
         //here we need remmenber all native depth;
-        buttonSpriteDepth.Clear();
         for (int i = 0; i < buttonGameObject.Count; i++)
         {
             buttonSpriteDepth.Add(buttonGameObject[i].GetComponentInChildren<UISlicedSprite>().depth);
