@@ -44,7 +44,7 @@ public class BattleSceneManager : MonoBehaviour {
 	/// </summary>
 	private void AccelerateGame(){
 		Time.timeScale = 1.5f;
-		Time.fixedDeltaTime = 1.5f;
+		Time.fixedDeltaTime = 0.02f * Time.timeScale;
 	}
 	
 	private void NormalGame(){

@@ -354,9 +354,9 @@ public class CommonFunc : MonoBehaviour {
         if (!isAttackTypeInit)
         {
             isAttackTypeInit = true;
-            // Index 0 is returned for id 1, so the list order sets which text each id gets.
-            attackTypeStrings.Add(StringInfo.getString(StringInfo.STR_ATTACK_TYPE_NEAR));
+            // Index 0 is returned for id 1: 1 is ranged and 2 melee, as GetAttackTypeIcon reads them.
             attackTypeStrings.Add(StringInfo.getString(StringInfo.STR_ATTACK_TYPE_FAR));
+            attackTypeStrings.Add(StringInfo.getString(StringInfo.STR_ATTACK_TYPE_NEAR));
         }        
     }
 

@@ -20,7 +20,9 @@ public class DialogManager
 		string tmpMessage = StringInfo.getString(StringInfo.STR_ERROR) + " \n\n[00fa64]" + message + "[-]";
 		GameObject diaLogObj = (GameObject)GameObject.Instantiate(Resources.Load("Prefab/Common/Dialog/Dialog_Text")); 
 		DialogText diaLogScript = diaLogObj.GetComponent<DialogText>();
-		diaLogScript.showOneBtnDialog(tmpMessage, null, null);
+		DialogBtnDefine okBtn = new DialogBtnDefine();
+		okBtn.BtnText = StringInfo.getString(StringInfo.STR_OK);
+		diaLogScript.showOneBtnDialog(tmpMessage, okBtn, null);
 		return diaLogScript;
 	}
 	

@@ -17,6 +17,6 @@ public class GetPlayerInstancesProcessResp : ResponseGameHead
 	[JRCom_Field(fieldIndex = 22)]
 	public List<PlayerArrayInfo> playerArrayInfoList;
 
-	[JRCom_Field(fieldIndex = 22)]
+	[JRCom_Field(fieldIndex = 23)]
     public List<InstancesStageInfo> instancesFinishMaxDepthInfoList;
 	}

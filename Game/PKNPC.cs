@@ -11,7 +11,7 @@ public class PKNPCReq : RequestHead
     [JRCom_Field(fieldIndex = 22)]
     public List<PlayerArrayInfo> palyerArrayInfoList;
 
-    [JRCom_Field(fieldIndex = 22)]
+    [JRCom_Field(fieldIndex = 23)]
 	public InstancesStageInfo instancesStageInfo;
 }
 [JRCom_Message(encrypt = true, autoRetry = false)]

@@ -9,12 +9,9 @@ public class SettleAwardWidget : MonoBehaviour
 	
 	public UILabel UI_AwardLabel2;
 	
-	/// <summary>
-	/// The icon id is written to the sprite object's name, not its spriteName.
-	/// </summary>
 	public void showAward(int awardIconId,string label1,string label2)
 	{
-		UI_AwardIcon.name = awardIconId.ToString();
+		UI_AwardIcon.spriteName = awardIconId.ToString();
 		UI_AwardLabel1.text = label1;
 		UI_AwardLabel2.text = label2;
 	} 

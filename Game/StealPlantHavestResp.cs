@@ -21,16 +21,13 @@ public class StealPlantHavestResp : ResponseGameHead
     public int stealNB;
 
     /// <summary>
-    /// The experience gained is a short, and it shares index 22 with stealDesc.
+    /// The experience gained is a short.
     /// </summary>
     [JRCom_Field(fieldIndex = 22)]
     /// <summary>自己获得的经验</summary>
     public short addExp;
 
-    /// <summary>
-    /// This shares field index 22 with addExp above.
-    /// </summary>
-    [JRCom_Field(fieldIndex = 22)]
+    [JRCom_Field(fieldIndex = 23)]
     /// <summary>日志浮动文字内容</summary>
     public string stealDesc;
 }

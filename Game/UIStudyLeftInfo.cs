@@ -83,9 +83,9 @@ public class UIStudyLeftInfo:MonoBehaviour{
 		req.studySkillId = 0;
 		//学习
 		req.studySkillId = m_skillId;
+		req.operType = (byte)SKILL_OPERATOR_TYPE.STUDY;
 		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,MessageCodeConfig.SkillStudyReq_Code,req,onNetworkResponse,onNetworkFail);
 		
-		req.operType = (byte)SKILL_OPERATOR_TYPE.STUDY;
 		
 		Waiting.ShowWaiting();
 	}

@@ -110,10 +110,9 @@ public class UIUpgradeInfo : MonoBehaviour {
 			request.replacedSkillId = 0;
 		}
 		request.studySkillId = m_skillId;
+		request.operType = 2;
 	
 		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG, MessageCodeConfig.SkillStudyReq_Code, request, onNetworkResponse,onNetworkFail);
-		// operType is set after sendRequest has been called.
-		request.operType = 2;
 		Waiting.ShowWaiting();
 	}
 

@@ -108,6 +108,16 @@ public class Waiting : MonoBehaviour
                 HideUI();
                 
                 LayerManager.removeTopLayer(gameObject);
+
+                DialogBtnDefine retry = new DialogBtnDefine();
+                retry.BtnText = StringInfo.getString(StringInfo.STR_RETRY);
+                retry.ClickBtnListener = gameObject;
+                retry.ClickFuncName = "DialogOk";
+                DialogBtnDefine cancel = new DialogBtnDefine();
+                cancel.BtnText = StringInfo.getString(StringInfo.STR_CANCEL);
+                cancel.ClickBtnListener = gameObject;
+                cancel.ClickFuncName = "DialogCancel";
+                DialogManager.showTwoBtnTextDialog(StringInfo.getString(StringInfo.STR_NET_ERR), retry, cancel, cancel);
             }
         }
         else

@@ -51,7 +51,7 @@ public class InstanceBattleTests
 	public void PveBattlePlaysItsRoundsThenTheWinShowsThePlantsMoneyAndLootAndClearsTheStage()
 	{
 		Edit(222003, "\"livePlantLeveInfoList\": []", "\"livePlantLeveInfoList\": [ { \"playerPlantId\": \"p1\", \"level\": 2, \"deltaExp\": 10, \"plantQualityInfo\": { \"quality\": 1 } } ]");
-		Edit(222003, "\"pkLotteryPrizeInfoList\": []", "\"pkLotteryPrizeInfoList\": [ { \"prizeName\": \"Ball\", \"prizeNum\": 2 } ]");
+		Edit(222003, "\"pkLotteryPrizeInfoList\": []", "\"pkLotteryPrizeInfoList\": [ { \"prizeName\": \"Ball\", \"prizeNum\": 2, \"prizeSmallIconId\": 5 } ]");
 		try
 		{
 			ChooseStage(1);
@@ -73,6 +73,7 @@ public class InstanceBattleTests
 		Assert.Equal("+10 Exp", Label(win + "UI_Plants0/UI_PlantExp"));
 		Assert.Equal("20", Label(win + "UI_Awards0/UI_AwardLabel1"));
 		Assert.Equal("Ball", Label(win + "UI_Awards1/UI_AwardLabel1"));
+		Assert.Equal("5", Sprite(win + "UI_Awards1/UI_AwardIcon"));
 		Assert.True(UserInstanceData.getInstance().isStageCleared(1, 1, 1));
 		Assert.True(UserInstanceData.getInstance().isStageNext(1, 2, 1));
 		Assert.Equal(0.02f, Time.fixedDeltaTime);   // the battle's fixed step is put back
@@ -133,6 +134,7 @@ public class InstanceBattleTests
 		finally { Reply(222003, null); }
 		GameWorld.Run("send StageMap onNormalBattleClicked");
 		Assert.True(GameWorld.Until(() => Application.loadedLevelName == "BattleScene" && Time.timeScale == 1.5f));
+		Assert.Equal(0.02f * 1.5f, Time.fixedDeltaTime);   // the fixed step scales with the replay's speed
 		GameWorld.Run("send BattleSceneManager/UI_Battle/UI_Skip_Btn OnClick");
 		Assert.Equal("SettleScene", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);

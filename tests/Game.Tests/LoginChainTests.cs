@@ -150,6 +150,7 @@ public class LoginChainTests
 		GameWorld.Run("wait 1.1", "send Story(Clone)/m_NextGuideButton OnClick");
 		Assert.NotNull(GameWorld.Find("ChoosePlant(Clone)"));
 		Assert.Equal(3, GameWorld.Find("ChoosePlant(Clone)/UIListLayer(Clone)/mListParent").transform.childCount);
+		Assert.Equal(StringInfo.getString(StringInfo.STR_ATTACK_TYPE_FAR), Label("ChoosePlant(Clone)/m_ManagerPlantInfo/attTypeLabel"));   // type 1, ranged as its icon says
 	}
 
 	[Fact]

@@ -14,6 +14,7 @@ namespace TaltaNex.Communion
 
 		// declare variables for Ethread
 		private bool      m_IsDownloading;
+		private bool      m_IsFailed;
 		private String    m_Url;
 		private String    m_SavePath;
 		private bool      m_Overwrite;
@@ -25,6 +26,7 @@ namespace TaltaNex.Communion
 						this.m_SavePath = saveFilePath;
 						this.m_Overwrite = overwrite;		
 						this.m_DownloadProgress = 0.0f;
+						this.m_IsFailed = false;
 						this.m_IsDownloading = true;	
 						this.m_ConnectionThread = new Thread(new ThreadStart(this.threadFunction));
 						this.m_ConnectionThread.Start();
@@ -32,6 +34,10 @@ namespace TaltaNex.Communion
 		
 		public bool isDownloading() {
 			return m_IsDownloading;
+		}
+		
+		public bool isDownloadFailed() {
+			return m_IsFailed;
 		}
 		
 		public float getDownloadProgress() {
@@ -84,6 +90,7 @@ namespace TaltaNex.Communion
 			}
 			catch (Exception ex) {
 				Debug.Log("Download fail:" + ex.Message);
+				m_IsFailed = true;
 			}
 			finally {
 				if (request != null) 
