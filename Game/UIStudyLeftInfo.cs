@@ -86,7 +86,6 @@ public class UIStudyLeftInfo:MonoBehaviour{
 		req.operType = (byte)SKILL_OPERATOR_TYPE.STUDY;
 		NetworkManager.getInstance().sendRequest(NetConfig.GAME_SERVER_TAG,MessageCodeConfig.SkillStudyReq_Code,req,onNetworkResponse,onNetworkFail);
 		
-		
 		Waiting.ShowWaiting();
 	}
 	/// <summary>
